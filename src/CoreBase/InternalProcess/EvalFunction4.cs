@@ -1,0 +1,21 @@
+namespace MIVIREX.CoreBase.InternalProcess
+{
+    class EvalFunction4
+    {
+        /// <summary>
+        /// Tokens other than "[/]" are stepped over one at a time.
+        /// </summary>
+        public static void Eval(ref string[] token, ref int nToken)
+        {
+            int i = 0;
+            while (i < nToken)
+            {
+                if (token[i] == "[/]")
+                {
+
+                }
+                else i++;
+            }
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+
+namespace MIVIREX.CoreREG.InternalProcess
+{
+    /// <summary>
+    /// Evaluates one-argument prefix functions and unary minus in a token list, replacing each
+    /// function and its operand with a single "#" value token.
+    /// </summary>
+    class EvalFunction6
+    {
+        /// <summary>
+        /// Unknown names fall through to zero; "[arg]", "[abs]" and "[conjg]" are accepted by
+        /// isFunctionTypeB but have no case here, so they also give zero.
+        /// </summary>
+        static Fraction functionTypeB(string name, Fraction x)
+        {
+            if (name == "[sqrt]") return MathFraction.Sqrt(x);
+            else if (name == "[cuberoot]") return MathFraction.CubeRoot(x);
+            else if (name == "[lg]") return MathFraction.Log(x);
+            else if (name == "[ln]") return MathFraction.Ln(x);
+            else if (name == "[e^]") return MathFraction.EPowX(x);
+            else if (name == "[10^]") return MathFraction.TenPowX(x);
+            else if (name == "[sin]") return MathFraction.Sin(x);
+            else if (name == "[cos]") return MathFraction.Cos(x);
+            else if (name == "[tan]") return MathFraction.Tan(x);
+            else if (name == "[arcsin]") return MathFraction.Asin(x);
+            else if (name == "[arccos]") return MathFraction.Acos(x);
+            else if (name == "[arctan]") return MathFraction.Atan(x);
+            else if (name == "-") return Fraction.num0 - x;
+
+            return Fraction.num0;
+        }
+
+        static bool isFunctionTypeB(string name)
+        {
+            if (name == "[sqrt]") return true;
+            else if (name == "[cuberoot]") return true;
+            else if (name == "[lg]") return true;
+            else if (name == "[ln]") return true;
+            else if (name == "[e^]") return true;
+            else if (name == "[10^]") return true;
+            else if (name == "[sin]") return true;
+            else if (name == "[cos]") return true;
+            else if (name == "[tan]") return true;
+            else if (name == "[arcsin]") return true;
+            else if (name == "[arccos]") return true;
+            else if (name == "[arctan]") return true;
+            else if (name == "-") return true;
+            else if (name == "[arg]") return true;
+            else if (name == "[abs]") return true;
+            else if (name == "[conjg]") return true;
+
+            return false;
+        }
+
+        static void EvalTypeB(ref string[] token, ref int nToken, ref int i)
+        {
+            // A function token must be followed by an operand; a trailing function is a syntax
+            // error.
+            if (i + 1 >= nToken)
+                throw new MIVIREX.Exceptions.SyntaxError();
+
+            // The backtick marks a value in degree form. It is stripped before parsing and kept on
+            // the result only for unary minus, since other functions change the value's kind.
+            bool isDegree = false;
+            if (token[i + 1].Contains("`"))
+            {
+                isDegree = true;
+                token[i + 1] = token[i + 1].Replace("`", "");
+            }
+
+            Fraction x = new Fraction(token[i + 1]);
+            string token2 = "#";
+
+            Fraction result2 = functionTypeB(token[i], x);
+            token2 += result2.ToString();
+            if (isDegree && token[i] == "-")
+            {
+                if (result2.CanDrawDegree) token2 += "`";
+            }
+
+            // Replaces the two tokens [i, i+2) with one, so nToken shrinks by one.
+            Tokens.RemoveAndReplace(
+                ref token, ref nToken,
+                i, i + 2,
+                token2
+                );
+
+            // Moves left past the new result so the scan continues with the token before the
+            // function.
+            i = i - 1;
+        }
+
+        public static void Eval(
+            ref string[] token,
+            ref int nToken
+            )
+        {
+            // Scans right to left so nested prefixes resolve innermost first, e.g. "[sqrt]", "-",
+            // "4" becomes "-", "#2" and then "#-2".
+            int i = nToken - 1;
+            while (i >= 0)
+            {
+                if (isFunctionTypeB(token[i]))
+                {
+                    EvalTypeB(ref token, ref nToken, ref i);
+                }
+                else
+                {
+                    i--;
+                }
+            }
+        }
+    }
+}

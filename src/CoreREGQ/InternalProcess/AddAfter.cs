@@ -1,0 +1,40 @@
+using MIVIREX.Exceptions;
+
+namespace MIVIREX.CoreREGQ.InternalProcess
+{
+    /// <summary>
+    /// Same check as CoreREG.AddAfter: does the line end in a one-argument function?
+    /// </summary>
+    public class AddAfter
+    {
+        private static bool ListMustAdd(string token)
+        {
+            if (token == "[sqrt]") return true;
+            if (token == "[cuberoot]") return true;
+            if (token == "[lg]") return true;
+            if (token == "[10^]") return true;
+            if (token == "[e^]") return true;
+            if (token == "[ln]") return true;
+            if (token == "[sin]") return true;
+            if (token == "[cos]") return true;
+            if (token == "[tan]") return true;
+            if (token == "[arcsin]") return true;
+            if (token == "[arccos]") return true;
+            if (token == "[arctan]") return true;
+
+            return false;
+        }
+
+        public static bool Check(string[] input, int nInput)
+        {
+            for (int i = 0; i < nInput; i++)
+                if (input[i] == "(:)") return false;
+
+            // Assumes at least one token; an empty input would read index -1.
+            if (ListMustAdd(input[nInput - 1]))
+                return true;
+
+            return false;
+        }
+    }
+}
