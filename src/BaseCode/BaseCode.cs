@@ -1,5 +1,4 @@
 using System;
-using MIVIREX.Common;
 
 namespace MIVIREX.BaseCode
 {

@@ -3,7 +3,6 @@ using MIVIREX.CoreBase;
 using MIVIREX.Exceptions;
 using MIVIREX.BaseCode;
 using System.Windows.Forms;
-using MIVIREX.CoreSTRUCT;
 
 namespace MIVIREX.Core
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using MIVIREX.ResMan;
 using MIVIREX.IO;
-using MIVIREX.DisplayHandlers;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Menu;
 using MIVIREX.Exceptions;

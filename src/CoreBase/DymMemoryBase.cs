@@ -5,7 +5,6 @@ using MIVIREX.DisplayScreen;
 using MIVIREX.Exceptions;
 using MIVIREX.CoreBase.InternalProcess;
 using MIVIREX.ResMan;
-using MIVIREX.InputKeys;
 
 namespace MIVIREX.CoreBase
 {

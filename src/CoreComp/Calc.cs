@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MIVIREX.DrawComponent;
 using MIVIREX.Menu;
 using MIVIREX.CoreComp;
 using MIVIREX.CoreComp.InternalProcess;
@@ -17,7 +16,7 @@ namespace MIVIREX.CoreComp
         /// <summary>
         /// Danh sach cac bien ma nguoi dung nhap du lieu.
         /// </summary>
-        private InternalProcess.STOStyle[] tenBien; //danh sach ten bien.
+        private STOStyle[] tenBien; //danh sach ten bien.
         private int nBien; //so bien.
         private int posTenBien; //vi tri bien.
 
@@ -127,7 +126,7 @@ namespace MIVIREX.CoreComp
             for (int i = 0; i < data.curPointer.nStArray; i++)
             {
                 STOStyle temp = StaMemoryComp.checkToken(data.curPointer.stArray[i]);
-                if (temp != MIVIREX.CoreComp.InternalProcess.STOStyle.NoStyle
+                if (temp != STOStyle.None
                     && (i == data.curPointer.nStArray - 1 || data.curPointer.stArray[i+1] != "(=)"))
                 {
                     int j;

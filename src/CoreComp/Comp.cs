@@ -4,12 +4,10 @@ using MIVIREX.DisplayScreen;
 using MIVIREX.CoreComp.InternalProcess;
 using MIVIREX.Menu;
 using MIVIREX.Config;
-using MIVIREX.Memory.StaticMemory;
 using MIVIREX.Memory;
 using MIVIREX.IO;
 using MIVIREX.ResMan;
 using MIVIREX.Exceptions;
-using MIVIREX.IO.StorageMemory;
 
 namespace MIVIREX.CoreComp
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using MIVIREX.DisplayHandlers;
 using MIVIREX.DisplayScreen;
 namespace MIVIREX.CoreDegree2
 {

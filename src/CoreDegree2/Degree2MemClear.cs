@@ -1,6 +1,5 @@
 using System;
 using MIVIREX.DisplayScreen;
-using MIVIREX.KeyFunction;
 
 namespace MIVIREX.CoreDegree2
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using MIVIREX.DisplayHandlers;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Exceptions;
 namespace MIVIREX.CoreDegree3

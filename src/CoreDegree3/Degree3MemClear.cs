@@ -1,9 +1,5 @@
 using System;
 using MIVIREX.CoreBase;
-using MIVIREX.CoreCompleteMatrix;
-using MIVIREX.CoreComplex;
-using MIVIREX.CoreReal;
-using MIVIREX.CoreReal.InternalProcess;
 using MIVIREX.DisplayScreen;
 
 namespace MIVIREX.CoreDegree3

@@ -143,7 +143,7 @@ namespace MIVIREX.CoreMAT
         /// <summary>
         /// The cast leaves inDegree 0 and does not reduce, so it always holds x/1.
         /// </summary>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             Fraction res = new Fraction();
             res.mTuSo = x;

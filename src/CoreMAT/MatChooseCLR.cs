@@ -1,8 +1,5 @@
 using System;
-using MIVIREX.GraphicsFunction;
-using MIVIREX.KeyFunction;
 using MIVIREX.DisplayScreen;
-using ExtendDumpScreen;
 
 namespace MIVIREX.CoreMAT
 {

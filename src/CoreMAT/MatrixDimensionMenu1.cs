@@ -3,13 +3,10 @@ namespace MIVIREX.CoreMAT
 	using System;
 	using MIVIREX.Exceptions;
 	using MIVIREX.Config;
-	using MIVIREX.Constant;
 	using MIVIREX.Memory;
 	using MIVIREX.CoreMAT.InternalProcess;
-	using MIVIREX.CoreMAT.Model;
 	using MIVIREX.Menu;
 	using MIVIREX.CoreComp.InternalProcess;
-	using MIVIREX.General;
 	using MIVIREX.DisplayScreen;
 
 	internal class MatrixDimensionMenu1

@@ -1,14 +1,9 @@
 using System;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
-using MIVIREX.CalculateMethod;
-using MIVIREX.Convert;
 using MIVIREX.Memory;
 using MIVIREX.DisplayScreen;
-using MIVIREX.Configuration;
-using MIVIREX.HumanMachineInterface;
 using MIVIREX.Exceptions;
-using MIVIREX.ProcessMethod;
 namespace MIVIREX.CoreMAT
 {
     /// <summary>

@@ -5,7 +5,6 @@ using MIVIREX.CoreCMPLX;
 using MIVIREX.Config;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Memory;
-using MIVIREX.Memory.InternalProcess;
 
 namespace MIVIREX.CoreMAT
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using BitMap;
 using MIVIREX.IO;
 using MIVIREX.Menu;
 using MIVIREX.DisplayScreen;

@@ -3,12 +3,19 @@ using System.Collections.Generic;
 using MIVIREX.Exceptions;
 using MIVIREX.CoreComp.InternalProcess;
 using MIVIREX.CoreComp;
-using MIVIREX.UC;
 using MIVIREX.DisplayScreen;
 using System.Windows.Forms;
-using MIVIREX.Language;
 namespace MIVIREX.CoreSD
 {
+    class DNODE
+    {
+        public String[] member;
+        public Fraction value;
+        public int total;
+        public bool DisplayDo;
+        public DNODE pPrev;
+        public DNODE pNext;
+    }
     class DLIST
     {
         public DNODE pHead;

@@ -1,5 +1,4 @@
 using System;
-using MIVIREX.UC;
 using MIVIREX.DisplayScreen;
 
 namespace MIVIREX.CoreSD

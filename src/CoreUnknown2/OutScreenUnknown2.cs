@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreUnknown3.Fraction;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -187,7 +188,7 @@ namespace MIVIREX.CoreUnknown2
                 if (ans.CanDrawFraction) DrawFraction(ans, true);
                 else
                 {
-                    if (!ans.TryToParseFraction(out s)) return;
+                    if (!ans.TryToParseFraction(ref s)) return;
                     DrawFraction(s, true);
                 }
                 inNumberStatus = NumberStatus.DC;
@@ -198,7 +199,7 @@ namespace MIVIREX.CoreUnknown2
                 if (ans.CanDrawFraction) DrawFraction(ans, false);
                 else
                 {
-                    if (!ans.TryToParseFraction(out s)) return;
+                    if (!ans.TryToParseFraction(ref s)) return;
                     DrawFraction(s, false);
                 }
                 inNumberStatus = NumberStatus.ABC;
@@ -345,7 +346,7 @@ namespace MIVIREX.CoreUnknown2
                 if (ans.CanDrawFraction) DrawFraction(ans);
                 else
                 {
-                    if (!ans.TryToParseFraction(out s)) return;
+                    if (!ans.TryToParseFraction(ref s)) return;
                     DrawFraction(s);
                 }
                 inNumberStatus = (NumberStatus)(Configure.PhanSo + 1);

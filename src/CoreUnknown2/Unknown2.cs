@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreUnknown3.Fraction;
 using System;
 
 using MIVIREX.CoreUnknown2.InternalProcess;

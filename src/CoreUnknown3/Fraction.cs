@@ -145,7 +145,7 @@ namespace MIVIREX.CoreUnknown3
         /// </summary>
         /// <param name="x">Phân số.</param>
         /// <returns>Trả về phân số</returns>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             // The field is set directly and rutGon is not called, so a non-integer x is stored as
             // x/1.

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using MIVIREX.DisplayScreen;
 using MIVIREX.IO;
 using MIVIREX.Menu;
-using MIVIREX.MenuHandle;
 
 namespace MIVIREX.CoreUnknown3
 {

@@ -265,4 +265,15 @@ namespace MIVIREX.CoreUnknown3
             heso[iHeso].inDegree = x.inDegree;
         }
     }
+    /// <summary>
+    /// Slots for three equations in three unknowns: a1, b1, c1, d1 ... d3 are the coefficients
+    /// (0-11, row i / 4, column i % 4), then the solutions x1, x2, x3 (12-14).
+    /// </summary>
+    enum Unknown3Position
+    {
+        a1, b1, c1, d1,
+        a2, b2, c2, d2,
+        a3, b3, c3, d3,
+        x1, x2, x3
+    }
 }

@@ -19,7 +19,7 @@ namespace MIVIREX.DisplayScreen
         public static int currentCursor;
         private static bool intervalCursor;
 
-        public static InputScreen inputScreen;
+        internal static InputScreen inputScreen;
 
         public static void InitScreen(Form1 f)
         {

@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.Exceptions;
 namespace MIVIREX.DrataTo

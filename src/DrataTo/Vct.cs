@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreMAT.Fraction;
 using MIVIREX.Memory;
 using System;
 using System.ComponentModel;

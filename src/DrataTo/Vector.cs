@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.CoreDegree2;
 using MIVIREX.Exceptions;

@@ -1,6 +1,5 @@
 using System;
 
-using MIVIREX.DataBase;
 using MIVIREX.DisplayScreen;
 namespace MIVIREX.DrataTo
 {

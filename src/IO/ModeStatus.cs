@@ -1,5 +1,4 @@
 using MIVIREX.ResMan;
-using MIVIREX.DisplayHandlers;
 using MIVIREX.DisplayScreen;
 
 

@@ -2,6 +2,22 @@ using System;
 
 namespace MIVIREX.Memory
 {
+    public class DNODE
+    {
+        public String[] member;
+        public double value;
+        public int total;
+        public bool DisplayPS;
+        public DNODE pPrev;
+        public DNODE pNext;
+    }
+
+    public class DLIST
+    {
+        public DNODE pHead;
+        public DNODE pTail;
+    }
+
     /// <summary>
     /// Doubly linked history of entered expressions; curPointer marks the entry shown, and at most
     /// 11 entries are kept.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MIVIREX.DisplayModel;
 using MIVIREX.DisplayScreen;
 
 namespace MIVIREX.Menu

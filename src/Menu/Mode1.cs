@@ -1,7 +1,5 @@
 using System;
-using MIVIREX.Resource;
 using MIVIREX.DisplayScreen;
-using MIVIREX.Scientific_Calculator;
 
 namespace MIVIREX.Menu
 {

@@ -5,7 +5,6 @@ using MIVIREX.Exceptions;
 using MIVIREX.BaseCode;
 using MIVIREX.DisplayScreen;
 using MIVIREX.IO;
-using MIVIREX.InputKeys;
 using MIVIREX.CoreComp;
 
 

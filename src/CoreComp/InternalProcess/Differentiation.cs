@@ -1,5 +1,4 @@
 using System;
-using MIVIREX.Entity;
 using MIVIREX.Exceptions;
 
 namespace MIVIREX.CoreComp.InternalProcess

@@ -1,5 +1,4 @@
 using System;
-using MIVIREX.Entity;
 
 namespace MIVIREX.CoreComp.InternalProcess
 {

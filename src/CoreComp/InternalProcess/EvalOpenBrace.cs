@@ -4,7 +4,6 @@ using MIVIREX.Exceptions;
 using MIVIREX.BaseCode;
 using MIVIREX.DisplayScreen;
 using MIVIREX.IO;
-using MIVIREX.InputKeys;
 
 namespace MIVIREX.CoreComp.InternalProcess
 {

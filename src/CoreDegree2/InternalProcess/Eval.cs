@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MIVIREX.BaseCode;
 using MIVIREX.CoreDegree2;
-using MIVIREX.DisplayModel;
 using MIVIREX.Exceptions;
 
 namespace MIVIREX.CoreDegree2.InternalProcess

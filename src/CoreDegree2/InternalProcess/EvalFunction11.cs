@@ -1,7 +1,4 @@
 using System;
-using MIVIREX.CoreComplex;
-using MIVIREX.CoreReal.InternalProcess;
-using MIVIREX.CoreReal;
 using MIVIREX.Exceptions;
 
 

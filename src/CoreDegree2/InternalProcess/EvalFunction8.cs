@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using MIVIREX.Exceptions;
-using MIVIREX.KeyboardTypes;
-using MIVIREX.CoreDegree;
 
 namespace MIVIREX.CoreDegree2.InternalProcess
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using MIVIREX.Exceptions;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Config;
-using MIVIREX.CoreEquation;
-using MIVIREX.Entry;
 
 namespace MIVIREX.CoreDegree3.InternalProcess
 {

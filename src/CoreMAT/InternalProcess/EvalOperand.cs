@@ -1,9 +1,6 @@
 using System;
-using MIVIREX.ProcessMethod;
-using MIVIREX.Configuration;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Exceptions;
-using MIVIREX.CalculateMethod;
 using System.Windows.Forms;
 namespace MIVIREX.CoreMAT.InternalProcess
 {

@@ -1,5 +1,4 @@
 using System;
-using MIVIREX.InternalProcess;
 namespace MIVIREX.CoreREGQ.InternalProcess
 {
     class EvalFunction10

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MIVIREX.SymbolMemory;
 
 namespace MIVIREX.CoreREGQ.InternalProcess
 {

@@ -1,6 +1,5 @@
 using MIVIREX.CoreREG;
 using MIVIREX.CoreUnknown2;
-using MIVIREX.CoreREGI;
 
 namespace MIVIREX.CoreREGQ.InternalProcess
 {

@@ -1,4 +1,3 @@
-using MIVIREX.ProcessMethod;
 using MIVIREX.Exceptions;
 using MIVIREX.Memory;
 using MIVIREX.DisplayScreen;

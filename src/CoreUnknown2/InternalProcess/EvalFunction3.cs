@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreUnknown3.Fraction;
 using System;
 
 namespace MIVIREX.CoreUnknown2.InternalProcess

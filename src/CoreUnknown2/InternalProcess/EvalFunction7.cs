@@ -1,6 +1,6 @@
+using Fraction = MIVIREX.CoreUnknown3.Fraction;
 using System;
 using MIVIREX.CoreREG;
-using MIVIREX.CoreREGI;
 
 namespace MIVIREX.CoreUnknown2.InternalProcess
 {

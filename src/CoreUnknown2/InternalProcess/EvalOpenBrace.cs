@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreUnknown3.Fraction;
 using MIVIREX.Exceptions;
 using MIVIREX.BaseCode;
 

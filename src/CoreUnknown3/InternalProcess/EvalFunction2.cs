@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MIVIREX.BaseCode;
 using MIVIREX.Exceptions;
-using MIVIREX.SymbolMemory;
 using MIVIREX.DisplayScreen;
 
 namespace MIVIREX.CoreUnknown3.InternalProcess

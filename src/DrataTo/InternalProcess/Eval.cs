@@ -1,4 +1,3 @@
-using MIVIREX.Resource;
 using MIVIREX.Exceptions;
 
 namespace MIVIREX.DrataTo.InternalProcess

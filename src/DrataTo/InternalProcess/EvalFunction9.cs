@@ -1,10 +1,7 @@
 using System;
-using MIVIREX.ProcessMethod;
-using MIVIREX.Configuration;
 using MIVIREX.Memory;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Exceptions;
-using MIVIREX.CalculateMethod;
 using System.Windows.Forms;
 namespace MIVIREX.DrataTo.InternalProcess
 {

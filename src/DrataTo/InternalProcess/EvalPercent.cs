@@ -1,3 +1,4 @@
+using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using System.Linq;
 using MIVIREX.Exceptions;

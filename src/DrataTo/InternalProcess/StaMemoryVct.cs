@@ -1,5 +1,5 @@
+using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
-using MIVIREX.ProcessMethod;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Memory;
 namespace MIVIREX.DrataTo.InternalProcess

@@ -1,0 +1,6 @@
+namespace MIVIREX.CoreUnknown2
+{
+    class Unknown2Status
+    {
+    }
+}
