@@ -81,6 +81,11 @@ namespace MIVIREX
             
             //Memory
             Memory.Status.Init();
+            Memory.DymMemory.Init();
+            // Registers kept in Settings are loaded before the modes copy them.
+            Memory.StaMemory.OnInit += new EventHandler(StaMemory_OnInit);
+            Memory.StaMemory.OnSave += new EventHandler(StaMemory_OnSave);
+            Memory.StaMemory.Init();
             Config.Configure.Init(this);            
             //Khoi tao cac commponent
             CoreComp.ScreenComp.InitScreen();
@@ -297,6 +302,7 @@ namespace MIVIREX
             // Stored values are saved before the writer is closed; this runs on every close path:
             // Escape, the Exit menu and SystemMemory.OnExit.
             IO.SystemMemory.saveMemoryToFile();          
+            Memory.StaMemory.saveMemoryToDisk();
             logWriter.Close();           
         }
         #endregion

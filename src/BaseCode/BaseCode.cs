@@ -230,4 +230,70 @@ namespace MIVIREX.BaseCode
             }
         }
     }
+
+    // Don vi goc, so sanh voi Config.Configure.Mode
+    public static class CalculatorMode
+    {
+        public const int Deg = 1;
+        public const int Rad = 2;
+        public const int Gra = 3;
+    }
+
+    // Ham dung cho man hinh ket qua chung (DisplayScreen.OutScreen)
+    public static class Base
+    {
+        /// <summary>
+        /// Turns value into the fraction ts/ms by continued fractions, stopping once ts/ms equals
+        /// value to ten digits or the denominator would pass 1E10. Example: 0.75 gives 3 and 4.
+        /// </summary>
+        public static void phanSoHoa(double value, ref double ts, ref double ms)
+        {
+            double x = Math.Abs(value);
+            double h0 = 0, h1 = 1, k0 = 1, k1 = 0;
+            double r = x;
+            for (int i = 0; i < 64; i++)
+            {
+                double a = Math.Floor(r);
+                double h2 = a * h1 + h0;
+                double k2 = a * k1 + k0;
+                if (k2 > 1E10) break;
+                h0 = h1; h1 = h2;
+                k0 = k1; k1 = k2;
+                if (Math.Abs(x - h1 / k1) <= x * 1E-10) break;
+                r = 1 / (r - a);
+                if (double.IsInfinity(r) || double.IsNaN(r)) break;
+            }
+            ts = (value < 0) ? -h1 : h1;
+            ms = k1;
+        }
+
+        /// <summary>
+        /// A fraction is drawn when both parts are whole, ts is not 0, ms is not 1 (as
+        /// Fraction.CanDrawFraction) and ts, the separator and ms fit in ten cells. st1 and st2
+        /// get the digits of ts and ms.
+        /// </summary>
+        public static bool checkDisplayPS(double ts, double ms, ref string st1, ref string st2)
+        {
+            if (ts != Math.Floor(ts) || ms != Math.Floor(ms)) return false;
+            if (ts == 0 || ms <= 1) return false;
+            st1 = ts.ToString("0");
+            st2 = ms.ToString("0");
+            return st1.Length + 1 + st2.Length <= 10;
+        }
+
+        /// <summary>
+        /// Number text for OutScreen.SplitStringNumber: ten significant digits, always with a dot,
+        /// and "E" with a signed three-digit exponent outside 0.01 to 9999999999. Examples: 0 gives
+        /// "0.", 2.5 gives "2.5", 12345678901 gives "1.234567890E+010".
+        /// </summary>
+        public static string DoubleToString(double value)
+        {
+            double x = Math.Abs(value);
+            if (x != 0 && (x < 0.0099999999995 || x >= 9.9999999995E9))
+                return value.ToString("E9");
+            string st = value.ToString("G10");
+            if (st.IndexOf('.') == -1) st += ".";
+            return st;
+        }
+    }
 }

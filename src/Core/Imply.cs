@@ -200,6 +200,40 @@ namespace MIVIREX.Core
                 }
             output[nOutput++] = input[nInput - 1];
         }
+        /// <summary>
+        /// Splits an "@" packed operand into its tokens: "2@[+]@3" gives 2 [+] 3.
+        /// </summary>
+        public static void parseStringOperand(string operand, ref string[] output, ref int nOutput)
+        {
+            nOutput = 0;
+            string[] parts = operand.Split('@');
+            for (int i = 0; i < parts.Length; i++)
+                if (parts[i] != "") output[nOutput++] = parts[i];
+        }
+        /// <summary>
+        /// A "-" sign that convertToToken could not join to a number (before a register, a brace or
+        /// a function) becomes the one-operand operator "[x]?-1" (times -1), which
+        /// InversionChar.decompress2 unpacks to -1 [x] once the list is postfix. After an operand, a
+        /// close brace or a postfix operator the sign gets an [x] in front, as "3" "-5" gets from fix2.
+        /// </summary>
+        public static void compress(string[] input, int nInput, ref string[] output, ref int nOutput)
+        {
+            nOutput = 0;
+            for (int i = 0; i < nInput; i++)
+            {
+                if (input[i] == "-" && i < nInput - 1)
+                {
+                    if (nOutput > 0 && (classifyToken(output[nOutput - 1]) == "operand" ||
+                        classifyToken(output[nOutput - 1]) == "closeBrace" ||
+                        isOperatorInversion(output[nOutput - 1]) != 0))
+                        output[nOutput++] = "[x]";
+                    output[nOutput++] = "[x]?-1";
+                    // fix1 took the sign for an operand and put [x] between it and a function.
+                    if (input[i + 1] == "[x]" && i < nInput - 2 && isFunction1Operand(input[i + 2]) != 0) i++;
+                }
+                else output[nOutput++] = input[i];
+            }
+        }
 
     }
 }

@@ -1444,9 +1444,9 @@ namespace MIVIREX.CoreBase
 				case 41:
 					Configure.Mode = 1;
 					Status.Edit = Edit;
-					DisplayScreen.Screen.inputScreen_OnChange(new Object(), new EventArgs());
-					DisplayScreen.Screen.inputArray_OnChange(new Object(), new EventArgs());
-					DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					ScreenBase.inputScreenBase_OnChange(new Object(), new EventArgs());
+					ScreenBase.inputArrayBase_OnChange(new Object(), new EventArgs());
+					outScreenBase.refresh();
 					break;
 
 				case 42:
@@ -1454,7 +1454,7 @@ namespace MIVIREX.CoreBase
 					Status.Edit = Edit;
 					ScreenBase.inputScreenBase_OnChange(new Object(), new EventArgs());
 					ScreenBase.inputArrayBase_OnChange(new Object(), new EventArgs());
-					DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					outScreenBase.refresh();
 					break;
 
 				case 43:
@@ -1462,7 +1462,7 @@ namespace MIVIREX.CoreBase
 					Status.Edit = Edit;
 					ScreenBase.inputScreenBase_OnChange(new Object(), new EventArgs());
 					ScreenBase.inputArrayBase_OnChange(new Object(), new EventArgs());
-					DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					outScreenBase.refresh();
 					break;
 
 				// These choices only close the menu: the edit state is restored and the screen
@@ -1974,9 +1974,8 @@ namespace MIVIREX.CoreBase
 					if (Status.shift)
 					{
 						Status.shift = false;
-						// Shift with this key runs M- directly, while a plain press appends "[M+]"
-						// and evaluates it.
-						Memory.StaMemory.memoryM("[M-]");
+						// Shift appends "[M-]" and a plain press "[M+]"; either is evaluated at once.
+						Base.OnMemory("[M-]");
 						result = "";
 					}
 					else if (Status.alpha)

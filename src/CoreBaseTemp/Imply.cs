@@ -200,6 +200,16 @@ namespace MIVIREX.CoreBaseTemp
                     output[nOutput++] = input[i];
             output[nOutput++] = input[nInput-1];
         }
+        /// <summary>
+        /// Splits an "@" packed operand into its tokens: "2@[+]@3" gives 2 [+] 3.
+        /// </summary>
+        public static void parseStringOperand(string operand, ref string[] output, ref int nOutput)
+        {
+            nOutput = 0;
+            string[] parts = operand.Split('@');
+            for (int i = 0; i < parts.Length; i++)
+                if (parts[i] != "") output[nOutput++] = parts[i];
+        }
 			
     }
 }

@@ -1191,30 +1191,29 @@ namespace MIVIREX.CoreCMPLX
                     MIVIREX.DrataTo.Vct.Init();
                     break;
 
-                // These results change Configure.Mode and redraw without leaving this mode. Cases
-                // 42 and 43 redraw through the shared screen, not the ScreenCmplx handlers.
+                // These results change Configure.Mode and redraw without leaving this mode.
                 case 41:
                     MIVIREX.Config.Configure.Mode = 1;
                     MIVIREX.Memory.Status.Edit = Edit;
                     ScreenCmplx.inputScreenCmplx_OnChange(new object(), new EventArgs());
                     ScreenCmplx.inputArrayCmplx_OnChange(new object(), new EventArgs());
-                    MIVIREX.DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                    outScreenCmplx.refresh();
                     break;
 
                 case 42:
                     MIVIREX.Config.Configure.Mode = 2;
                     MIVIREX.Memory.Status.Edit = Edit;
-                    MIVIREX.DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    MIVIREX.DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
-                    MIVIREX.DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                    ScreenCmplx.inputScreenCmplx_OnChange(new object(), new EventArgs());
+                    ScreenCmplx.inputArrayCmplx_OnChange(new object(), new EventArgs());
+                    outScreenCmplx.refresh();
                     break;
 
                 case 43:
                     MIVIREX.Config.Configure.Mode = 3;
                     MIVIREX.Memory.Status.Edit = Edit;
-                    MIVIREX.DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    MIVIREX.DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
-                    MIVIREX.DisplayScreen.OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue, MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                    ScreenCmplx.inputScreenCmplx_OnChange(new object(), new EventArgs());
+                    ScreenCmplx.inputArrayCmplx_OnChange(new object(), new EventArgs());
+                    outScreenCmplx.refresh();
                     break;
 
                 case 51:
@@ -1836,7 +1835,7 @@ namespace MIVIREX.CoreCMPLX
                         if (MIVIREX.Memory.Status.shift)
                         {
                             MIVIREX.Memory.Status.shift = false;
-                            MIVIREX.Memory.StaMemory.memoryM("[M-]");
+                            OnMemory("[M-]");
                             result = "";
                         }
                         else if (MIVIREX.Memory.Status.alpha)
@@ -1857,7 +1856,7 @@ namespace MIVIREX.CoreCMPLX
                         }
                         else
                         {
-                            MIVIREX.Memory.StaMemory.memoryM("[M+]");
+                            OnMemory("[M+]");
                             result = "";
                         }
                         break;
@@ -2265,7 +2264,7 @@ namespace MIVIREX.CoreCMPLX
                         if (MIVIREX.Memory.Status.shift)
                         {
                             MIVIREX.Memory.Status.shift = false;
-                            result = "[Rand#]";
+                            result = "(Rand)";
                         }
                         else if (MIVIREX.Memory.Status.alpha)
                         {

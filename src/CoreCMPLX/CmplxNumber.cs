@@ -145,7 +145,7 @@ namespace MIVIREX.CoreCMPLX
 			return (new CmplxNumber(x));
 		}
 
-		public static explicit operator CmplxNumber(double x)
+		public static implicit operator CmplxNumber(double x)
 		{
 			return (new CmplxNumber(x));
 		}

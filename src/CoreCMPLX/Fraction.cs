@@ -134,7 +134,7 @@ namespace MIVIREX.CoreCMPLX
         /// <summary>
         /// Reduction is skipped, so a non-integer x stays as x/1.
         /// </summary>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             Fraction tmp = new Fraction();
             tmp.mTuSo = x;

@@ -64,6 +64,7 @@ namespace MIVIREX.CoreCMPLX
                 // other value uses polar form.
                 if (ans.inDaiSo == 1 || ( Configure.CmplxDS && ans.inDaiSo == -1 ))
                 {
+                    angleP.Visible = false;
                     iP.Visible = value;
                     if (value)
                         this.value = ans.Image;
@@ -72,6 +73,7 @@ namespace MIVIREX.CoreCMPLX
                 }
                 else
                 {
+                    iP.Visible = false;
                     angleP.Visible = value;
                     if (value)
                         this.value = ans.Angle;

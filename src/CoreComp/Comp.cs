@@ -748,7 +748,7 @@ namespace MIVIREX.CoreComp
                 string[] block = new string[79];
                 int num = 0;
                 Fraction Ans = Fraction.num0;
-                DymMemoryComp.inputArrayComp.pop(ref block, ref Ans, ref num, ref Memory.StaMemory.DisplayPS);
+                DymMemoryComp.inputArrayComp.pop(ref block, ref Ans, ref num, ref StaMemoryComp.DisplayDo);
 
                 ScreenComp.inputScreenComp.reNew();
                 int[] arrayBlock = new int[10];
@@ -796,7 +796,7 @@ namespace MIVIREX.CoreComp
             string[] block = new string[79];
             int num = 0;
             Fraction Ans = Fraction.num0;
-            DymMemoryComp.inputArrayComp.pop(ref block, ref Ans, ref num, ref Memory.StaMemory.DisplayPS);
+            DymMemoryComp.inputArrayComp.pop(ref block, ref Ans, ref num, ref StaMemoryComp.DisplayDo);
 
             ScreenComp.inputScreenComp.reNew();
             int[] arrayBlock = new int[10];
@@ -1440,21 +1440,21 @@ namespace MIVIREX.CoreComp
                     Memory.Status.Edit = Edit;
                     ScreenComp.inputScreenComp_OnChange(new object(), new EventArgs());
                     ScreenComp.inputArrayComp_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenComp.refresh();
                     break;
                 case 42:
                     Configure.Mode = 2;
                     Memory.Status.Edit = Edit;
                     ScreenComp.inputScreenComp_OnChange(new object(), new EventArgs());
                     ScreenComp.inputArrayComp_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenComp.refresh();
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Memory.Status.Edit = Edit;
                     ScreenComp.inputScreenComp_OnChange(new object(), new EventArgs());
                     ScreenComp.inputArrayComp_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenComp.refresh();
                     break;
                 case 51:
                 case 52:
@@ -2066,7 +2066,7 @@ namespace MIVIREX.CoreComp
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        StaMemory.memoryM("[M-]");
+                        OnMemory("[M-]");
                         result = "";
                     }
                     else if (Memory.Status.alpha)

@@ -188,7 +188,7 @@ namespace MIVIREX.CoreComp
         /// </summary>
         /// <param name="x">Giá trị kiểu double</param>
         /// <returns>Giá trị kiểu Fraction</returns>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             // Stores x over 1 without reducing, so a decimal x stays a plain decimal.
             return new Fraction() { mTuSo = x, mMauSo = 1 };

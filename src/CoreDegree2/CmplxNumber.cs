@@ -142,7 +142,7 @@ namespace MIVIREX.CoreDegree2
         {
             return new CmplxNumber(x);
         }
-        public static explicit operator CmplxNumber(double x)
+        public static implicit operator CmplxNumber(double x)
         {
             return new CmplxNumber(x);
         }

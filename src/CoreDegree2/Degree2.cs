@@ -7,6 +7,7 @@ using MIVIREX.IO;
 using MIVIREX.Config;
 using MIVIREX.Memory;
 using MIVIREX.Exceptions;
+using Screen = MIVIREX.DisplayScreen.Screen;
 
 namespace MIVIREX.CoreDegree2
 {
@@ -940,15 +941,15 @@ namespace MIVIREX.CoreDegree2
                 case 42:
                     Configure.Mode = 2;
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new Object(), new EventArgs());
-                    Screen.inputArray_OnChange(new Object(), new EventArgs());
+                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
+                    ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new Object(), new EventArgs());
-                    Screen.inputArray_OnChange(new Object(), new EventArgs());
+                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
+                    ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 51:
@@ -2085,6 +2086,7 @@ namespace MIVIREX.CoreDegree2
 
                 case 13: On13(); break;
                 case 40: On40(); break;
+                case 41: On41(); break;
 
                 case 53: On53(); break;
                 case 54: On54(); break;

@@ -152,7 +152,7 @@ namespace MIVIREX.CoreDegree3
         /// <summary>
         /// Chuyển từ số thực
         /// </summary>
-        public static explicit operator CmplxNumber(Fraction x)
+        public static implicit operator CmplxNumber(Fraction x)
         {
             return new CmplxNumber(x);
         }

@@ -100,7 +100,7 @@ namespace MIVIREX.CoreDegree3
             DrawTenBien(degree3Status.popPosition);
 
             DisplayScreen.Screen.eqnP.Visible = true;
-            Config.Configure.InputMode = Config.InputMode.Comp | Config.InputMode.Dec | Config.InputMode.MthIO;
+            Config.Configure.InputMode = 323;
             // Assigning the property to itself runs its setter again with the value it already
             // has.
             Config.Configure.CmplxDS = Config.Configure.CmplxDS;
@@ -1084,8 +1084,8 @@ namespace MIVIREX.CoreDegree3
                     {
                         Config.Configure.Mode = 2;
                         Memory.Status.Edit = Edit;
-                        DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                        DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
+                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
+                        ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
                         DisplayScreen.OutScreen.Draw(DisplayScreen.OutScreen.screenValue, DisplayScreen.OutScreen.screenDisplayPS);
                         break;
                     }
@@ -1093,8 +1093,8 @@ namespace MIVIREX.CoreDegree3
                     {
                         Config.Configure.Mode = 3;
                         Memory.Status.Edit = Edit;
-                        DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                        DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
+                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
+                        ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
                         DisplayScreen.OutScreen.Draw(DisplayScreen.OutScreen.screenValue, DisplayScreen.OutScreen.screenDisplayPS);
                         break;
                     }
@@ -2401,7 +2401,7 @@ namespace MIVIREX.CoreDegree3
             int btnID = System.Convert.ToInt32(strc);
             // The case labels listed together with default are documentation only. Every key
             // number without its own case goes to OnXX, including numbers that are not listed at
-            // all. Cases 53, 54, 13, 40 and 84 still reach their own handlers because the position
+            // all. Cases 53, 54, 13, 40, 41 and 84 still reach their own handlers because the position
             // of default in a C# switch does not affect matching.
             switch (btnID)
             {
@@ -2504,6 +2504,11 @@ namespace MIVIREX.CoreDegree3
                 case 40:
                     {
                         On40();
+                        break;
+                    }
+                case 41:
+                    {
+                        On41();
                         break;
                     }
                 case 84:

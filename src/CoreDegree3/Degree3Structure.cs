@@ -321,13 +321,13 @@ namespace MIVIREX.CoreDegree3
     		if(checker.Real < CmplxNumber.num0.Real)
     		{
     			soNghiem = 3; 
-    			CmplxNumber alpha = MathCmplx.Acos(q*MathCmplx.Sqrt((CmplxNumber)27.0)/MathCmplx.Sqrt((CmplxNumber)(-4.0)*MathCmplx.Pow(p, (CmplxNumber)3.0)));
+    			CmplxNumber alpha = (CmplxNumber)Math.Acos((q*MathCmplx.Sqrt((CmplxNumber)27.0)/MathCmplx.Sqrt((CmplxNumber)(-4.0)*MathCmplx.Pow(p, (CmplxNumber)3.0))).Real.Value);
     			CmplxNumber base2 = MathCmplx.Sqrt((CmplxNumber)(-4.0)*p/(CmplxNumber)3.0);
     			if (q.Real > CmplxNumber.num0.Real) base2 = CmplxNumber.num0 - base2;
     			CmplxNumber pi = (CmplxNumber)Math.PI;
-    			tapNghiem[0] = base2 * MathCmplx.Cos(alpha/(CmplxNumber)3.0);
-    			tapNghiem[1] = base2 * MathCmplx.Cos((alpha+(CmplxNumber)2.0*pi)/(CmplxNumber)3.0);
-    			tapNghiem[2] = base2 * MathCmplx.Cos((alpha+(CmplxNumber)4.0*pi)/(CmplxNumber)3.0);
+    			tapNghiem[0] = base2 * (CmplxNumber)Math.Cos((alpha/(CmplxNumber)3.0).Real.Value);
+    			tapNghiem[1] = base2 * (CmplxNumber)Math.Cos(((alpha+(CmplxNumber)2.0*pi)/(CmplxNumber)3.0).Real.Value);
+    			tapNghiem[2] = base2 * (CmplxNumber)Math.Cos(((alpha+(CmplxNumber)4.0*pi)/(CmplxNumber)3.0).Real.Value);
     		}
     		// A zero discriminant gives a simple root 3q/p and a double root -3q/(2p).
     		if(checker.Real == CmplxNumber.num0.Real)

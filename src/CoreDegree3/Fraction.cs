@@ -157,7 +157,7 @@ namespace MIVIREX.CoreDegree3
             this = this + (Fraction)(double)x;
         }
 
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             // Built without reduction or the sign rule, so a non-integral x stays a decimal with
             // denominator 1.

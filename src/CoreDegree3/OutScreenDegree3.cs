@@ -6,6 +6,7 @@ using MIVIREX.LCD;
 using MIVIREX.Memory;
 using MIVIREX.CoreDegree3.InternalProcess;
 using MIVIREX.Config;
+using Screen = MIVIREX.DisplayScreen.Screen;
 
 namespace MIVIREX.CoreDegree3
 {

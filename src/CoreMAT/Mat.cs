@@ -781,7 +781,7 @@ namespace MIVIREX.CoreMAT
 			if (Status.Edit == false)
 			{
 				Matrix tmpM = Matrix.num0;
-				DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat,ref tmpM,ref DymMemoryMat.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+				DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat,ref tmpM,ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
 				DymMemoryMat.posInput = DymMemoryMat.totalInput;
 				ScreenMat.inputScreenMat.posCursor = ScreenMat.inputScreenMat.n;
 				ScreenMat.inputScreenMat.refreshAdd();
@@ -812,7 +812,7 @@ namespace MIVIREX.CoreMAT
 			if (Status.Edit == false)
 			{
 				Matrix tmpM = Matrix.num0;
-				DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat,ref tmpM,ref DymMemoryMat.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+				DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat,ref tmpM,ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
 				DymMemoryMat.posInput = 0;
 				ScreenMat.inputScreenMat.posCursor = 0;
 				ScreenMat.inputScreenMat.refreshAdd();
@@ -1024,6 +1024,92 @@ namespace MIVIREX.CoreMAT
 					CoreCMPLX.Cmplx.Init();
 					return;
 					
+				case 21://SD
+					destroy();
+					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					
+					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Screen.ClickHandler = new EventHandler(CoreSD.Sd.ButtonClick);
+					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			
+					CoreSD.ScreenSd.InitScreen();
+					CoreSD.InternalProcess.StaMemorySd.Init();
+					
+					CoreSD.DymMemorySd.inputArraySd = new CoreSD.InputArraySd();
+					CoreSD.DymMemorySd.inputArraySd.OnChange += new EventHandler(CoreSD.ScreenSd.inputArraySd_OnChange);
+			
+					CoreSD.DymMemorySd.inputStringSd = new string[79];
+			
+					CoreSD.DymMemorySd.totalInput = 0;
+					CoreSD.DymMemorySd.posInput = 0;
+			
+					Status.Edit = true;
+			
+					CoreSD.ScreenSd.inputScreenSd.reNew();
+					
+					CoreSD.ScreenSd.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					CoreSD.Sd.Init();
+					return;
+					
+				case 220:
+				case 221:
+				case 222:
+				case 223:
+				case 224://REG
+					destroy();
+					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					
+					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Screen.ClickHandler = new EventHandler(CoreREG.Reg.ButtonClick);
+					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			
+					CoreREG.ScreenReg.InitScreen();
+					CoreREG.InternalProcess.StaMemoryReg.Init();
+					
+					CoreREG.DymMemoryReg.inputArrayReg = new CoreREG.InputArrayReg();
+					CoreREG.DymMemoryReg.inputArrayReg.OnChange += new EventHandler(CoreREG.ScreenReg.inputArrayReg_OnChange);
+			
+					CoreREG.DymMemoryReg.inputStringReg = new string[79];
+			
+					CoreREG.DymMemoryReg.totalInput = 0;
+					CoreREG.DymMemoryReg.posInput = 0;
+			
+					Status.Edit = true;
+			
+					CoreREG.ScreenReg.inputScreenReg.reNew();
+					
+					CoreREG.ScreenReg.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					// Codes 220-224 map to the regression sub-type 0-4.
+					CoreREG.Reg.Init(result - 220);
+					return;
+					
+				case 225://REG quadratic
+					destroy();
+					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					
+					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Screen.ClickHandler = new EventHandler(CoreREGQ.RegQ.ButtonClick);
+					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			
+					CoreREGQ.ScreenRegQ.InitScreen();
+					CoreREGQ.InternalProcess.StaMemoryRegQ.Init();
+					
+					CoreREGQ.DymMemoryRegQ.inputArrayRegQ = new CoreREGQ.InputArrayRegQ();
+					CoreREGQ.DymMemoryRegQ.inputArrayRegQ.OnChange += new EventHandler(CoreREGQ.ScreenRegQ.inputArrayRegQ_OnChange);
+			
+					CoreREGQ.DymMemoryRegQ.inputStringRegQ = new string[79];
+			
+					CoreREGQ.DymMemoryRegQ.totalInput = 0;
+					CoreREGQ.DymMemoryRegQ.posInput = 0;
+			
+					Status.Edit = true;
+			
+					CoreREGQ.ScreenRegQ.inputScreenRegQ.reNew();
+					
+					CoreREGQ.ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
+					CoreREGQ.RegQ.Init();
+					return;
+					
 				case 23://BASE
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
@@ -1202,16 +1288,16 @@ namespace MIVIREX.CoreMAT
 				case 42:
 					Configure.Mode = 2;
 					Status.Edit = Edit;
-					Screen.inputScreen_OnChange(new object(), new EventArgs());
-					Screen.inputArray_OnChange(new object(), new EventArgs());
+					ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
 					return;
 					
 				case 43:
 					Configure.Mode = 3;
 					Status.Edit = Edit;
-					Screen.inputScreen_OnChange(new object(), new EventArgs());
-					Screen.inputArray_OnChange(new object(), new EventArgs());
+					ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
 					return;
 				
@@ -1556,7 +1642,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho A");
+						OnRCL("(A)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1586,7 +1672,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho B");
+						OnRCL("(B)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1625,7 +1711,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho C");
+						OnRCL("(C)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1654,7 +1740,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho D");
+						OnRCL("(D)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1683,7 +1769,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho E");
+						OnRCL("(E)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1712,7 +1798,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho F");
+						OnRCL("(F)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1767,7 +1853,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho X");
+						OnRCL("(X)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -1796,14 +1882,14 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho Y");
+						OnRCL("(Y)");
 						result = "";
 					}
 					else if(Status.STO)
 					{
 						Status.STO = false;
 						result = "";
-						OnMemory("[STO_X]");
+						OnMemory("[STO_Y]");
 					}
 					else
 					{
@@ -1827,7 +1913,7 @@ namespace MIVIREX.CoreMAT
 					else if(Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho M");
+						OnRCL("(M)");
 						result = "";
 					}
 					else if(Status.STO)
@@ -2266,7 +2352,7 @@ namespace MIVIREX.CoreMAT
 					if(Status.shift)
 					{
 						Status.shift = false;
-						System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+						OnDRG();
 						result = "";
 					}
 					else if(Status.alpha)

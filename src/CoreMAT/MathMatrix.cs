@@ -1,4 +1,3 @@
-using MIVIREX.CoreSD;
 using MIVIREX.Exceptions;
 
 namespace MIVIREX.CoreMAT
@@ -183,7 +182,7 @@ namespace MIVIREX.CoreMAT
         {
             if (d.Dimension > 11) throw new MathError();
             if (c.Dimension > 11) throw new MathError();
-            MIVIREX.CoreSD.Fraction fm = new Fraction(d.array[0][0].Value, c.array[0][0].Value);
+            Fraction fm = new Fraction(d.array[0][0].Value, c.array[0][0].Value);
             return fm;
         }
         /// <summary>
@@ -194,7 +193,7 @@ namespace MIVIREX.CoreMAT
             if (a.Dimension > 11) throw new MathError();
             if (b.Dimension > 11) throw new MathError();
             if (c.Dimension > 11) throw new MathError();
-            MIVIREX.CoreSD.Fraction fm = new Fraction(b.array[0][0].Value, c.array[0][0].Value);
+            Fraction fm = new Fraction(b.array[0][0].Value, c.array[0][0].Value);
             fm += a.array[0][0];
             return fm;
         }
@@ -202,14 +201,14 @@ namespace MIVIREX.CoreMAT
         {
             if (n.Dimension > 11) throw new MathError();
             if (r.Dimension > 11) throw new MathError();
-            MIVIREX.CoreSD.Fraction ret = MathFraction.ChinhHop(n.array[0][0], r.array[0][0]);
+            Fraction ret = MathFraction.ChinhHop(n.array[0][0], r.array[0][0]);
             return ret;
         }
         public static Matrix ToHop(Matrix n, Matrix r)
         {
             if (n.Dimension > 11) throw new MathError();
             if (r.Dimension > 11) throw new MathError();
-            MIVIREX.CoreSD.Fraction ret = MathFraction.ToHop(n.array[0][0], r.array[0][0]);
+            Fraction ret = MathFraction.ToHop(n.array[0][0], r.array[0][0]);
             return ret;
         }
         public static Matrix NghichDao(Matrix x)

@@ -159,12 +159,12 @@ namespace MIVIREX.CoreMAT
         }
 
         //chuyen doi kieu
-        public static explicit operator Matrix(Fraction x)
+        public static implicit operator Matrix(Fraction x)
         {
             return new Matrix(x);
         }
 
-        public static explicit operator Matrix(double x)
+        public static implicit operator Matrix(double x)
         {
             return new Matrix((Fraction)(double)x);
         }

@@ -575,45 +575,45 @@ namespace MIVIREX.CoreMAT
                 catch (MathError)
                 {
                     MsgBox MsgKoCoMa = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, false);
-                    DisplayScreen.Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MIVIREX.DisplayScreen.Screen.ClickHandler = MsgKoCoMa.ButtonClick;
-                    DisplayScreen.Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MsgKoCoMa.OnReturn += new EventHandler(msg_OnReturn_84);
                     return;
                 }
                 catch (SyntaxError)
                 {
                     MsgBox MsgKoCoMa = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, false);
-                    DisplayScreen.Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MIVIREX.DisplayScreen.Screen.ClickHandler = MsgKoCoMa.ButtonClick;
-                    DisplayScreen.Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MsgKoCoMa.OnReturn += new EventHandler(msg_OnReturn_84);
                     return;
                 }
                 catch (DimError)
                 {
                     MsgBox MsgKoCoMa = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.DimError, false);
-                    DisplayScreen.Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MIVIREX.DisplayScreen.Screen.ClickHandler = MsgKoCoMa.ButtonClick;
-                    DisplayScreen.Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MsgKoCoMa.OnReturn += new EventHandler(msg_OnReturn_84);
                     return;
                 }
                 catch (OverflowException)
                 {
                     MsgBox MsgKoCoMa = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, false);
-                    DisplayScreen.Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MIVIREX.DisplayScreen.Screen.ClickHandler = MsgKoCoMa.ButtonClick;
-                    DisplayScreen.Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MsgKoCoMa.OnReturn += new EventHandler(msg_OnReturn_84);
                     return;
                 }
                 catch
                 {
                     MsgBox MsgKoCoMa = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, false);
-                    DisplayScreen.Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MIVIREX.DisplayScreen.Screen.ClickHandler = MsgKoCoMa.ButtonClick;
-                    DisplayScreen.Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+                    Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
                     MsgKoCoMa.OnReturn += new EventHandler(msg_OnReturn_84);
                     return;
                 }
@@ -683,7 +683,7 @@ namespace MIVIREX.CoreMAT
             if (!Status.Edit)
             {
                 Matrix a = Matrix.num0;
-                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref a, ref DymMemoryMat.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref a, ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
                 DymMemoryMat.posInput = DymMemoryMat.totalInput;
                 ScreenMat.inputScreenMat.posCursor = ScreenMat.inputScreenMat.n;
                 ScreenMat.inputScreenMat.refreshAdd();
@@ -714,7 +714,7 @@ namespace MIVIREX.CoreMAT
             if (!Status.Edit)
             {
                 Matrix a = Matrix.num0;
-                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref a, ref DymMemoryMat.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref a, ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
                 DymMemoryMat.posInput = 0;
                 ScreenMat.inputScreenMat.posCursor = 0;
                 ScreenMat.inputScreenMat.refreshAdd();

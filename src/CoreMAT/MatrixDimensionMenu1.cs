@@ -490,7 +490,7 @@ namespace MIVIREX.CoreMAT
                 {
                     // The input is evaluated as an expression, so sizes may be typed as
                     // expressions as long as they give 2 or 3.
-                    Matrix matrix = Eval.EvalEqual(DymMemoryMat.inputStringMat, DymMemoryMat.totalInput);
+                    Matrix matrix = CoreMAT.InternalProcess.Eval.EvalEqual(DymMemoryMat.inputStringMat, DymMemoryMat.totalInput);
 					// Anything where n is not 1, or whose value is not exactly 2 or 3, is a
 					// dimension error.
 					if(matrix.n == 1)
@@ -623,7 +623,7 @@ namespace MIVIREX.CoreMAT
             if (!Status.Edit)
             {
                 Matrix temp = Matrix.num0;
-                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref temp, ref DymMemoryMat.totalInput, ref StaMemoryComp.DisplayDo);
+                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref temp, ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
                 DymMemoryMat.posInput = DymMemoryMat.totalInput;
                 ScreenMat.inputScreenMat.posCursor = ScreenMat.inputScreenMat.n;
                 ScreenMat.inputScreenMat.refreshAdd();
@@ -651,7 +651,7 @@ namespace MIVIREX.CoreMAT
             if (!Status.Edit)
             {
                 Matrix temp = Matrix.num0;
-                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref temp, ref DymMemoryMat.totalInput, ref StaMemoryComp.DisplayDo);
+                DymMemoryMat.inputArrayMat.pop(ref DymMemoryMat.inputStringMat, ref temp, ref DymMemoryMat.totalInput, ref StaMemoryMat.DisplayDo);
                 
                 DymMemoryMat.posInput = 0;
                 ScreenMat.inputScreenMat.posCursor = 0;

@@ -567,9 +567,9 @@ namespace MIVIREX.CoreMAT
         public void Mode1_OnReturn(object sender, EventArgs e)
         {
             Menu.Mode1 mode = (Menu.Mode1)sender;
-            // Results 1 and 11 leave the editor and clear the main output. 12, 23 and 322 hand the
+            // Results 1, 11 and 33 leave the editor and clear the main output. 12 and 322 hand the
             // keys to another mode and rebuild that mode's input with fresh 79-slot buffers and
-            // counters at zero. 312 and 313 hand the keys to another input and call its Init.
+            // counters at zero; the other mode codes go through Mat.SubModeOnReturn.
             // 41–43 set Config.Configure.Mode, stay in this editor and redraw the main screen with
             // the last value.
             switch (mode.result)
@@ -579,6 +579,7 @@ namespace MIVIREX.CoreMAT
                     OutScreen.Draw(0.0);
                     break;
                 case 11:
+                case 33:
                     this.On54();
                     OutScreen.Draw(0.0);
                     break;
@@ -602,32 +603,20 @@ namespace MIVIREX.CoreMAT
                     CoreCMPLX.ScreenCmplx.timerCursor.Tick -= new EventHandler(CoreComp.ScreenComp.timerCursor_Tick);
                     CoreCMPLX.Cmplx.Init();
                     break;
+                case 21:
+                case 220:
+                case 221:
+                case 222:
+                case 223:
+                case 224:
+                case 225:
                 case 23:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Input.Base.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    Memory.DymMemory.inputArray = new Memory.InputArray();
-                    Memory.DymMemory.inputArray.OnChange += new EventHandler(Screen.inputArray_OnChange);
-                    Memory.DymMemory.inputString = new string[79];
-                    Memory.DymMemory.totalInput = 0;
-                    Memory.DymMemory.posInput = 0;
-                    Memory.Status.Edit = true;
-                    Screen.inputScreen.reNew();
-                    Input.Base.Init();
-                    ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
-                    CoreCMPLX.ScreenCmplx.timerCursor.Tick += new EventHandler(Screen.timerCursor_Tick);
-                    break;
                 case 312:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Input.Eqnu2.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    Input.Eqnu2.Init();
-                    break;
                 case 313:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Input.Eqnu3.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    Input.Eqnu3.Init();
+                case 323:
+                case 34:
+                    // The other modes are entered the way matrix mode itself enters them.
+                    Mat.SubModeOnReturn(mode.result);
                     break;
                 case 322:
                     ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);

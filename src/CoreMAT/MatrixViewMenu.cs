@@ -380,9 +380,9 @@ namespace MIVIREX.CoreMAT
         public void Mode1_OnReturn(object sender, EventArgs e)
         {
             MIVIREX.Menu.Mode1 mode1 = (MIVIREX.Menu.Mode1)sender;
-            // Results 1 and 11 just close this view. Results 12, 23, 312, 313 and 322 hand all
-            // input to another mode and initialise that mode's state. Results 41 to 43 change only
-            // the angle setting and redraw.
+            // Results 1, 11 and 33 just close this view. Results 12 and 322 hand all input to
+            // another mode and initialise that mode's state; the other mode codes go through
+            // Mat.SubModeOnReturn. Results 41 to 43 change only the angle setting and redraw.
             switch (mode1.result)
             {
                 case 1:
@@ -391,6 +391,7 @@ namespace MIVIREX.CoreMAT
                     break;
                 
                 case 11:
+                case 33:
                     On54();
                     DisplayScreen.OutScreen.Draw(0);
                     break;
@@ -421,42 +422,20 @@ namespace MIVIREX.CoreMAT
 
                     Cmplx.Init();
                     break;
+                case 21:
+                case 220:
+                case 221:
+                case 222:
+                case 223:
+                case 224:
+                case 225:
                 case 23:
-                    Form1.OnButtonClick -=
-                     DisplayScreen.Screen.ClickHandler;
-                    DisplayScreen.Screen.ClickHandler = new EventHandler(Input.Base.ButtonClick);
-                    Form1.OnButtonClick +=
-                        DisplayScreen.Screen.ClickHandler;
-                    // Base mode resets the shared input buffer and length to empty before Init
-                    // runs.
-                    Memory.DymMemory.inputArray = new Memory.InputArray();
-                    Memory.DymMemory.inputArray.OnChange +=
-                        new EventHandler(DisplayScreen.Screen.inputArray_OnChange);
-                    Memory.DymMemory.inputString = new string[79];
-                    Memory.DymMemory.totalInput = 0;
-                    Memory.DymMemory.posInput = 0;
-                    Memory.Status.Edit = true;
-                    DisplayScreen.Screen.inputScreen.reNew();
-                    Input.Base.Init();
-                    ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
-                    ScreenCmplx.timerCursor.Tick +=new EventHandler(DisplayScreen.Screen.timerCursor_Tick);
-                    break;
-
                 case 312:
-                    Form1.OnButtonClick -=
-                     DisplayScreen.Screen.ClickHandler;
-                    DisplayScreen.Screen.ClickHandler = new EventHandler(Input.Eqnu2.ButtonClick);
-                    Form1.OnButtonClick +=
-                        DisplayScreen.Screen.ClickHandler;
-                    Input.Eqnu2.Init();
-                    break;
                 case 313:
-                    Form1.OnButtonClick -=
-                     DisplayScreen.Screen.ClickHandler;
-                    DisplayScreen.Screen.ClickHandler = new EventHandler(Input.Eqnu3.ButtonClick);
-                    Form1.OnButtonClick +=
-                        DisplayScreen.Screen.ClickHandler;
-                    Input.Eqnu3.Init();
+                case 323:
+                case 34:
+                    // The other modes are entered the way matrix mode itself enters them.
+                    Mat.SubModeOnReturn(mode1.result);
                     break;
 
                 //Chuyển sang giải thuật

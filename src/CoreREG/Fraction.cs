@@ -139,7 +139,7 @@ namespace MIVIREX.CoreREG
         /// <summary>
         /// No reduction here; a non-integer x stays as x over 1.
         /// </summary>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             Fraction f = new Fraction();
             f.mTuSo = x;

@@ -31,8 +31,7 @@ namespace MIVIREX.CoreREG
         public static bool canView; // > 80 du lieu va nhap them 
         /// <summary>
         /// lastValueX, lastValueY and lastFreq are what OnSaveStat passes to stat.save. On84 sets X
-        /// from Ans and the frequency to 1 but leaves Y untouched, so a pair saved after '=' reuses
-        /// the previous Y.
+        /// from Ans, Y to 0 and the frequency to 1.
         /// </summary>
         public static Fraction lastValueX; // so lieu X
         public static Fraction lastValueY; // so lieu Y
@@ -681,8 +680,10 @@ namespace MIVIREX.CoreREG
                         return;
                     }
                     OnReadyDisp = false;
-                    // A single result becomes the X value for the next save, with frequency 1.
+                    // A single result becomes the X value for the next save, with y 0 and
+                    // frequency 1.
                     lastValueX = StaMemoryReg.Ans;
+                    lastValueY = Fraction.num0;
                     lastFreq = (Fraction) 1.0;
                     outScreenReg.Draw();
                 }
@@ -1038,9 +1039,9 @@ namespace MIVIREX.CoreREG
         }
 
         /// <summary>
-        /// The codes are 0 and 1 to return or clear. Codes 11 to 34 and 312 to 322 switch to
-        /// another calculator mode. Codes 220 to 224 choose REG again and only clear. Codes 41 to
-        /// 43 set the angle unit. The rest restore editing. Every mode switch follows the same
+        /// The codes are 0 and 1 to return or clear. Codes 11 to 34, 225 and 312 to 323 switch to
+        /// another calculator mode. Codes 220 to 224 start REG again with the chosen type. Codes 41
+        /// to 43 set the angle unit. The rest restore editing. Every mode switch follows the same
         /// order: hide this mode, unhook the timer and key handler, then reset the target mode's
         /// buffers and call its Init.
         /// </summary>
@@ -1150,8 +1151,32 @@ namespace MIVIREX.CoreREG
                 case 222:
                 case 223:
                 case 224:
-                    On54();
-                    OutScreen.Draw(0d);
+                    // Another REG type: the mode starts again with the new regression model.
+                    destroy();
+                    ScreenReg.timerCursor.Tick -= ScreenReg.timerCursor_Tick;
+                    DymMemoryReg.Init();
+                    MIVIREX.Memory.Status.Edit = true;
+                    ScreenReg.inputScreenReg.reNew();
+                    Init(rs - 220);
+                    break;
+                case 225: // RegQ
+                    destroy();
+                    ScreenReg.timerCursor.Tick -= ScreenReg.timerCursor_Tick;
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = MIVIREX.CoreREGQ.RegQ.ButtonClick;
+                    Form1.OnButtonClick += Screen.ClickHandler;
+
+                    MIVIREX.CoreREGQ.ScreenRegQ.InitScreen();
+                    MIVIREX.CoreREGQ.InternalProcess.StaMemoryRegQ.Init();
+                    MIVIREX.CoreREGQ.DymMemoryRegQ.inputArrayRegQ = new MIVIREX.CoreREGQ.InputArrayRegQ();
+                    MIVIREX.CoreREGQ.DymMemoryRegQ.inputArrayRegQ.OnChange +=
+                        MIVIREX.CoreREGQ.ScreenRegQ.inputArrayRegQ_OnChange;
+                    MIVIREX.CoreREGQ.DymMemoryRegQ.inputStringRegQ = new string[79];
+                    MIVIREX.CoreREGQ.DymMemoryRegQ.totalInput = 0;
+                    MIVIREX.CoreREGQ.DymMemoryRegQ.posInput = 0;
+                    MIVIREX.Memory.Status.Edit = true;
+                    MIVIREX.CoreREGQ.ScreenRegQ.inputScreenRegQ.reNew();
+                    MIVIREX.CoreREGQ.ScreenRegQ.timerCursor.Tick -= ScreenReg.timerCursor_Tick; MIVIREX.CoreREGQ.RegQ.Init();
                     break;
                 case 312: // Unknown2
                     destroy();
@@ -1213,6 +1238,26 @@ namespace MIVIREX.CoreREG
                     MIVIREX.CoreDegree2.ScreenDegree2.inputScreenDegree2.reNew();
                     MIVIREX.CoreDegree2.ScreenDegree2.timerCursor.Tick -= ScreenReg.timerCursor_Tick; MIVIREX.CoreDegree2.Degree2.Init();
                     break;
+                case 323: // Degree3
+                    destroy();
+                    ScreenReg.timerCursor.Tick -= ScreenReg.timerCursor_Tick;
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = MIVIREX.CoreDegree3.Degree3.ButtonClick;
+                    Form1.OnButtonClick += Screen.ClickHandler;
+
+                    MIVIREX.CoreDegree3.ScreenDegree3.InitScreen();
+                    MIVIREX.CoreDegree3.InternalProcess.StaMemoryDegree3.Init();
+                    MIVIREX.CoreDegree3.DymMemoryDegree3.inputArrayDegree3 =
+                        new MIVIREX.CoreDegree3.InputArrayDegree3();
+                    MIVIREX.CoreDegree3.DymMemoryDegree3.inputArrayDegree3.OnChange +=
+                        MIVIREX.CoreDegree3.ScreenDegree3.inputArrayDegree3_OnChange;
+                    MIVIREX.CoreDegree3.DymMemoryDegree3.inputStringDegree3 = new string[79];
+                    MIVIREX.CoreDegree3.DymMemoryDegree3.totalInput = 0;
+                    MIVIREX.CoreDegree3.DymMemoryDegree3.posInput = 0;
+                    MIVIREX.Memory.Status.Edit = true;
+                    MIVIREX.CoreDegree3.ScreenDegree3.inputScreenDegree3.reNew();
+                    MIVIREX.CoreDegree3.ScreenDegree3.timerCursor.Tick -= ScreenReg.timerCursor_Tick; MIVIREX.CoreDegree3.Degree3.Init();
+                    break;
                 case 33: // Mat
                     destroy();
                     ScreenReg.timerCursor.Tick -= ScreenReg.timerCursor_Tick;
@@ -1263,17 +1308,15 @@ namespace MIVIREX.CoreREG
                 case 42: // Rad
                     Configure.Mode = 2;
                     Status.Edit = Edit;
-                    // Rad and Gra refresh through the shared Screen handlers, while Deg refreshes
-                    // through ScreenReg.
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenReg.inputScreenReg_OnChange(new object(), new EventArgs());
+                    ScreenReg.inputArrayReg_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 43: // Gra
                     Configure.Mode = 3;
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenReg.inputScreenReg_OnChange(new object(), new EventArgs());
+                    ScreenReg.inputArrayReg_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 51:
@@ -1851,8 +1894,7 @@ namespace MIVIREX.CoreREG
                     if (Status.STO)
                     {
                         Status.STO = false;
-                        // This key stores into X, the same as the ')' key.
-                        OnMemory("[STO_X]");
+                        OnMemory("[STO_Y]");
                         result = "";
                         return;
                     }

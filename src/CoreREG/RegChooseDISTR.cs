@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using MIVIREX.DisplayScreen;
+using Screen = MIVIREX.DisplayScreen.Screen;
  
 namespace MIVIREX.CoreREG
 {

@@ -53,9 +53,9 @@ namespace MIVIREX.CoreREG
             result = returnResult;
             // Unsubscribing must use the current ClickHandler before it is replaced, or the menu
             // handler would stay attached.
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             DisplayScreen.Screen.ClickHandler = previousHanlder.Invoke;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
             DisplayScreen.Screen.timerCursor.Enabled = true;
 
@@ -72,9 +72,9 @@ namespace MIVIREX.CoreREG
         public void On54()
         {
             result = 0;
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             DisplayScreen.Screen.ClickHandler = previousHanlder.Invoke;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
             DisplayScreen.Screen.timerCursor.Enabled = true;
 
@@ -88,9 +88,9 @@ namespace MIVIREX.CoreREG
         public void On70()
         {
             result = 17;
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             DisplayScreen.Screen.ClickHandler = previousHanlder.Invoke;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
             DisplayScreen.Screen.timerCursor.Enabled = true;
 
@@ -104,9 +104,9 @@ namespace MIVIREX.CoreREG
         public void On71()
         {
             result = 18;
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             DisplayScreen.Screen.ClickHandler = previousHanlder.Invoke;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
             DisplayScreen.Screen.timerCursor.Enabled = true;
 
@@ -120,9 +120,9 @@ namespace MIVIREX.CoreREG
         public void On72()
         {
             result = 19;
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             DisplayScreen.Screen.ClickHandler = previousHanlder.Invoke;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
             DisplayScreen.Screen.timerCursor.Enabled = true;
 
@@ -138,9 +138,9 @@ namespace MIVIREX.CoreREG
             // Passes the current handler, which is this menu's, so page three returns control here
             // rather than to the caller.
             RegChooseVar3 regChooseVar3 = new RegChooseVar3(Screen.ClickHandler);
-            DisplayScreen.Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
             Screen.ClickHandler = regChooseVar3.ButtonClick;
-            DisplayScreen.Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
             regChooseVar3.OnReturn += new EventHandler(regChooseVar3_OnReturn);
         }
 

@@ -323,15 +323,15 @@ namespace MIVIREX.CoreREG
                     outScreenReg.Draw(Fraction.num0);
                     break;
                 case 11:
-                    DymMemoryReg.addInputString("(Mean)"); //edit:main   view:addInputString
+                    DymMemoryReg.addInputString("(MeanX)"); //edit:main   view:addInputString
                     outScreenReg.refresh();
                     break;
                 case 12:
-                    DymMemoryReg.addInputString("(REG2)"); //edit:main   view:addInputString
+                    DymMemoryReg.addInputString("(REG2X)"); //edit:main   view:addInputString
                     outScreenReg.refresh();
                     break;
                 case 13:
-                    DymMemoryReg.addInputString("(REG3)"); //edit:main   view:addInputString
+                    DymMemoryReg.addInputString("(REG3X)"); //edit:main   view:addInputString
                     outScreenReg.refresh();
                     break;
 
@@ -367,11 +367,11 @@ namespace MIVIREX.CoreREG
                     outScreenReg.Draw(Fraction.num0);
                     break;
                 case 11:
-                    DymMemoryReg.addInputString("(SumSquare)"); //edit:main   view:addInputString
+                    DymMemoryReg.addInputString("(SumSquareX)"); //edit:main   view:addInputString
                     outScreenReg.refresh();
                     break;
                 case 12:
-                    DymMemoryReg.addInputString("(Sum)"); //edit:main   view:addInputString
+                    DymMemoryReg.addInputString("(SumX)"); //edit:main   view:addInputString
                     outScreenReg.refresh();
                     break;
                 case 13:

@@ -147,7 +147,7 @@ namespace MIVIREX.CoreREGQ
         /// <summary>
         /// This conversion skips rutGon, so x keeps its own value with denominator 1.
         /// </summary>
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             Fraction ans = new Fraction();
             ans.mTuSo = x;

@@ -19,7 +19,6 @@ namespace MIVIREX.CoreREGQ
 	using MIVIREX.ResMan;
 	using MIVIREX.Memory;
 	using MIVIREX.Menu;
-	using MIVIREX.Input;
 	using MIVIREX.Config;
 	using MIVIREX.IO;
 
@@ -671,8 +670,9 @@ namespace MIVIREX.CoreREGQ
 
 						OnReadyDisp = false;
 						lastValueX = InternalProcess.StaMemoryRegQ.Ans;
-						// A plain = press sets lastValueX from Ans and lastFreq to 1. lastValueY
-						// is left unchanged, so a later save outside edit mode reuses it.
+						// A plain = press sets lastValueX from Ans, lastValueY to 0 and lastFreq
+						// to 1.
+						lastValueY = Fraction.num0;
 						lastFreq = (Fraction)1d;
 						outScreenRegQ.Draw();
 						
@@ -952,6 +952,17 @@ namespace MIVIREX.CoreREGQ
 		
 		public static void OnMode()
 		{
+			// SHIFT+MODE opens the clear menu, MODE alone the mode menu.
+			if (Status.shift)
+			{
+				Status.shift = false;
+				RegQChooseCLR regQChooseCLR = new RegQChooseCLR(MIVIREX.DisplayScreen.Screen.ClickHandler);
+				Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+				MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(regQChooseCLR.ButtonClick);
+				Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+				regQChooseCLR.OnReturn += new EventHandler(regQChooseCLR_OnReturn);
+				return;
+			}
 			Edit = Status.Edit;
 			
 			Mode1 mode1 = new Mode1(MIVIREX.DisplayScreen.Screen.ClickHandler);
@@ -961,6 +972,34 @@ namespace MIVIREX.CoreREGQ
 			mode1.OnReturn += new EventHandler(Mode1_OnReturn);
 		}
 		
+		/// <summary>
+		/// Results 11 to 13 insert [MCL], [Mode] or [All]; 0 clears the input.
+		/// </summary>
+		private static void regQChooseCLR_OnReturn(object sender, EventArgs e)
+		{
+			Status.Edit = Edit;
+			RegQChooseCLR regQChooseCLR = (RegQChooseCLR)sender;
+			switch (regQChooseCLR.result)
+			{
+				case 0:
+					On54();
+					outScreenRegQ.Draw(Fraction.num0);
+					return;
+				case 11:
+					DymMemoryRegQ.addInputString("[MCL]");
+					outScreenRegQ.refresh();
+					return;
+				case 12:
+					DymMemoryRegQ.addInputString("[Mode]");
+					outScreenRegQ.refresh();
+					return;
+				case 13:
+					DymMemoryRegQ.addInputString("[All]");
+					outScreenRegQ.refresh();
+					return;
+			}
+		}
+
 		public static void Mode1_OnReturn(object sender, EventArgs e)
 		{
 			// Configure.wakeup runs before the chosen mode result is dispatched.
@@ -1046,7 +1085,59 @@ namespace MIVIREX.CoreREGQ
 				case 13:	// REGRESSION		Regression
 					return;
 
-				case 21:	// LINE EQN
+				case 21:	// SD
+					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+
+					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreSD.Sd.ButtonClick);
+					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+
+					MIVIREX.CoreSD.ScreenSd.InitScreen();
+					MIVIREX.CoreSD.InternalProcess.StaMemorySd.Init();
+
+					MIVIREX.CoreSD.DymMemorySd.inputArraySd = new MIVIREX.CoreSD.InputArraySd();
+					MIVIREX.CoreSD.DymMemorySd.inputArraySd.OnChange += new EventHandler(MIVIREX.CoreSD.ScreenSd.inputArraySd_OnChange);
+					MIVIREX.CoreSD.DymMemorySd.inputStringSd = new string[79];
+					MIVIREX.CoreSD.DymMemorySd.totalInput = 0;
+					MIVIREX.CoreSD.DymMemorySd.posInput = 0;
+
+					Status.Edit = true;
+
+					MIVIREX.CoreSD.ScreenSd.inputScreenSd.reNew();
+					MIVIREX.CoreSD.ScreenSd.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					MIVIREX.CoreSD.Sd.Init();
+					return;
+
+				case 220:	// REG Lin, Log, Exp, Pwr, Inv
+				case 221:
+				case 222:
+				case 223:
+				case 224:
+					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+
+					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreREG.Reg.ButtonClick);
+					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+
+					MIVIREX.CoreREG.ScreenReg.InitScreen();
+					MIVIREX.CoreREG.InternalProcess.StaMemoryReg.Init();
+
+					MIVIREX.CoreREG.DymMemoryReg.inputArrayReg = new MIVIREX.CoreREG.InputArrayReg();
+					MIVIREX.CoreREG.DymMemoryReg.inputArrayReg.OnChange += new EventHandler(MIVIREX.CoreREG.ScreenReg.inputArrayReg_OnChange);
+					MIVIREX.CoreREG.DymMemoryReg.inputStringReg = new string[79];
+					MIVIREX.CoreREG.DymMemoryReg.totalInput = 0;
+					MIVIREX.CoreREG.DymMemoryReg.posInput = 0;
+
+					Status.Edit = true;
+
+					MIVIREX.CoreREG.ScreenReg.inputScreenReg.reNew();
+					MIVIREX.CoreREG.ScreenReg.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					MIVIREX.CoreREG.Reg.Init(result - 220);
+					return;
+
+				case 225:	// REG Quad
 					On54();
 					MIVIREX.DisplayScreen.OutScreen.Draw(0.0);
 					return;
@@ -1055,6 +1146,7 @@ namespace MIVIREX.CoreREGQ
 					return;
 
 				case 23:	// BASE_N COMP
+					ScreenRegQ.regP.Visible = false;
 					//Dismiss REG Key
 					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
 					
@@ -1078,7 +1170,7 @@ namespace MIVIREX.CoreREGQ
 
 					ScreenBase.inputScreenBase.reNew();
 					ScreenBase.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
-					Base.Init();
+					MIVIREX.CoreBase.Base.Init();
 					return;
 
 				// Options 311, 13 and 22 are returns with no action, which keeps the current mode.
@@ -1086,23 +1178,50 @@ namespace MIVIREX.CoreREGQ
 					return;
 
 				case 312:	// Simultaneous Equations	
-					// The equation modes 312 and 313 swap the key handler but do not detach the
-					// REG cursor timer handler.
 					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
 					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
-					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(Eqnu2.ButtonClick);
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreUnknown2.Unknown2.ButtonClick);
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-					
-					Eqnu2.Init();
+
+					MIVIREX.CoreUnknown2.ScreenUnknown2.InitScreen();
+					MIVIREX.CoreUnknown2.InternalProcess.StaMemoryUnknown2.Init();
+
+					MIVIREX.CoreUnknown2.DymMemoryUnknown2.inputArrayUnknown2 = new MIVIREX.CoreUnknown2.InputArrayUnknown2();
+					MIVIREX.CoreUnknown2.DymMemoryUnknown2.inputArrayUnknown2.OnChange += new EventHandler(MIVIREX.CoreUnknown2.ScreenUnknown2.inputArrayUnknown2_OnChange);
+					MIVIREX.CoreUnknown2.DymMemoryUnknown2.inputStringUnknown2 = new string[79];
+					MIVIREX.CoreUnknown2.DymMemoryUnknown2.totalInput = 0;
+					MIVIREX.CoreUnknown2.DymMemoryUnknown2.posInput = 0;
+
+					Status.Edit = true;
+
+					MIVIREX.CoreUnknown2.ScreenUnknown2.inputScreenUnknown2.reNew();
+					MIVIREX.CoreUnknown2.ScreenUnknown2.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					MIVIREX.CoreUnknown2.Unknown2.Init();
 
 					return;
 
 				case 313:	// Polynomial	
 					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
 					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
-					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(Eqnu3.ButtonClick);
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreUnknown3.Unknown3.ButtonClick);
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-					Eqnu3.Init();
+
+					MIVIREX.CoreUnknown3.ScreenUnknown3.InitScreen();
+					MIVIREX.CoreUnknown3.InternalProcess.StaMemoryUnknown3.Init();
+
+					MIVIREX.CoreUnknown3.DymMemoryUnknown3.inputArrayUnknown3 = new MIVIREX.CoreUnknown3.InputArrayUnknown3();
+					MIVIREX.CoreUnknown3.DymMemoryUnknown3.inputArrayUnknown3.OnChange += new EventHandler(MIVIREX.CoreUnknown3.ScreenUnknown3.inputArrayUnknown3_OnChange);
+					MIVIREX.CoreUnknown3.DymMemoryUnknown3.inputStringUnknown3 = new string[79];
+					MIVIREX.CoreUnknown3.DymMemoryUnknown3.totalInput = 0;
+					MIVIREX.CoreUnknown3.DymMemoryUnknown3.posInput = 0;
+
+					Status.Edit = true;
+
+					MIVIREX.CoreUnknown3.ScreenUnknown3.inputScreenUnknown3.reNew();
+					MIVIREX.CoreUnknown3.ScreenUnknown3.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					MIVIREX.CoreUnknown3.Unknown3.Init();
 					return;
 				
 				case 322:	// Poly Solver
@@ -1130,6 +1249,30 @@ namespace MIVIREX.CoreREGQ
 					ScreenDegree2.inputScreenDegree2.reNew();
 					ScreenDegree2.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
 					Degree2.Init();
+					return;
+
+				case 323:	// Poly Solver, degree 3
+					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+
+					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreDegree3.Degree3.ButtonClick);
+					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+
+					MIVIREX.CoreDegree3.ScreenDegree3.InitScreen();
+					MIVIREX.CoreDegree3.InternalProcess.StaMemoryDegree3.Init();
+
+					MIVIREX.CoreDegree3.DymMemoryDegree3.inputArrayDegree3 = new MIVIREX.CoreDegree3.InputArrayDegree3();
+					MIVIREX.CoreDegree3.DymMemoryDegree3.inputArrayDegree3.OnChange += new EventHandler(MIVIREX.CoreDegree3.ScreenDegree3.inputArrayDegree3_OnChange);
+					MIVIREX.CoreDegree3.DymMemoryDegree3.inputStringDegree3 = new string[79];
+					MIVIREX.CoreDegree3.DymMemoryDegree3.totalInput = 0;
+					MIVIREX.CoreDegree3.DymMemoryDegree3.posInput = 0;
+
+					Status.Edit = true;
+
+					MIVIREX.CoreDegree3.ScreenDegree3.inputScreenDegree3.reNew();
+					MIVIREX.CoreDegree3.ScreenDegree3.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					MIVIREX.CoreDegree3.Degree3.Init();
 					return;
 
 				case 33:	// MAT
@@ -1204,10 +1347,8 @@ namespace MIVIREX.CoreREGQ
 
 					//paint
 					Status.Edit = Edit;
-					// RADIAN and GRADIAN repaint through the shared Screen handlers, while DEG
-					// uses the ScreenRegQ ones.
-					Screen.inputScreen_OnChange(new object(),new EventArgs());
-					Screen.inputArray_OnChange(new object(),new EventArgs());
+					ScreenRegQ.inputScreenRegQ_OnChange(new object(), new EventArgs());
+					ScreenRegQ.inputArrayRegQ_OnChange(new object(), new EventArgs());
 					MIVIREX.DisplayScreen.OutScreen.Draw(  MIVIREX.DisplayScreen.OutScreen.screenValue,   MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
 			
 					return;
@@ -1217,8 +1358,8 @@ namespace MIVIREX.CoreREGQ
 
 					//paint
 					Status.Edit = Edit;
-					Screen.inputScreen_OnChange(new object(),new EventArgs());
-					Screen.inputArray_OnChange(new object(),new EventArgs());
+					ScreenRegQ.inputScreenRegQ_OnChange(new object(), new EventArgs());
+					ScreenRegQ.inputArrayRegQ_OnChange(new object(), new EventArgs());
 					MIVIREX.DisplayScreen.OutScreen.Draw(  MIVIREX.DisplayScreen.OutScreen.screenValue,   MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
 			
 					return;
@@ -1755,9 +1896,7 @@ namespace MIVIREX.CoreREGQ
 					else if (Status.STO)
 					{
 						Status.STO = false;
-						// STO on this key stores to X, the same target as the key before it, even
-						// though its alpha token is Y.
-						OnMemory("[STO_X]");
+						OnMemory("[STO_Y]");
 						result = "";
 					}
 					else result = ",";

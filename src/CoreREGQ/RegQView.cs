@@ -299,15 +299,15 @@ namespace MIVIREX.CoreREGQ
 					outScreenRegQ.Draw(Fraction.num0);
 					break;
 				case 11:
-					DymMemoryRegQ.addInputString("(Mean)");
+					DymMemoryRegQ.addInputString("(MeanX)");
 					outScreenRegQ.refresh ();
 					break;
 				case 12:
-					DymMemoryRegQ.addInputString("(REG2)");
+					DymMemoryRegQ.addInputString("(REG2X)");
 					outScreenRegQ.refresh ();
 					break;
 				case 13:
-					DymMemoryRegQ.addInputString("(REG3)");
+					DymMemoryRegQ.addInputString("(REG3X)");
 					outScreenRegQ.refresh ();
 					break;
 			}
@@ -337,11 +337,11 @@ namespace MIVIREX.CoreREGQ
 					outScreenRegQ.Draw(Fraction.num0);
 					break;
 				case 11:
-					DymMemoryRegQ.addInputString("(SumSquare)");
+					DymMemoryRegQ.addInputString("(SumSquareX)");
 					outScreenRegQ.refresh ();
 					break;
 				case 12:
-					DymMemoryRegQ.addInputString("(Sum)");
+					DymMemoryRegQ.addInputString("(SumX)");
 					outScreenRegQ.refresh ();
 					break;
 				case 13:

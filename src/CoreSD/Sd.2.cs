@@ -840,7 +840,7 @@ namespace MIVIREX.CoreSD
                 for (int i = 0; i < tStep; i++)
                 {
                     ResMan.ConvertToScreen.convertToScreen(st[i], ref ch, ref chTotal);
-                    ScreenSd.inputScreenSd.add(ch, chTotal);
+                    ScreenSd.inputScreenSd.add(ch, chTotal, false);
                 }
                 // The second pop writes the stored tokens straight into the live input array and
                 // its count.
@@ -885,7 +885,7 @@ namespace MIVIREX.CoreSD
                 for (int i = 0; i < tStep; i++)
                 {
                     ResMan.ConvertToScreen.convertToScreen(st[i], ref ch, ref chTotal);
-                    ScreenSd.inputScreenSd.add(ch, chTotal);
+                    ScreenSd.inputScreenSd.add(ch, chTotal, false);
                 }
                 DymMemorySd.inputArraySd.pop(ref DymMemorySd.inputStringSd, ref fre, ref DymMemorySd.totalInput, ref StaMemorySd.DisplayDo);
 
@@ -990,9 +990,9 @@ namespace MIVIREX.CoreSD
         }
 
         /// <summary>
-        /// Codes 11, 12, 23, 33, 34, 220 to 225, 312, 313 and 322 each leave this mode. Codes 41 to
-        /// 43 change a display setting. The listed cancel codes restore the editor. Codes 1 and 21
-        /// clear. Any other code does nothing.
+        /// Codes 11, 12, 23, 33, 34, 220 to 225, 312, 313, 322 and 323 each leave this mode. Codes
+        /// 41 to 43 change a display setting. The listed cancel codes restore the editor. Codes 1
+        /// and 21 clear. Any other code does nothing.
         /// </summary>
         public static void SubModeOnReturn(int result)
         {
@@ -1179,6 +1179,27 @@ namespace MIVIREX.CoreSD
                     CoreDegree2.Degree2.Init();
 
                     break;
+                case 323:
+
+                    destroy();
+
+                    ScreenSd.timerCursor.Tick -= ScreenSd.timerCursor_Tick;
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = new EventHandler(CoreDegree3.Degree3.ButtonClick);
+                    Form1.OnButtonClick += Screen.ClickHandler;
+                    CoreDegree3.ScreenDegree3.InitScreen();
+                    CoreDegree3.InternalProcess.StaMemoryDegree3.Init();
+                    CoreDegree3.DymMemoryDegree3.inputArrayDegree3 = new CoreDegree3.InputArrayDegree3();
+                    CoreDegree3.DymMemoryDegree3.inputArrayDegree3.OnChange +=
+                        new EventHandler(CoreDegree3.ScreenDegree3.inputArrayDegree3_OnChange);
+                    CoreDegree3.DymMemoryDegree3.inputStringDegree3 = new string[79];
+                    CoreDegree3.DymMemoryDegree3.totalInput = 0;
+                    CoreDegree3.DymMemoryDegree3.posInput = 0;
+                    Status.Edit = true;
+                    CoreDegree3.ScreenDegree3.inputScreenDegree3.reNew();
+                    CoreDegree3.ScreenDegree3.timerCursor.Tick -= ScreenSd.timerCursor_Tick;
+                    CoreDegree3.Degree3.Init();
+                    break;
                 case 33:
 
                     destroy();
@@ -1234,15 +1255,15 @@ namespace MIVIREX.CoreSD
                 case 42:
                     Config.Configure.Mode = 2;
                     Memory.Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenSd.inputScreenSd_OnChange(new object(), new EventArgs());
+                    ScreenSd.inputArraySd_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 43:
                     Config.Configure.Mode = 3;
                     Memory.Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenSd.inputScreenSd_OnChange(new object(), new EventArgs());
+                    ScreenSd.inputArraySd_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 0:
@@ -1769,7 +1790,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.STO)
                     {
                         Memory.Status.STO = false;
-                        OnMemory("[STO_X]");
+                        OnMemory("[STO_Y]");
                         result = "";
                     }
                     else

@@ -335,7 +335,7 @@ namespace MIVIREX.CoreSD
             // Adds the whole part after reducing ts/ms, e.g. (2, 1, 3) gives 2 + 1/3 = 7/3.
             this = this + (Fraction)x;
         }
-        public static explicit operator Fraction(double x)
+        public static implicit operator Fraction(double x)
         {
             // Skips rutGon, so a non-integer x stays as x/1 and is never turned into a fraction.
             return new Fraction { mTuSo = x, mMauSo = 1 };

@@ -181,7 +181,7 @@ namespace MIVIREX.CoreUnknown2
         /// </summary>
         public void DrawABCDC()
         {
-            Fraction s;
+            Fraction s = default(Fraction);
             if (inNumberStatus == NumberStatus.ABC)
             {
                 //ab/c -> d/c
@@ -342,7 +342,7 @@ namespace MIVIREX.CoreUnknown2
         {
             if (this.inNumberStatus == NumberStatus.ThapPhan)
             {
-                Fraction s;
+                Fraction s = default(Fraction);
                 if (ans.CanDrawFraction) DrawFraction(ans);
                 else
                 {

@@ -298,8 +298,8 @@ namespace MIVIREX.CoreUnknown2
         }
 
         /// <summary>
-        /// Shared by moveNext, On54 and the error paths. Result 1 restarts the coefficient entry.
-        /// Results 2 and 3 return to editing with the current input kept.
+        /// Shared by moveNext, On54 and the error paths. Every result restarts the coefficient
+        /// entry, as in Unknown3.
         /// </summary>
         private static void msg_OnReturn_moveNext(Object sender, EventArgs e)
         {
@@ -318,13 +318,8 @@ namespace MIVIREX.CoreUnknown2
                     break;
                 case 2: // move to error
                 case 3: // move to error
-                    // Edit is set before the screen refresh so the input line is drawn in edit
-                    // form, and the result line is cleared to zero.
-                    Status.Edit = true;
-
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
-                    ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    outScreenUnknown2.Draw(Fraction.num0);
+                    unknown2Status.restart();
+                    DrawTenBien(unknown2Status.popPosition);
                     break;
             }
         }

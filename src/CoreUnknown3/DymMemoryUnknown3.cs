@@ -24,8 +24,7 @@ namespace MIVIREX.CoreUnknown3
             inputArrayUnknown3 = new InputArrayUnknown3();
             inputArrayUnknown3.OnChange += new EventHandler(ScreenUnknown3.inputArrayUnknown3_OnChange);
 
-            // 79 entries. The guard below allows a write while totalInput is 79, which is the
-            // index at the end.
+            // 79 entries.
             inputStringUnknown3 = new string[79];
 
             totalInput = 0;
@@ -41,7 +40,7 @@ namespace MIVIREX.CoreUnknown3
                 Status.Edit = true;
             }
 
-            if (totalInput > 79) return;
+            if (totalInput >= 79) return;
 
             int i;
             // Insert mode shifts the tail right to make room at the cursor. Overwrite replaces the

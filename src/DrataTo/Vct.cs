@@ -89,7 +89,7 @@ namespace MIVIREX.DrataTo
 		Input: no.
 		Output: Show menu.
 		Call: DRG, dRG_OnReturn.
-		Called by: no.
+		Called by: changeButtonToString.
 	*/
         public static void OnDRG()
         {
@@ -276,7 +276,7 @@ namespace MIVIREX.DrataTo
                 Vector temp = Vector.num0;
                 // When a result is shown, the last stored expression is popped back into the input
                 // buffer so it can be edited. Left puts the cursor at the end.
-                DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput, ref StaMemoryVct.DisplayDo);
 
                 // posInput and the screen's posCursor must agree. Left puts both at the end of the
                 // input.
@@ -320,7 +320,7 @@ namespace MIVIREX.DrataTo
                 Vector temp = Vector.num0;
                 // Same recall as OnLeft, but Right puts the cursor at the start of the restored
                 // input.
-                DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput, ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput, ref StaMemoryVct.DisplayDo);
 
                 DymMemoryVct.posInput = 0;
 
@@ -364,7 +364,7 @@ namespace MIVIREX.DrataTo
 		Input: token of the memory.
 		Output: token added or result shown.
 		Call: DymMemoryVct.addInputString, On84.
-		Called by: no.
+		Called by: changeButtonToString.
 	*/
         public static void OnRCL(string st)
         {
@@ -1275,6 +1275,7 @@ namespace MIVIREX.DrataTo
                     break;
                 case 12:
 
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
@@ -1291,8 +1292,68 @@ namespace MIVIREX.DrataTo
                     CoreCMPLX.ScreenCmplx.timerCursor.Tick -= new EventHandler(CoreComp.ScreenComp.timerCursor_Tick);
                     CoreCMPLX.Cmplx.Init();
                     break;
+                case 21:
+                    ScreenVct.vctP.Visible = false;
+                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = new EventHandler(CoreSD.Sd.ButtonClick);
+                    Form1.OnButtonClick += Screen.ClickHandler;
+                    CoreSD.ScreenSd.InitScreen();
+                    CoreSD.InternalProcess.StaMemorySd.Init();
+                    CoreSD.DymMemorySd.inputArraySd = new CoreSD.InputArraySd();
+                    CoreSD.DymMemorySd.inputArraySd.OnChange += new EventHandler(CoreSD.ScreenSd.inputArraySd_OnChange);
+                    CoreSD.DymMemorySd.inputStringSd = new string[79];
+                    CoreSD.DymMemorySd.totalInput = 0;
+                    CoreSD.DymMemorySd.posInput = 0;
+                    Status.Edit = true;
+                    CoreSD.ScreenSd.inputScreenSd.reNew();
+                    CoreSD.ScreenSd.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    CoreSD.Sd.Init();
+                    break;
+                case 220:
+                case 221:
+                case 222:
+                case 223:
+                case 224:
+                    ScreenVct.vctP.Visible = false;
+                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = new EventHandler(CoreREG.Reg.ButtonClick);
+                    Form1.OnButtonClick += Screen.ClickHandler;
+                    CoreREG.ScreenReg.InitScreen();
+                    CoreREG.InternalProcess.StaMemoryReg.Init();
+                    CoreREG.DymMemoryReg.inputArrayReg = new CoreREG.InputArrayReg();
+                    CoreREG.DymMemoryReg.inputArrayReg.OnChange += new EventHandler(CoreREG.ScreenReg.inputArrayReg_OnChange);
+                    CoreREG.DymMemoryReg.inputStringReg = new string[79];
+                    CoreREG.DymMemoryReg.totalInput = 0;
+                    CoreREG.DymMemoryReg.posInput = 0;
+                    Status.Edit = true;
+                    CoreREG.ScreenReg.inputScreenReg.reNew();
+                    CoreREG.ScreenReg.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    // Codes 220-224 map to the regression sub-type 0-4.
+                    CoreREG.Reg.Init(result - 220);
+                    break;
+                case 225:
+                    ScreenVct.vctP.Visible = false;
+                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    Form1.OnButtonClick -= Screen.ClickHandler;
+                    Screen.ClickHandler = new EventHandler(CoreREGQ.RegQ.ButtonClick);
+                    Form1.OnButtonClick += Screen.ClickHandler;
+                    CoreREGQ.ScreenRegQ.InitScreen();
+                    CoreREGQ.InternalProcess.StaMemoryRegQ.Init();
+                    CoreREGQ.DymMemoryRegQ.inputArrayRegQ = new CoreREGQ.InputArrayRegQ();
+                    CoreREGQ.DymMemoryRegQ.inputArrayRegQ.OnChange += new EventHandler(CoreREGQ.ScreenRegQ.inputArrayRegQ_OnChange);
+                    CoreREGQ.DymMemoryRegQ.inputStringRegQ = new string[79];
+                    CoreREGQ.DymMemoryRegQ.totalInput = 0;
+                    CoreREGQ.DymMemoryRegQ.posInput = 0;
+                    Status.Edit = true;
+                    CoreREGQ.ScreenRegQ.inputScreenRegQ.reNew();
+                    CoreREGQ.ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
+                    CoreREGQ.RegQ.Init();
+                    break;
                 case 23:
                     
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreBase.Base.ButtonClick);
@@ -1311,6 +1372,7 @@ namespace MIVIREX.DrataTo
                     break;
 
                 case 312:
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreUnknown2.Unknown2.ButtonClick);
@@ -1329,6 +1391,7 @@ namespace MIVIREX.DrataTo
                     break;
                    
                 case 313:
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreUnknown3.Unknown3.ButtonClick);
@@ -1346,6 +1409,7 @@ namespace MIVIREX.DrataTo
                     CoreUnknown3.Unknown3.Init();
                     break;
                 case 322:
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
@@ -1363,6 +1427,7 @@ namespace MIVIREX.DrataTo
                     CoreDegree2.Degree2.Init();
                     break;
                 case 323:
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreDegree3.Degree3.ButtonClick);
@@ -1380,6 +1445,7 @@ namespace MIVIREX.DrataTo
                     CoreDegree3.Degree3.Init();
                     break;
                 case 33:
+                    ScreenVct.vctP.Visible = false;
                     ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(CoreMAT.Mat.ButtonClick);
@@ -1414,15 +1480,15 @@ namespace MIVIREX.DrataTo
                 case 42:
                     Configure.Mode = 2;
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
+                    ScreenVct.inputArrayVct_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
+                    ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
+                    ScreenVct.inputArrayVct_OnChange(new object(), new EventArgs());
                     OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
                     break;
                 // These menu results change nothing here and only restore and redraw the vector
@@ -1734,7 +1800,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
+                        OnRCL("(A)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1763,7 +1829,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
+                        OnRCL("(B)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1798,7 +1864,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
+                        OnRCL("(C)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1825,7 +1891,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
+                        OnRCL("(D)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1851,7 +1917,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
+                        OnRCL("(E)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1877,7 +1943,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
+                        OnRCL("(F)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1928,7 +1994,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
+                        OnRCL("(X)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -1954,7 +2020,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
+                        OnRCL("(Y)");
 
                         result = "";
                     }
@@ -1985,7 +2051,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
+                        OnRCL("(M)");
                         result = "";
                     }
                     else if (Status.STO)
@@ -2375,7 +2441,7 @@ namespace MIVIREX.DrataTo
                     if (Status.shift)
                     {
                         Status.shift = false;                        
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

@@ -106,7 +106,7 @@ namespace MIVIREX.DrataTo
         {
             return new Vector(x);
         }
-        public static explicit operator Vector(double x)
+        public static implicit operator Vector(double x)
         {
             return new Vector(x);
         }

@@ -673,10 +673,9 @@ namespace MIVIREX.DrataTo
             {
                 Vector temp = Vector.num0;
                 // pop writes back through ref parameters: the input string, the total length and
-                // the shared DisplayDo flag from the computation-mode memory. The value popped
-                // into temp is discarded.
+                // the DisplayDo flag of the vector memory. The value popped into temp is discarded.
                 DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput,
-                    ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                    ref StaMemoryVct.DisplayDo);
                 DymMemoryVct.posInput = DymMemoryVct.totalInput;
                 ScreenVct.inputScreenVct.posCursor = ScreenVct.inputScreenVct.n;
                 ScreenVct.inputScreenVct.refreshAdd();
@@ -712,7 +711,7 @@ namespace MIVIREX.DrataTo
             {
                 Vector temp = Vector.num0;
                 DymMemoryVct.inputArrayVct.pop(ref DymMemoryVct.inputStringVct, ref temp, ref DymMemoryVct.totalInput,
-                    ref CoreComp.InternalProcess.StaMemoryComp.DisplayDo);
+                    ref StaMemoryVct.DisplayDo);
                 DymMemoryVct.posInput = 0;
                 ScreenVct.inputScreenVct.posCursor = 0;
                 ScreenVct.inputScreenVct.refreshAdd();

@@ -481,13 +481,14 @@ namespace MIVIREX.DrataTo
             int r = mode1.result;
             switch (r)
             {
-                // Results 1 and 11 both leave this screen through the AC path and clear the main
+                // Results 1, 11 and 34 leave this screen through the AC path and clear the main
                 // output line.
                 case 1:
                     On54();
                     OutScreen.Draw(0d);
                     break;
                 case 11:
+                case 34:
                     On54();
                     OutScreen.Draw(0d);
                     break;
@@ -517,27 +518,6 @@ namespace MIVIREX.DrataTo
 
                     ScreenCmplx.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
                     CoreCMPLX.Cmplx.Init();
-                    break;
-
-                // Switches to base-n mode, which uses the general input buffers. These are rebuilt
-                // here with 79 slots and zeroed counters.
-                case 23:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Base.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-
-                    DymMemory.inputArray = new InputArray();
-                    DymMemory.inputArray.OnChange += new EventHandler(Screen.inputArray_OnChange);
-                    DymMemory.inputString = new string[79];
-                    DymMemory.totalInput = 0;
-                    DymMemory.posInput = 0;
-
-                    Status.Edit = true;
-                    Screen.inputScreen.reNew();
-                    Base.Init();
-
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-                    ScreenCmplx.timerCursor.Tick += new EventHandler(Screen.timerCursor_Tick);
                     break;
 
                 // Switches to the degree-2 mode. It follows the same sequence as the complex
@@ -601,20 +581,20 @@ namespace MIVIREX.DrataTo
                     break;
 
 
-                // Results 312 and 313 hand the keys to the 2- and 3-unknown equation solvers and
-                // initialise them.
+                // The other modes are entered the way vector mode itself enters them.
+                case 21:
+                case 220:
+                case 221:
+                case 222:
+                case 223:
+                case 224:
+                case 225:
+                case 23:
                 case 312:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Eqnu2.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    Eqnu2.Init();
-                    break;
-
                 case 313:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Eqnu3.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    Eqnu3.Init();
+                case 323:
+                case 33:
+                    Vct.SubModeOnReturn(r);
                     break;
 
                 

@@ -316,8 +316,9 @@ namespace MIVIREX.DrataTo
             switch (mode1.result)
             {
                 case 1:
-                // Results 1 and 11 both close this screen the way AC does.
-                case 11: On54(); OutScreen.Draw(0d); break;
+                // Results 1, 11 and 34 close this screen the way AC does.
+                case 11:
+                case 34: On54(); OutScreen.Draw(0d); break;
                 case 12:
                     // The vector screen's cursor tick is detached before the complex mode takes
                     // over.
@@ -326,7 +327,7 @@ namespace MIVIREX.DrataTo
                     // The same detach, replace, attach order is used here, so only the complex
                     // mode handler stays subscribed.
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Cmplx.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
                     ScreenCmplx.InitScreen();
                     StaMemoryCmplx.Init();
@@ -342,29 +343,23 @@ namespace MIVIREX.DrataTo
                     Status.Edit = true;
                     ScreenCmplx.inputScreenCmplx.reNew();
                     ScreenCmplx.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
-                    Cmplx.Init();
+                    CoreCMPLX.Cmplx.Init();
                     break;
-                // Switches to Base with a fresh main input buffer of 79 slots, Edit on, and the
-                // vector cursor tick removed.
+                // The other modes are entered the way vector mode itself enters them.
+                case 21:
+                case 220:
+                case 221:
+                case 222:
+                case 223:
+                case 224:
+                case 225:
                 case 23:
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Base.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    DymMemory.inputArray = new InputArray();
-                    DymMemory.inputArray.OnChange += new EventHandler(Screen.inputArray_OnChange);
-                    DymMemory.inputString = new string[79];
-                    DymMemory.totalInput = 0;
-                    DymMemory.posInput = 0;
-                    Status.Edit = true;
-                    Screen.inputScreen.reNew();
-                    Base.Init();
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-                    ScreenCmplx.timerCursor.Tick += new EventHandler(Screen.timerCursor_Tick);
+                case 312:
+                case 313:
+                case 323:
+                case 33:
+                    Vct.SubModeOnReturn(mode1.result);
                     break;
-                // The equation modes only swap the handler and call Init. Input buffers and timers
-                // are left unchanged.
-                case 312: Form1.OnButtonClick -= Screen.ClickHandler; Screen.ClickHandler = new EventHandler(Eqnu2.ButtonClick); Form1.OnButtonClick += Screen.ClickHandler; Eqnu2.Init(); break;
-                case 313: Form1.OnButtonClick -= Screen.ClickHandler; Screen.ClickHandler = new EventHandler(Eqnu3.ButtonClick); Form1.OnButtonClick += Screen.ClickHandler; Eqnu3.Init(); break;
                 // Switches to Degree2 the same way the complex case does: detach the tick, swap
                 // the handler, then reset that core's screen, memory and input.
                 case 322:

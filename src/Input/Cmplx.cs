@@ -787,7 +787,7 @@ namespace MIVIREX.Input
                 case 23:
                 {
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = Base.ButtonClick;
+                    Screen.ClickHandler = CoreBase.Base.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
 
                     // The shared input history and buffer are replaced before Base.Init. After the
@@ -802,7 +802,7 @@ namespace MIVIREX.Input
 
                     Screen.inputScreen.reNew();
 
-                    Base.Init();
+                    CoreBase.Base.Init();
                     break;
                 }
 
@@ -812,10 +812,10 @@ namespace MIVIREX.Input
                     // Only the handler changes here. Complex-mode panels and timers stay as they
                     // are, and the equation-mode Init takes over the screen.
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = Eqnu2.ButtonClick;
+                    Screen.ClickHandler = CoreUnknown2.Unknown2.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
 
-                    Eqnu2.Init();
+                    CoreUnknown2.Unknown2.Init();
                     break;
                 }
 
@@ -823,10 +823,10 @@ namespace MIVIREX.Input
                 case 313:
                 {
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = Eqnu3.ButtonClick;
+                    Screen.ClickHandler = CoreUnknown3.Unknown3.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
 
-                    Eqnu3.Init();
+                    CoreUnknown3.Unknown3.Init();
                     break;
                 }
 

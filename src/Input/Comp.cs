@@ -387,7 +387,7 @@ namespace MIVIREX.Input
                 // the new instance.
                 case 23:
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Base.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreBase.Base.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
 
                     DymMemory.inputArray = new InputArray();
@@ -398,21 +398,21 @@ namespace MIVIREX.Input
                     Status.Edit = true;
                     Screen.inputScreen.reNew();
 
-                    Base.Init();
+                    CoreBase.Base.Init();
                     break;
                 // 312 and 313 only swap the handler and let the equation mode initialise itself.
                 // This mode's buffers are left as they are.
                 case 312:
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Eqnu2.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreUnknown2.Unknown2.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    Eqnu2.Init();
+                    CoreUnknown2.Unknown2.Init();
                     break;
                 case 313:
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(Eqnu3.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreUnknown3.Unknown3.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    Eqnu3.Init();
+                    CoreUnknown3.Unknown3.Init();
                     break;
                 // 41 to 43 set the angle unit and stay in this mode. Edit is restored from the
                 // value saved in OnMode, then the input, history and output are redrawn with the

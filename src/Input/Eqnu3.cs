@@ -6,6 +6,7 @@ using MIVIREX.Core;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Memory;
 using MIVIREX.Menu;
+using Screen = MIVIREX.DisplayScreen.Screen;
 
 namespace MIVIREX.Input
 {

@@ -280,6 +280,165 @@ namespace MIVIREX.Menu
 
     }
 
+    /// <summary>
+    /// SHIFT+CONST: two-digit conversion number 01 to 40, returned as "[CONVnn]" in stResult.
+    /// </summary>
+    public class Conv
+    {
+        bool begin;
+        bool readyReturn;
+        public int result;
+        public string stResult;
+        public EventHandler previousHanlder;
+        public event EventHandler OnReturn;
+        //CONV
+        public Conv(EventHandler handler)
+        {
+            previousHanlder = handler;
+            DisplayScreen.Screen.timerCursor.Enabled = false;
+            int[] outputL = new int[] { 23, 35, 34, 42, 133, 133, 127, 127, 127, 127, 127 };
+            DisplayScreen.Screen.DrawString(outputL, 11);
+
+            int[] outputR = new int[] { 136, 136, 136, 136, 136, 136, 136, 136, 136, 136, 137 };
+            DisplayScreen.OutScreen.DrawString(outputR, 11);
+            begin = true;
+            readyReturn = false;
+        }
+
+        /// <summary>
+        /// First step sets the tens digit, second step adds the units digit; both are drawn with
+        /// glyph 89 + digit.
+        /// </summary>
+        private void On(int number)
+        {
+            int[] outputL = new int[] { 23, 35, 34, 42, 133, 133, 127, 127, 127, 127, 127 };
+            if (begin)
+            {
+                outputL[4] = 89 + number;
+            }
+            else
+            {
+                outputL[4] = 89 + result / 10;
+                outputL[5] = 89 + number;
+            }
+            DisplayScreen.Screen.DrawString(outputL, 11);
+
+            if (begin)
+                result = number * 10;
+            else
+                result += number;
+        }
+
+        public void returnResult()
+        {
+            string s1 = result.ToString();
+            if (result < 10)
+                s1 = "0" + s1;
+            stResult = "[CONV" + s1 + "]";
+
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
+
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            DisplayScreen.Screen.timerCursor.Enabled = true;
+            if (OnReturn != null)
+            {
+                EventArgs e = new EventArgs();
+                OnReturn(this, e);
+            }
+        }
+        public void ButtonClick(object sender, EventArgs e)
+        {
+            string st = (string)sender;
+            string key = st.Substring(1);
+            int k = Convert.ToInt32(key);
+            if (begin)
+            {
+                switch (k)
+                {
+                    case 80:
+                        On(0);
+                        break;
+                    case 70:
+                        On(1);
+                        break;
+                    case 71:
+                        On(2);
+                        break;
+                    case 72:
+                        On(3);
+                        break;
+                    case 60:
+                        On(4);
+                        break;
+                }
+                begin = false;
+            }
+            else
+            {
+                readyReturn = true;
+                if (result < 40)
+                {
+                    switch (k)
+                    {
+                        case 80:
+                            if (result != 0)
+                                On(0);
+                            else
+                                readyReturn = false;
+                            break;
+                        case 70:
+                            On(1);
+                            break;
+                        case 71:
+                            On(2);
+                            break;
+                        case 72:
+                            On(3);
+                            break;
+                        case 60:
+                            On(4);
+                            break;
+                        case 61:
+                            On(5);
+                            break;
+                        case 62:
+                            On(6);
+                            break;
+                        case 50:
+                            On(7);
+                            break;
+                        case 51:
+                            On(8);
+                            break;
+                        case 52:
+                            On(9);
+                            break;
+                        default:
+                            readyReturn = false;
+                            break;
+                    }
+                }
+                else
+                {
+                    switch (k)
+                    {
+                        case 80:
+                            On(0);
+                            break;
+                        default:
+                            readyReturn = false;
+                            break;
+                    }
+                }
+
+            }
+            if (readyReturn)
+                returnResult();
+        }
+
+    }
+
     public abstract class AbtractMenu
     {
         public int result;

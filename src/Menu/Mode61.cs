@@ -109,6 +109,14 @@ namespace MIVIREX.Menu
                 OnRight(mode);
             }
         }
+        // Hands the keys to the next page and waits for its result.
+        public void OnRight(AbtractMenu mode)
+        {
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            DisplayScreen.Screen.ClickHandler = new EventHandler(mode.ButtonClick);
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            mode.OnReturn += new EventHandler(mode_OnReturn);
+        }
 #region comtinue
         //comtinue to make operation through mode-select  after return from another mode
         private void mode_OnReturn(Object sender, EventArgs e)

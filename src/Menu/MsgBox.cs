@@ -187,7 +187,7 @@ namespace MIVIREX.Menu
             // cleared.
             if (modeBase)
             {
-                Base.outScreenBase.refreshBase();
+                CoreBase.Base.outScreenBase.refresh();
             }
             else OutScreen.DrawExp("");       
           

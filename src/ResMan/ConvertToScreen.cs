@@ -985,7 +985,7 @@ screen[n++] = 126;
 				// handler equals Base.ButtonClick. In every other state it draws glyph 109, the
 				// same glyph as "[Exp]". Delegate equality compares target and method, so a newly
 				// created EventHandler matches whenever the same static method is installed.
-				if (DisplayScreen.Screen.ClickHandler == new EventHandler(MIVIREX.Input.Base.ButtonClick)) {
+				if (DisplayScreen.Screen.ClickHandler == new EventHandler(MIVIREX.CoreBase.Base.ButtonClick)) {
 					screen[n++] = 147;
 				}
 				else {

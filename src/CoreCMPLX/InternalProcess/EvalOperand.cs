@@ -82,6 +82,15 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
                 st = "&" + StaMemoryCmplx.M.ToString();
                 return true;
             }
+            else if (st == "(Rand)")
+            {
+                // Rand yields thousandths from 0 to 0.999, as in COMP.
+                System.Random rd = new System.Random();
+                CmplxNumber number = rd.Next(0, 1000);
+                number /= 1000;
+                st = "&" + number.ToString();
+                return true;
+            }
             else
                 return false;
         }

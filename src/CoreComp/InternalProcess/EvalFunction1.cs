@@ -71,15 +71,15 @@ namespace MIVIREX.CoreComp.InternalProcess
             r = MathFraction.Sqrt(r);
             // The "&" prefix marks the replacement token as an already evaluated number.
             string ansR = "&" + r.ToString();
-            CoreREG.StaMemoryComp.memorySTO(r, CoreREG.STOStyle.E);
+            StaMemoryComp.memorySTO(r, STOStyle.E);
             if (x == (Fraction)0)
             {
-                CoreREG.StaMemoryComp.memorySTO(MathFraction.FromDegree(90.0), CoreREG.STOStyle.F);
+                StaMemoryComp.memorySTO(MathFraction.FromDegree(90.0), STOStyle.F);
             }
             else
             {
                 Fraction o = MathFraction.Atan(y / x);
-                CoreREG.StaMemoryComp.memorySTO(o, CoreREG.STOStyle.F);
+                StaMemoryComp.memorySTO(o, STOStyle.F);
             }
             Tokens.RemoveAndReplace(ref token, ref nToken, pBase, j, ansR);
         }
@@ -103,10 +103,10 @@ namespace MIVIREX.CoreComp.InternalProcess
             Fraction y = CoreComp.InternalProcess.Eval.EvalSimpleString(tokenY, nTokenY, ref status);
             if (MathFraction.Abs(x) > 1.0E100) throw new MathError();
             Fraction z = x * MathFraction.Sin(y);
-            CoreREG.StaMemoryComp.memorySTO(z, CoreREG.STOStyle.F);
+            StaMemoryComp.memorySTO(z, STOStyle.F);
             Fraction o = x * MathFraction.Cos(y);
             string ansO = "&" + o.ToString();
-            CoreREG.StaMemoryComp.memorySTO(o, CoreREG.STOStyle.E);
+            StaMemoryComp.memorySTO(o, STOStyle.E);
             Tokens.RemoveAndReplace(ref token, ref nToken, pBase, j, ansO);
         }
         /// <summary>

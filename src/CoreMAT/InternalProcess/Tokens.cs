@@ -10,6 +10,15 @@ namespace MIVIREX.CoreMAT.InternalProcess
     class Tokens
     {
         /// <summary>
+        /// Token kinds as CheckToken returns them: '$' is 1, '&amp;' is 2.
+        /// </summary>
+        public enum Type
+        {
+            CmplxNumber = 1,
+            Matrix = 2
+        }
+
+        /// <summary>
         /// Replaces token[start..end-1] with one value and shifts the tail left; nToken shrinks by
         /// end - start - 1. The array itself keeps its length, so entries past the new count are
         /// stale.

@@ -563,9 +563,9 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             string[] outputStep2 = new string[79];
             int nOutputStep2 = nOutputStep1;
             for (int i = 0; i < nOutputStep1; i++) outputStep2[i] = outputStep1[i];
-            CoreBase.InternalProcess.EvalOperand.Eval(outputStep1, nOutputStep1, ref outputStep2, ref nOutputStep2);
-            MIVIREX.CoreBase.InternalProcess.EvalConstant.Eval(ref outputStep2, ref nOutputStep2);
-            MIVIREX.CoreBase.InternalProcess.EvalOpenBrace.Eval(ref outputStep2, ref nOutputStep2);
+            EvalOperand.Eval(outputStep1, nOutputStep1, ref outputStep2, ref nOutputStep2);
+            EvalConstant.Eval(ref outputStep2, ref nOutputStep2);
+            EvalOpenBrace.Eval(ref outputStep2, ref nOutputStep2);
             getDegree = false;
             Fraction result = Eval.EvalSimpleString(outputStep2, nOutputStep2, ref getDegree);
             result.inDegree = Convert.ToInt32(getDegree);
@@ -595,8 +595,8 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             // A percent expression skips the last two passes.
             if (iPercent == 0)
             {
-                CoreREGQ.InternalProcess.EvalFunction10.Eval(ref output, ref nOutput);
-                CoreREGQ.InternalProcess.EvalFunction11.Eval(ref output, ref nOutput);
+                EvalFunction10.Eval(ref output, ref nOutput);
+                EvalFunction11.Eval(ref output, ref nOutput);
             }
 
             if (nOutput > 1) throw new SyntaxError();

@@ -16,10 +16,10 @@ namespace MIVIREX.DrataTo.InternalProcess
 		public static Vector Ans;
 		
 		//Vector Memory
-		public static Vector VectorAns = null;
-		public static Vector VectorA = null;
-		public static Vector VectorB = null;
-		public static Vector VectorC = null;
+		public static Vector VectorAns;
+		public static Vector VectorA;
+		public static Vector VectorB;
+		public static Vector VectorC;
 		
 		//Shared Memory
 		public static Vector A;
@@ -197,8 +197,8 @@ namespace MIVIREX.DrataTo.InternalProcess
 		}
 		
 		/// <summary>
-		/// An unknown ID returns Vector.Vector03D rather than null. A slot that was never
-		/// dimensioned is still null.
+		/// An unknown ID returns Vector.Vector03D. A slot that was never dimensioned has n
+		/// 0.
 		/// </summary>
 		public static Vector PopVector(int VectorID)
 		{

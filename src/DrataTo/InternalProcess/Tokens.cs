@@ -7,6 +7,15 @@ namespace MIVIREX.DrataTo.InternalProcess
     class Tokens
     {
         /// <summary>
+        /// Token kinds as CheckToken returns them: '$' is 1, '&amp;' is 2.
+        /// </summary>
+        public enum Type
+        {
+            CmplxNumber = 1,
+            Vector = 2
+        }
+
+        /// <summary>
         /// Replaces token[start..end) with one value and shifts the tail left; the array keeps its
         /// length and entries past nToken are left as they were.
         /// </summary>
