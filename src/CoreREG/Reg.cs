@@ -1033,6 +1033,7 @@ namespace MIVIREX.CoreREG
 
         public static void Mode1_OnReturn(object sender, EventArgs e)
         {
+            ScreenReg.regP.Visible = true;
             Configure.wakeup();
             Mode1 mode1 = (Mode1) sender;
             SubModeOnReturn(mode1.result);

@@ -1137,9 +1137,13 @@ namespace MIVIREX.CoreREGQ
 					MIVIREX.CoreREG.Reg.Init(result - 220);
 					return;
 
-				case 225:	// REG Quad
-					On54();
-					MIVIREX.DisplayScreen.OutScreen.Draw(0.0);
+				case 225:	// REG Quad: the mode starts again with empty data
+					ScreenRegQ.regP.Visible = false;
+					ScreenRegQ.timerCursor.Tick -= new EventHandler(ScreenRegQ.timerCursor_Tick);
+					DymMemoryRegQ.Init();
+					Status.Edit = true;
+					ScreenRegQ.inputScreenRegQ.reNew();
+					Init();
 					return;
 
 				case 22:

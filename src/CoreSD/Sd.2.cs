@@ -984,6 +984,7 @@ namespace MIVIREX.CoreSD
 
         public static void Mode1_OnReturn(object sender, EventArgs e)
         {
+            ScreenSd.sdP.Visible = true;
             Config.Configure.wakeup();
             Menu.Mode1 mode1 = (Menu.Mode1)sender;
             SubModeOnReturn(mode1.result);
