@@ -423,7 +423,7 @@ namespace MIVIREX.CoreComp
                     }
                     catch (OverflowException)
                     {
-                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -432,7 +432,7 @@ namespace MIVIREX.CoreComp
                     }
                     catch
                     {
-                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -478,7 +478,7 @@ namespace MIVIREX.CoreComp
                 }
                 catch (OverflowException)
                 {
-                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
@@ -487,7 +487,7 @@ namespace MIVIREX.CoreComp
                 }
                 catch
                 {
-                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
@@ -625,8 +625,6 @@ namespace MIVIREX.CoreComp
                 }
                 catch (OverflowException)
                 {
-                    // Unlike the step display path, overflow here opens the box with the third
-                    // argument false.
                     MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(msg.ButtonClick);

@@ -693,8 +693,8 @@ namespace MIVIREX.CoreComp
 			{
 				st2 = "";
 			}
-			// In fixed-digit mode an exponent field is always shown, even when it is zero.
-			if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+			// In Sci mode an exponent field is always shown, even when it is zero.
+			if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
 			{
 				st2 = "+000";
 			}
@@ -708,6 +708,9 @@ namespace MIVIREX.CoreComp
 			{
 				this.x10.Image = 184;
 			}
+			// The shared x10 cell starts hidden and the generic screen hides it again (messages);
+			// COMP marks the exponent by its image, so the cell stays shown unless Eng hides it.
+			this.x10.Visible = !Configure.Eng;
 			for (int i = 0; i < 3; i++)
 			{
 				this.arrayExp[i].Image = array[i];

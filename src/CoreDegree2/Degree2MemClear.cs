@@ -53,9 +53,9 @@ namespace MIVIREX.CoreDegree2
             result = returnResult;
             // Remove the current handler while ClickHandler still refers to it, then subscribe the
             // restored one.
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
             if (OnReturn != null)
@@ -71,9 +71,9 @@ namespace MIVIREX.CoreDegree2
         public void On54()
         {
             result = 0;
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
             if (OnReturn != null)

@@ -97,9 +97,9 @@ namespace MIVIREX.CoreMAT
 			Edit = Status.Edit;
 			
 			DRG drg1 = new DRG(Screen.ClickHandler);
-			Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick -= Screen.ClickHandler;
 			Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
-			Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick += Screen.ClickHandler;
 			drg1.OnReturn += new EventHandler(dRG_OnReturn);
 		}
 		
@@ -223,9 +223,9 @@ namespace MIVIREX.CoreMAT
 				Edit = Status.Edit;
 				
 				Conv conv1 = new Conv(Screen.ClickHandler);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(conv1.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				conv1.OnReturn += new EventHandler(conv1_OnReturn);
 			}
 			else if(Status.alpha)//ALPHA
@@ -245,9 +245,9 @@ namespace MIVIREX.CoreMAT
 				Edit = Status.Edit;
 				
 				Const const1 = new Const(Screen.ClickHandler);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(const1.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				const1.OnReturn += new EventHandler(const1_OnReturn);
 			}
 		}
@@ -376,54 +376,54 @@ namespace MIVIREX.CoreMAT
 					Edit = Status.Edit;
 					
 					MatrixViewMenu mtr1  = new MatrixViewMenu(Screen.ClickHandler, 3);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtr1.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtr1.OnReturn += new EventHandler(matrixViewMenu_OnReturn);
 				}
 			}
 			catch(MathError)
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler,MsgType.MathError,false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 				return;
 			}
 			catch(SyntaxError)
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler,MsgType.SyntaxError,false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 				return;
 			}
 			catch(DimError)
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler,MsgType.DimError,false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 				return;
 			}
 			catch(OverflowException)
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler,MsgType.MathError,false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 				return;
 			}
 			catch
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler,MsgType.SyntaxError,false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 				return;
 			}
@@ -486,9 +486,9 @@ namespace MIVIREX.CoreMAT
 			Edit = Status.Edit;
 			
 			MatrixMenu1 mtrMenu1 = new MatrixMenu1(Screen.ClickHandler);
-			Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick -= Screen.ClickHandler;
 			Screen.ClickHandler = new EventHandler(mtrMenu1.ButtonClick);
-			Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick += Screen.ClickHandler;
 			mtrMenu1.OnReturn += new EventHandler(matrixMenu1_OnReturn);
 		}
 		
@@ -509,27 +509,27 @@ namespace MIVIREX.CoreMAT
 					// just restored it and the next OnReturn will read it.
 					Edit = Status.Edit;
 					MatrixDimMenu mtrDimMenu = new MatrixDimMenu(Screen.ClickHandler);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrDimMenu.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrDimMenu.OnReturn += new EventHandler(matrixDimMenu_OnReturn);
 					break;
 				
 				case 12:
 					Edit = Status.Edit;
 					MatrixDimMenu mtrChooseMenu = new MatrixDimMenu(Screen.ClickHandler);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrChooseMenu.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrChooseMenu.OnReturn += new EventHandler(matrixChooseMenu_OnReturn);
 					break;
 				
 				case 13:
 					Edit = Status.Edit;
 					MatrixChooseView mtrChooseView = new MatrixChooseView(Screen.ClickHandler);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrChooseView.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrChooseView.OnReturn += new EventHandler(matrixChooseView_OnReturn);
 					break;
 				
@@ -602,9 +602,9 @@ namespace MIVIREX.CoreMAT
 			if(StaMemoryMat.PopMatrix(i).Dimension < 11)
 			{
 				MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.DimError, false);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(msg.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				msg.OnReturn += new EventHandler(msg_OnReturn_84);
 			}
 			else
@@ -618,9 +618,9 @@ namespace MIVIREX.CoreMAT
 					
 					default:
 						MatrixEditMenu mtrEditMenu = new MatrixEditMenu(Screen.ClickHandler, mtrChooseMenu.result - 11);
-						Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+						Form1.OnButtonClick -= Screen.ClickHandler;
 						Screen.ClickHandler = new EventHandler(mtrEditMenu.ButtonClick);
-						Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+						Form1.OnButtonClick += Screen.ClickHandler;
 						mtrEditMenu.OnReturn += new EventHandler(matrixEditMenu_OnReturn);
 						
 						break;
@@ -650,9 +650,9 @@ namespace MIVIREX.CoreMAT
 					Edit = Status.Edit;
 					mtrID = 0;
 					mtrDimensionMenu = new MatrixDimensionMenu(Screen.ClickHandler, mtrID);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrDimensionMenu.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrDimensionMenu.OnReturn += new EventHandler(matrixDimensionMenu_OnReturn);
 					break;
 				
@@ -660,9 +660,9 @@ namespace MIVIREX.CoreMAT
 					Edit = Status.Edit;
 					mtrID = 1;
 					mtrDimensionMenu = new MatrixDimensionMenu(Screen.ClickHandler, mtrID);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrDimensionMenu.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrDimensionMenu.OnReturn += new EventHandler(matrixDimensionMenu_OnReturn);
 					break;
 				
@@ -670,9 +670,9 @@ namespace MIVIREX.CoreMAT
 					Edit = Status.Edit;
 					mtrID = 2;
 					mtrDimensionMenu = new MatrixDimensionMenu(Screen.ClickHandler, mtrID);
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(mtrDimensionMenu.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					mtrDimensionMenu.OnReturn += new EventHandler(matrixDimensionMenu_OnReturn);
 					break;
 			}
@@ -698,9 +698,9 @@ namespace MIVIREX.CoreMAT
 			StaMemoryMat.DimMatrix(mtrDimensionMenu.MatrixID, mtrDimensionMenu.hang, mtrDimensionMenu.cot);
 			
 			MatrixEditMenu mtrEditMenu = new MatrixEditMenu(Screen.ClickHandler, mtrDimensionMenu.MatrixID);
-			Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick -= Screen.ClickHandler;
 			Screen.ClickHandler = new EventHandler(mtrEditMenu.ButtonClick);
-			Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+			Form1.OnButtonClick += Screen.ClickHandler;
 			mtrEditMenu.OnReturn += new EventHandler(matrixEditMenu_OnReturn);
 		}
 		
@@ -875,9 +875,9 @@ namespace MIVIREX.CoreMAT
 				Status.shift = false;
 				
 				MatChooseCLR cclr1 = new MatChooseCLR(Screen.ClickHandler);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(cclr1.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				cclr1.OnReturn += new EventHandler(compChooseCLR_OnReturn);
 			}
 			else
@@ -885,9 +885,9 @@ namespace MIVIREX.CoreMAT
 				Edit = Status.Edit;
 				
 				Mode1 mode1 = new Mode1(Screen.ClickHandler);
-				Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(mode1.ButtonClick);
-				Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+				Form1.OnButtonClick += Screen.ClickHandler;
 				mode1.OnReturn += new EventHandler(Mode1_OnReturn);
 			}
 		}
@@ -974,9 +974,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreComp.Comp.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 
 					CoreComp.ScreenComp.InitScreen();
 					CoreComp.InternalProcess.StaMemoryComp.Init();
@@ -1001,9 +1001,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 
 					CoreCMPLX.ScreenCmplx.InitScreen();
 					CoreCMPLX.InternalProcess.StaMemoryCmplx.Init();
@@ -1028,9 +1028,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreSD.Sd.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreSD.ScreenSd.InitScreen();
 					CoreSD.InternalProcess.StaMemorySd.Init();
@@ -1059,9 +1059,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreREG.Reg.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreREG.ScreenReg.InitScreen();
 					CoreREG.InternalProcess.StaMemoryReg.Init();
@@ -1087,9 +1087,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreREGQ.RegQ.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreREGQ.ScreenRegQ.InitScreen();
 					CoreREGQ.InternalProcess.StaMemoryRegQ.Init();
@@ -1114,9 +1114,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreBase.Base.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreBase.ScreenBase.InitScreen();
 					CoreBase.InternalProcess.StaMemoryBase.Init();
@@ -1141,9 +1141,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreUnknown2.Unknown2.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreUnknown2.ScreenUnknown2.InitScreen();
 					CoreUnknown2.InternalProcess.StaMemoryUnknown2.Init();
@@ -1168,9 +1168,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreUnknown3.Unknown3.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreUnknown3.ScreenUnknown3.InitScreen();
 					CoreUnknown3.InternalProcess.StaMemoryUnknown3.Init();
@@ -1195,9 +1195,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreDegree2.ScreenDegree2.InitScreen();
 					CoreDegree2.InternalProcess.StaMemoryDegree2.Init();
@@ -1222,9 +1222,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(CoreDegree3.Degree3.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 			
 					CoreDegree3.ScreenDegree3.InitScreen();
 					CoreDegree3.InternalProcess.StaMemoryDegree3.Init();
@@ -1254,9 +1254,9 @@ namespace MIVIREX.CoreMAT
 					destroy();
 					ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
 					
-					Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick -= Screen.ClickHandler;
 					Screen.ClickHandler = new EventHandler(DrataTo.Vct.ButtonClick);
-					Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+					Form1.OnButtonClick += Screen.ClickHandler;
 					
 					DrataTo.ScreenVct.InitScreen();
 					DrataTo.InternalProcess.StaMemoryVct.Init();

@@ -61,9 +61,9 @@ namespace MIVIREX.CoreMAT
             result = returnResult;
             // Unsubscribe before replacing ClickHandler, since once the field holds a new delegate
             // the old one can no longer be removed.
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
             if (OnReturn != null)
@@ -79,9 +79,9 @@ namespace MIVIREX.CoreMAT
         public void On54()
         {
             result = 0;
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
             if (OnReturn != null)
@@ -97,9 +97,9 @@ namespace MIVIREX.CoreMAT
         public void On70()
         {
             result = 11;
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
 
@@ -117,9 +117,9 @@ namespace MIVIREX.CoreMAT
         public void On71()
         {
             result = 12;
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
 
@@ -137,9 +137,9 @@ namespace MIVIREX.CoreMAT
         public void On72()
         {
             result = 13;
-            Form1.OnButtonClick -= new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
             Screen.ClickHandler = new EventHandler(previousHanlder);
-            Form1.OnButtonClick += new EventHandler(Screen.ClickHandler);
+            Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
 

@@ -277,9 +277,8 @@ namespace MIVIREX.CoreREG
                     }
                     catch (OverflowException)
                     {
-                        // The third MsgBox argument is true for overflow and for unknown
-                        // exceptions, and false for MathError and SyntaxError.
-                        var msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                        // Overflow is shown as a math error; REG is not BASE mode, so modeBase is false.
+                        var msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -288,7 +287,7 @@ namespace MIVIREX.CoreREG
                     }
                     catch
                     {
-                        var msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                        var msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -336,7 +335,7 @@ namespace MIVIREX.CoreREG
                 }
                 catch (OverflowException)
                 {
-                    var msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                    var msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = msg.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
@@ -345,7 +344,7 @@ namespace MIVIREX.CoreREG
                 }
                 catch
                 {
-                    var msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                    var msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = msg.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;

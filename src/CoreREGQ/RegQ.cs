@@ -237,9 +237,8 @@ namespace MIVIREX.CoreREGQ
 					}
 					catch (OverflowException)
 					{
-						// An overflow is reported as a math error, but with the third MsgBox
-						// argument set to true, unlike MathError.
-						msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, true);
+						// Overflow is shown as a math error; REG is not BASE mode, so modeBase is false.
+						msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, false);
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
@@ -248,7 +247,7 @@ namespace MIVIREX.CoreREGQ
 					}
 					catch
 					{
-						msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, true);
+						msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, false);
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
@@ -297,7 +296,7 @@ namespace MIVIREX.CoreREGQ
 				}
 				catch (OverflowException)
 				{
-					msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, true);
+					msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.MathError, false);
 					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
@@ -306,7 +305,7 @@ namespace MIVIREX.CoreREGQ
 				}
 				catch
 				{
-					msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, true);
+					msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, MsgType.SyntaxError, false);
 					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;

@@ -25,6 +25,7 @@ namespace MIVIREX.CoreREGQ
                 set
                 {
                     mM = value;
+                    MIVIREX.Memory.StaMemory.M = mM.Value;
                     // Setting M also toggles the M indicator on screen, visible only while M is
                     // non-zero.
                     MIVIREX.DisplayScreen.Screen.mStatus.Visible = (mM != (Fraction)0.0);
@@ -116,6 +117,8 @@ namespace MIVIREX.CoreREGQ
             }
             public static void memorySTO(Fraction result, STOStyle stoStyle)
             {
+                // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+                if (stoStyle <= STOStyle.Y) MIVIREX.Memory.StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
                 if (stoStyle == STOStyle.MAdd)
                 {
                     // M+ and M- go through the property, so the indicator updates on each change.

@@ -205,9 +205,8 @@ namespace MIVIREX.CoreSD
                     }
                     catch(OverflowException)
                     {
-                        // In the display path, overflow and unknown exceptions pass true as a
-                        // third argument. The other prompts do not.
-                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                        // Overflow is shown as a math error; SD is not BASE mode, so modeBase is false.
+                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -216,7 +215,7 @@ namespace MIVIREX.CoreSD
                     }
                     catch
                     {
-                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                        MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
@@ -267,7 +266,7 @@ namespace MIVIREX.CoreSD
                 }
                 catch (OverflowException)
                 {
-                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, true);
+                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
@@ -276,7 +275,7 @@ namespace MIVIREX.CoreSD
                 }
                 catch
                 {
-                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, true);
+                    MsgBox msg = new MsgBox(Screen.ClickHandler, MsgType.SyntaxError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;

@@ -21,7 +21,8 @@ namespace MIVIREX.LCD
         public void addSecondPic(PictureBox second)
         {
             secondPic = second;
-            secondPic.Image = ResMan.ResMan.LCDconvertToBitmap(image);
+            // Indicators keep the large screen's own image: only a cell given a glyph code is copied.
+            if (image != 0) secondPic.Image = ResMan.ResMan.LCDconvertToBitmap(image);
             secondPic.Visible = visible;
         }
 

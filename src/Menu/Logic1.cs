@@ -32,7 +32,7 @@ namespace MIVIREX.Menu
         {
             result = returnResult;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(this.previousHanlder);
+            Screen.ClickHandler = this.previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
@@ -47,7 +47,7 @@ namespace MIVIREX.Menu
         {
             result = 1;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(this.previousHanlder);
+            Screen.ClickHandler = this.previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
@@ -64,7 +64,7 @@ namespace MIVIREX.Menu
         {
             result = 11;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(this.previousHanlder);
+            Screen.ClickHandler = this.previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
@@ -78,7 +78,7 @@ namespace MIVIREX.Menu
         {
             result = 12;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(this.previousHanlder);
+            Screen.ClickHandler = this.previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 
@@ -92,7 +92,7 @@ namespace MIVIREX.Menu
         {
             result = 13;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(this.previousHanlder);
+            Screen.ClickHandler = this.previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
 

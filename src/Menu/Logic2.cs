@@ -32,7 +32,7 @@ namespace MIVIREX.Menu
             // The current handler must be unsubscribed before it is replaced, or both the menu and
             // the caller would receive the next key.
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -49,7 +49,7 @@ namespace MIVIREX.Menu
             result = 1;
 
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -66,7 +66,7 @@ namespace MIVIREX.Menu
             this.result = 21;
 
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -83,7 +83,7 @@ namespace MIVIREX.Menu
             this.result = 22;
 
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -100,7 +100,7 @@ namespace MIVIREX.Menu
             this.result = 23;
 
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;

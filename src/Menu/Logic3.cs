@@ -42,7 +42,7 @@ namespace MIVIREX.Menu {
             Form1.OnButtonClick -= Screen.ClickHandler;
             // The stored handler must be unsubscribed before the previous one is wrapped and
             // re-subscribed, or both would receive clicks.
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -58,7 +58,7 @@ namespace MIVIREX.Menu {
 
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -74,7 +74,7 @@ namespace MIVIREX.Menu {
             // and
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -90,7 +90,7 @@ namespace MIVIREX.Menu {
             result = 0x1F;
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -106,7 +106,7 @@ namespace MIVIREX.Menu {
             result = 0x20;
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -122,7 +122,7 @@ namespace MIVIREX.Menu {
             result = 0x21;
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;
@@ -142,7 +142,7 @@ namespace MIVIREX.Menu {
 
             // fetch opreate
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
 
             Screen.timerCursor.Enabled = true;

@@ -685,7 +685,7 @@ namespace MIVIREX.Menu
             result = returnResult;
             // tro ve
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             //start cursor
             Screen.timerCursor.Enabled = true;
@@ -702,7 +702,7 @@ namespace MIVIREX.Menu
             result = 0;
             // tro ve
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             //start cursor
             Screen.timerCursor.Enabled = true;
@@ -719,7 +719,7 @@ namespace MIVIREX.Menu
             result = 11;
             // tro ve
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             //start cursor
             Screen.timerCursor.Enabled = true;
@@ -736,7 +736,7 @@ namespace MIVIREX.Menu
             result = 12;
             // tro ve
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             //start cursor
             Screen.timerCursor.Enabled = true;
@@ -753,7 +753,7 @@ namespace MIVIREX.Menu
             result = 13;
             // tro ve
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             //start cursor
             Screen.timerCursor.Enabled = true;

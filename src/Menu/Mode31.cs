@@ -52,9 +52,9 @@ namespace MIVIREX.Menu
 
 			// The handler must be removed before ClickHandler is replaced, or the old delegate
 			// stays subscribed and both screens get every key.
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -69,9 +69,9 @@ namespace MIVIREX.Menu
 		{
 			result = 312;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -86,9 +86,9 @@ namespace MIVIREX.Menu
 		{
 			result = 313;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -107,9 +107,9 @@ namespace MIVIREX.Menu
 		{
 			DisplayScreen.Screen.padRightP.Visible = false;
 			Mode32 mode32 = new Mode32(DisplayScreen.Screen.ClickHandler);
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(mode32.ButtonClick);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			// Subscribed after Mode32 is built, so nothing Mode32's constructor does can reach
 			// this handler.
@@ -137,9 +137,9 @@ namespace MIVIREX.Menu
 			// Set before OnReturn fires so listeners read the final value from the sender.
 			result = returnResult;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)

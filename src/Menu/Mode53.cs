@@ -33,9 +33,9 @@ namespace MIVIREX.Menu
 		{
 			result = 1;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -53,9 +53,9 @@ namespace MIVIREX.Menu
 			// so listeners see the new format.
 			Config.Configure.DisplayInteger = 21;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -71,9 +71,9 @@ namespace MIVIREX.Menu
 			DisplayScreen.Screen.fixP.Visible = true;
 			Config.Configure.DisplayInteger = 22;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)

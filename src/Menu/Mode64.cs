@@ -35,9 +35,9 @@ namespace MIVIREX.Menu
 		{
 			result = returnResult;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)
@@ -52,9 +52,9 @@ namespace MIVIREX.Menu
 		{
 			result = 1;
 
-			Form1.OnButtonClick -= new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
 			DisplayScreen.Screen.ClickHandler = new EventHandler(previousHanlder);
-			Form1.OnButtonClick += new System.EventHandler(DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
 
 			DisplayScreen.Screen.timerCursor.Enabled = true;
 			if(OnReturn!=null)

@@ -204,7 +204,7 @@ namespace MIVIREX.Menu
         {
             result = 1;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
             if (ed != null)
@@ -217,7 +217,7 @@ namespace MIVIREX.Menu
         {
             result = 2;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
             if (ed != null)
@@ -230,7 +230,7 @@ namespace MIVIREX.Menu
         {
             result = 3;
             Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(previousHanlder);
+            Screen.ClickHandler = previousHanlder;
             Form1.OnButtonClick += Screen.ClickHandler;
             Screen.timerCursor.Enabled = true;
             if (ed != null)

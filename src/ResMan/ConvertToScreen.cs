@@ -1159,13 +1159,13 @@ screen[n++] = 121;
 			}
 			else if (String.CompareOrdinal(st, "(SumCubeX)") == 0) {
 				screen[n++] = 178;
-screen[n++] = 71;
+screen[n++] = 70;
 screen[n++] = 128;
 
 			}
 			else if (String.CompareOrdinal(st, "(SumXMu4)") == 0) {
 				screen[n++] = 178;
-screen[n++] = 71;
+screen[n++] = 70;
 screen[n++] = 80;
 
 			}

@@ -28,7 +28,12 @@ namespace MIVIREX.Tests
             Stop();
             Directory.CreateDirectory(Folder);
             Directory.SetCurrentDirectory(Folder);
-            if (!keepSaved && File.Exists("config.xml")) File.Delete("config.xml");
+            if (!keepSaved)
+            {
+                // A first start: no config.xml and no registers kept in the user settings.
+                if (File.Exists("config.xml")) File.Delete("config.xml");
+                Properties.Settings.Default.Memory = null;
+            }
             // The key event is static and keeps the handlers of an earlier window.
             typeof(Form1).GetField("buttonClickHandler", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Form = new Form1();
@@ -116,6 +121,7 @@ namespace MIVIREX.Tests
         {
             if (glyph >= 1 && glyph <= 10) return ((char)('0' + glyph - 1)).ToString();
             if (glyph >= 143 && glyph <= 148) return ((char)('A' + glyph - 143)).ToString();
+            if (glyph >= 153 && glyph <= 158) return ((char)('A' + glyph - 153)).ToString();
             switch (glyph)
             {
                 case 135: case 138: return "-";

@@ -40,6 +40,7 @@ namespace MIVIREX.CoreBase.InternalProcess {
             get { return mM; }
             set {
                 mM = value;
+                StaMemory.M = mM.Value;
                 Screen.mStatus.Visible = mM != (BaseNumber)0;
             } 
         }
@@ -127,6 +128,8 @@ namespace MIVIREX.CoreBase.InternalProcess {
         }
 
         public static void memorySTO(BaseNumber result, STOStyle stoStyle) {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
             if (stoStyle == STOStyle.MAdd) {
                 // Uses the M property, so the indicator is updated after the add.
                 M += result;

@@ -36,6 +36,7 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
             set
             {
                 mM = value;
+                StaMemory.M = mM.Real.Value;
                 // The indicator is shown only while M is nonzero; M+ and M- pass through here as
                 // well.
                 DisplayScreen.Screen.mStatus.Visible = mM != (CmplxNumber)0.0;
@@ -84,6 +85,8 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
         // 메모리에 읽는 Sto
         public static void memorySTO(CmplxNumber result, STOStyle stoStyle)
         {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Real.Value, stoStyle.ToString()[0]);
             // M+, M-
             if (stoStyle == STOStyle.MAdd)
             {

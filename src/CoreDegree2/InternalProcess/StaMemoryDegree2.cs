@@ -22,6 +22,7 @@ namespace MIVIREX.CoreDegree2.InternalProcess
             set
             {
                 mM = value;
+                Memory.StaMemory.M = mM.Value;
                 if (mM == (Fraction)0)
                 {
 #pragma warning disable CS0618 // Type or member is obsolete
@@ -132,6 +133,8 @@ namespace MIVIREX.CoreDegree2.InternalProcess
 
         public static void memorySTO(Fraction result, STOStyle stoStyle)
         {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y) Memory.StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
             // Add and subtract act on M only and return early, before the plain-store switch.
             if (stoStyle == STOStyle.MAdd)
             {

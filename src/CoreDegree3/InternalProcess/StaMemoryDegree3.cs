@@ -28,7 +28,7 @@ namespace MIVIREX.CoreDegree3.InternalProcess
         public static Fraction M
         {
             get { return mM; }
-            set { mM = value; Screen.mStatus.Visible = mM != (Fraction)0d; }
+            set { mM = value; StaMemory.M = mM.Value; Screen.mStatus.Visible = mM != (Fraction)0d; }
         }
 
         /// <summary>
@@ -157,6 +157,8 @@ namespace MIVIREX.CoreDegree3.InternalProcess
         /// </summary>
         public static void memorySTO(Fraction result, STOStyle stoStyle)
         {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
             // if STOStyle to memory
             if (stoStyle == STOStyle.MAdd)
             {

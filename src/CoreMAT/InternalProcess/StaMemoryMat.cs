@@ -34,6 +34,7 @@ namespace MIVIREX.CoreMAT.InternalProcess
             set
             {
                 mM = value;
+                if (mM.Dimension == 11) StaMemory.M = mM.array[0][0].Value;
                 // The indicator is hidden only when M is a single element equal to zero. Any other
                 // value shows it.
                 if (mM.n == 1 && mM.array[0][0].TuSo == 0)
@@ -124,6 +125,8 @@ namespace MIVIREX.CoreMAT.InternalProcess
         }
         public static void memorySTO(Matrix result,STOStyle stoStyle)
         {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y && result.Dimension == 11) StaMemory.inputMemory(result.array[0][0].Value, stoStyle.ToString()[0]);
             // M+ and M- accumulate into M and return early. Every other style overwrites its
             // target.
             if (stoStyle == STOStyle.MAdd)

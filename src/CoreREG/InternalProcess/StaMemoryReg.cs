@@ -23,6 +23,7 @@ namespace MIVIREX.CoreREG.InternalProcess {
 			get { return mM; }
 			set {
 				mM = value;
+				StaMemory.M = mM.Value;
 				// display status M
 				DisplayScreen.Screen.mStatus.Visible = (mM != (Fraction)0d);
 			}
@@ -119,6 +120,8 @@ namespace MIVIREX.CoreREG.InternalProcess {
 		/// <param name="result">result</param>
 		/// <param name="stoStyle">style</param>
 		public static void memorySTO(Fraction result, STOStyle stoStyle) {
+			// A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+			if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
 			// M+ and M- go through the M property, so the indicator updates with the new sum.
 			if (stoStyle == STOStyle.MAdd) {
 				M += result;

@@ -35,6 +35,7 @@ namespace MIVIREX.CoreSD.InternalProcess
             set
             {
                 mM = value;
+                StaMemory.M = mM.Value;
                 if (mM != (Fraction)0d)
                     Screen.mStatus.Visible = true;
                 else
@@ -129,6 +130,8 @@ namespace MIVIREX.CoreSD.InternalProcess
         /// </summary>
         static public void memorySTO(Fraction result, STOStyle stoStyle)
         {
+            // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+            if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
             if (stoStyle == STOStyle.MAdd)
                 M += result;
             else if (stoStyle == STOStyle.MSub)

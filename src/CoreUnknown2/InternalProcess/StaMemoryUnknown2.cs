@@ -22,6 +22,7 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
             set
             {
                 mM = value;
+                StaMemory.M = mM.Value;
                 // Setting M also shows the on-screen memory indicator whenever M is nonzero.
                 DisplayScreen.Screen.mStatus.Visible = mM != (Fraction)0;
             }
@@ -108,6 +109,8 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
         }
          public static void memorySTO(Fraction result, STOStyle stoStyle)
          {
+             // A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+             if (stoStyle <= STOStyle.Y) StaMemory.inputMemory(result.Value, stoStyle.ToString()[0]);
              // M+ and M- add to or subtract from M through its setter, so the indicator updates as
              // well.
              if (stoStyle == STOStyle.MAdd)

@@ -42,6 +42,7 @@ namespace MIVIREX.DrataTo.InternalProcess
 			set
 			{
 				mM = value;
+				if (mM.n == 1) StaMemory.M = mM.array[0].Value;
 				if (mM.n == 1 && mM.array[0].TuSo==0 ) Screen.mStatus.Visible = false;
 				else Screen.mStatus.Visible = true;
 			}			  
@@ -141,6 +142,8 @@ namespace MIVIREX.DrataTo.InternalProcess
 		/// </summary>
 		public static void memorySTO(Vector result, STOStyle stoStyle)
 		{
+			// A~F, X, Y are kept in Memory.StaMemory for the other modes (M through its setter).
+			if (stoStyle <= STOStyle.Y && result.n == 1) StaMemory.inputMemory(result.array[0].Value, stoStyle.ToString()[0]);
 			if (stoStyle ==	STOStyle.MAdd)
 			{
 				M += result;

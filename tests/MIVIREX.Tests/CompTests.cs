@@ -1,0 +1,258 @@
+using Xunit;
+using MIVIREX.DisplayScreen;
+using Screen = MIVIREX.DisplayScreen.Screen;
+
+namespace MIVIREX.Tests
+{
+    /// <summary>COMP mode, the mode the program starts in: one test per job, then its error paths.</summary>
+    public class CompTests
+    {
+        const string SyntaxError = "S y n t a x blank E R R O R";
+        const string MathError = "blank blank M a t h blank E R R O R";
+        const string ArgError = "blank blank blank A r g blank E R R O R";
+        const string Blank = "blank blank blank blank blank blank blank blank blank blank blank blank";
+
+        [Fact]
+        public void ArithmeticKeepsPrecedence()
+        {
+            Calculator.Start();
+            Calculator.Type("1+2=");
+            Assert.Equal("3", Calculator.Result());
+            Calculator.Type("2+3*4=");
+            Assert.Equal("14", Calculator.Result());
+        }
+
+        [Fact]
+        public void FunctionsFollowTheAngleUnitChosenInTheModePages()
+        {
+            Calculator.Start();
+            Calculator.Press("b21 b71 b84");                 // sqrt 2 =
+            Assert.Equal("1.414213562", Calculator.Result());
+            Calculator.Press("b33 b72 b80 b84");             // sin 30 = (Deg)
+            Assert.Equal("0.5", Calculator.Result());
+            Calculator.Press("b06 b06 b06 b06 b71");         // MODE pages -> Rad
+            Calculator.Press("b33 b72 b80 b84");
+            Assert.Equal("-0.988031624", Calculator.Result());
+        }
+
+        [Fact]
+        public void FractionsAndTheirToggles()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b20 b72 b73 b70 b20 b71 b84"); // 1/3 + 1/2 =
+            Assert.Equal("5|6", Calculator.Result());
+            Calculator.Press("b20");
+            Assert.Equal("0.833333333", Calculator.Result());
+            Calculator.Press("b20");
+            Assert.Equal("5|6", Calculator.Result());
+            Calculator.Press("b70 b20 b70 b20 b71 b84");         // 1 1/2 =
+            Assert.Equal("1|1|2", Calculator.Result());
+            Calculator.Press("b00 b20");                         // d/c
+            Assert.Equal("3|2", Calculator.Result());
+        }
+
+        [Fact]
+        public void PermutationsAndCombinations()
+        {
+            Calculator.Start();
+            Calculator.Press("b61 b00 b63 b71 b84");         // 5 nPr 2 =
+            Assert.Equal("20", Calculator.Result());
+            Calculator.Press("b61 b00 b64 b71 b84");         // 5 nCr 2 =
+            Assert.Equal("10", Calculator.Result());
+        }
+
+        [Fact]
+        public void MemoriesStoreRecallAndAns()
+        {
+            Calculator.Start();
+            Calculator.Press("b61 b00 b40 b30");             // 5 STO A
+            Calculator.Press("b50 b00 b40 b43");             // 7 STO X
+            Calculator.Press("b71 b00 b40 b44");             // 2 STO Y
+            Calculator.Press("b01 b30 b63 b01 b43 b73 b01 b44 b84"); // A x X + Y =
+            Assert.Equal("37", Calculator.Result());
+            Calculator.Press("b40 b30");                     // RCL A after a result shows it
+            Assert.Equal("5", Calculator.Result());
+            Calculator.Press("b80 b00 b40 b45");             // 0 STO M (registers are kept between runs)
+            Calculator.Press("b72 b45 b70 b00 b45");         // 3 M+, 1 M-
+            Assert.True(Screen.mStatus.Visible);
+            Calculator.Press("b40 b45");                     // RCL M
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b83 b63 b60 b84");             // Ans x 4 =
+            Assert.Equal("8", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearMenuInsertsATokenThatEqualsCarriesOut()
+        {
+            Calculator.Start();
+            Calculator.Press("b61 b00 b40 b30 b72 b45");     // 5 STO A, 3 M+
+            Calculator.Press("b00 b06 b71");                 // CLR Mode: nothing cleared yet
+            Assert.StartsWith("M o d e blank c l e a r", Calculator.Line());
+            Calculator.Press("b84");
+            Assert.Equal("----------", Calculator.Result());
+            Calculator.Press("b40 b30");
+            Assert.Equal("5", Calculator.Result());
+            Calculator.Press("b00 b06 b70 b84");             // CLR Mcl =
+            Assert.False(Screen.mStatus.Visible);
+            Calculator.Press("b40 b30");
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b72 b00 b40 b31");             // 3 STO B
+            Calculator.Press("b00 b06 b72 b84");             // CLR All =
+            Assert.Equal("----------", Calculator.Result());
+            Calculator.Press("b40 b31");
+            Assert.Equal("0", Calculator.Result());
+        }
+
+        [Fact]
+        public void HistoryReplayAndLineEditing()
+        {
+            Calculator.Start();
+            Calculator.Type("1+2=");
+            Calculator.Type("3*4=");
+            Calculator.Press("b02");                         // up
+            Assert.StartsWith("char1 add char2 blank", Calculator.Line());
+            Assert.Equal("3", Calculator.Result());
+            Calculator.Press("b03");                         // down
+            Assert.StartsWith("char3 multi char4 blank", Calculator.Line());
+            Assert.Equal("12", Calculator.Result());
+            Calculator.Press("b54 b70 b71 b72 b04 b04 b53 b84"); // 123, left left, DEL =
+            Assert.Equal("13", Calculator.Result());
+            Calculator.Press("b04 b04 b00 b53 b52 b00 b53 b84"); // left left, INS 9, INS =
+            Assert.Equal("193", Calculator.Result());
+            Calculator.Press("b05 b50 b84");                 // right opens at the start; 7 overwrites
+            Assert.Equal("793", Calculator.Result());
+        }
+
+        [Fact]
+        public void CalcAsksForXAndEvaluates()
+        {
+            Calculator.Start();
+            Calculator.Press("b01 b43 b22 b73 b70 b10");     // X^2+1 CALC
+            Assert.StartsWith("X hoi", Calculator.Line());
+            Calculator.Press("b72 b84");                     // 3 =
+            Assert.Equal("10", Calculator.Result());
+        }
+
+        [Fact]
+        public void SolveFindsX()
+        {
+            Calculator.Start();
+            Calculator.Press("b01 b43 b22 b01 b10 b60 b00 b10"); // X^2 = 4 SOLVE
+            Calculator.Press("b70 b84 b00 b10");                 // guess 1, SOLVE
+            Assert.StartsWith("X equal", Calculator.Line());
+            Assert.Equal("2", Calculator.Result());
+        }
+
+        [Fact]
+        public void DerivativeAndIntegralWithArgErrorForABadN()
+        {
+            Calculator.Start();
+            Calculator.Press("b00 b11 b01 b43 b22 b44 b72 b43 b84");         // d/dx(X^2,3) =
+            Assert.Equal("6", Calculator.Result());
+            Calculator.Press("b11 b01 b43 b22 b44 b80 b44 b72 b43 b84");     // integral(X^2,0,3) =
+            Assert.Equal("9", Calculator.Result());
+            Calculator.Press("b11 b01 b43 b22 b44 b80 b44 b72 b44 b80 b43 b84"); // n = 0
+            Assert.Equal(ArgError, Calculator.Line());
+        }
+
+        [Fact]
+        public void ConstantsAndConversions()
+        {
+            Calculator.Start();
+            Calculator.Press("b13 b71 b50 b84");             // CONST 27 =
+            Assert.Equal("8.314472", Calculator.Result());
+            Calculator.Press("b70 b00 b13 b80 b70 b84");     // 1 CONV 01 (in -> cm) =
+            Assert.Equal("2.54", Calculator.Result());
+        }
+
+        [Fact]
+        public void DrgMenuMarksTheAngleUnitOfAValue()
+        {
+            Calculator.Start();
+            Calculator.Press("b00 b82 b00 b83 b71 b84");     // pi r =  (Deg)
+            Assert.Equal("180", Calculator.Result());
+            Calculator.Press("b70 b80 b80 b00 b83 b72 b84"); // 100 g =
+            Assert.Equal("90", Calculator.Result());
+        }
+
+        [Fact]
+        public void EngShiftsTheExponent()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b71 b72 b60 b84 b41");     // 1234 = ENG
+            Assert.Equal("1.234E+03", Calculator.Result());
+            Calculator.Press("b00 b41");                     // <-ENG
+            Assert.Equal("0.001234E+06", Calculator.Result());
+        }
+
+        [Fact]
+        public void ColonStatementsShowOneResultPerEquals()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b73 b70 b01 b11 b71 b73 b71 b84"); // 1+1 : 2+2 =
+            Assert.Equal("2", Calculator.Result());
+            Assert.True(OutScreen.dispP.Visible);
+            Calculator.Press("b84");
+            Assert.Equal("4", Calculator.Result());
+        }
+
+        [Fact]
+        public void PolAndRecStoreIntoEAndF()
+        {
+            Calculator.Start();
+            Calculator.Press("b00 b73 b70 b44 b70 b43 b84"); // Pol(1,1) =
+            Assert.Equal("1.414213562", Calculator.Result());
+            Calculator.Press("b40 b35");                     // RCL F
+            Assert.Equal("45", Calculator.Result());
+            Calculator.Press("b00 b74 b71 b44 b62 b80 b43 b84"); // Rec(2,60) =
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press("b40 b35");
+            Assert.Equal("1.732050808", Calculator.Result());
+        }
+
+        [Fact]
+        public void SyntaxErrorHoldsTheKeysUntilAcClearsIt()
+        {
+            Calculator.Start();
+            Calculator.Press("b71 b43 b43 b84");             // 2)) =
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b70");                         // ignored under the message
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b54");
+            Assert.Equal(Blank, Calculator.Line());
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Type("1+2=");
+            Assert.Equal("3", Calculator.Result());
+        }
+
+        [Fact]
+        public void MathErrorsAndCursorKeysReopenTheInput()
+        {
+            Calculator.Start();
+            Calculator.Type("1/0=");
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b04");                         // left: back to the input
+            Assert.StartsWith("char1 div char0", Calculator.Line());
+            Calculator.Press("b53 b71 b84");                 // DEL 2 =
+            Assert.Equal("0.5", Calculator.Result());
+            Calculator.Press("b21 b30 b60 b84");             // sqrt(-4) =
+            Assert.Equal(MathError, Calculator.Line());
+        }
+
+        [Fact]
+        public void ErrorsInsideColonStatementsShowAMessage()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b73 b70 b01 b11 b70 b64 b80 b84"); // 1+1 : 1/0 =
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b84");
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54");
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b70 b73 b70 b01 b11 b84 b84"); // 1+1 : (empty) = =
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b54");
+            Assert.Equal("0", Calculator.Result());
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using MIVIREX.DisplayScreen;
+using Xunit;
+
+namespace MIVIREX.Tests
+{
+    public class MatTests
+    {
+        const string Menu = "b00 b60 ", A = "b00 b60 b72 b70 ", B = "b00 b60 b72 b71 ", C = "b00 b60 b72 b72 ";
+        const string Equal = "b84 ";
+
+        /// <summary>Starts the program, enters MAT and sets A, B (2x2) and C (2x3).</summary>
+        static void StartMat()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71");
+            Assert.True(Screen.matP.Visible);
+            Enter("b70 ", "22", "1234");
+            Enter("b71 ", "22", "5678");
+            Enter("b72 ", "23", "123456");
+        }
+
+        /// <summary>Dimensions a matrix (rows, columns) and types its one-digit elements row by row.</summary>
+        static void Enter(string matrix, string dim, string elements)
+        {
+            Calculator.Press(Menu + "b70 " + matrix);
+            Calculator.Type(dim[0] + "=" + dim[1] + "=");
+            foreach (char c in elements) Calculator.Type(c + "=");
+            Calculator.Press("b54");
+        }
+
+        /// <summary>Evaluates the line and reads the matrix viewer element by element.</summary>
+        static string Matrix(string keys, int elements)
+        {
+            Calculator.Press(keys + Equal);
+            string s = Calculator.Result();
+            for (int i = 1; i < elements; i++)
+            {
+                Calculator.Press(Equal);
+                s += " " + Calculator.Result();
+            }
+            Calculator.Press("b54");
+            return s;
+        }
+
+        static bool ErrorShown()
+        {
+            return Calculator.Line().Replace(" ", "").Contains("ERROR");
+        }
+
+        [Fact]
+        public void DimensionAndEdit()
+        {
+            StartMat();
+            Assert.Equal("1 2 3 4", Matrix(A, 4));
+            Calculator.Press(Menu + "b71 b70 ");
+            Calculator.Type("9=");
+            Calculator.Press("b54");
+            Assert.Equal("9 2 3 4", Matrix(A, 4));
+            Calculator.Press(Menu + "b70 b70 ");
+            Calculator.Type("4=");
+            Assert.True(ErrorShown());
+        }
+
+        [Fact]
+        public void ViewMatAns()
+        {
+            StartMat();
+            Matrix(A + "b73 " + B, 1);
+            Assert.Equal("6 8 10 12", Matrix("b00 b60 b72 b60 ", 4));
+        }
+
+        [Fact]
+        public void Arithmetic()
+        {
+            StartMat();
+            Assert.Equal("6 8 10 12", Matrix(A + "b73 " + B, 4));
+            Assert.Equal("-4 -4 -4 -4", Matrix(A + "b74 " + B, 4));
+            Assert.Equal("19 22 43 50", Matrix(A + "b63 " + B, 4));
+            Assert.Equal("2 4 6 8", Matrix("b71 b63 " + A, 4));
+            Assert.Equal("7 10 15 22", Matrix(A + "b22 ", 4));
+        }
+
+        [Fact]
+        public void Determinant()
+        {
+            StartMat();
+            Calculator.Press(Menu + "b05 b70 " + A + Equal);
+            Assert.Equal("-2", Calculator.Result());
+        }
+
+        [Fact]
+        public void Transpose()
+        {
+            StartMat();
+            Assert.Equal("1 4 2 5 3 6", Matrix(Menu + "b05 b71 " + C, 6));
+        }
+
+        [Fact]
+        public void Inverse()
+        {
+            StartMat();
+            Assert.Equal("-2 1 1.5 -0.5", Matrix(A + "b12 ", 4));
+        }
+
+        [Fact]
+        public void DimErrorForUnequalSizes()
+        {
+            StartMat();
+            Calculator.Press(A + "b73 " + C + Equal);
+            Assert.True(ErrorShown());
+            Calculator.Press("b54");
+            Assert.False(ErrorShown());
+        }
+
+        [Fact]
+        public void Ans()
+        {
+            StartMat();
+            Calculator.Press(Menu + "b05 b70 " + A + Equal);
+            Calculator.Press("b83 b63 b72 " + Equal);
+            Assert.Equal("-6", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearAll()
+        {
+            StartMat();
+            Calculator.Press(Menu + "b05 b70 " + A + Equal);
+            Calculator.Press("b00 b06 b72 " + Equal + "b54");
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b83 " + Equal);
+            Assert.Equal("0", Calculator.Result());
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using MIVIREX.DisplayScreen;
+using Xunit;
+
+namespace MIVIREX.Tests
+{
+    public class VctTests
+    {
+        const string Menu = "b00 b61 ", A = "b00 b61 b72 b70 ", B = "b00 b61 b72 b71 ", C = "b00 b61 b72 b72 ";
+        const string Equal = "b84 ";
+
+        /// <summary>Starts the program, enters VCT and sets A, B (size 3) and C (size 2).</summary>
+        static void StartVct()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b72");
+            Assert.True(Screen.vctP.Visible);
+            Enter("b70 ", "3", "123");
+            Enter("b71 ", "3", "456");
+            Enter("b72 ", "2", "34");
+        }
+
+        /// <summary>Dimensions a vector and types its one-digit elements.</summary>
+        static void Enter(string vector, string size, string elements)
+        {
+            Calculator.Press(Menu + "b70 " + vector);
+            Calculator.Type(size + "=");
+            foreach (char c in elements) Calculator.Type(c + "=");
+            Calculator.Press("b54");
+        }
+
+        /// <summary>Evaluates the line and reads the vector viewer element by element.</summary>
+        static string Vector(string keys, int elements)
+        {
+            Calculator.Press(keys + Equal);
+            string s = Calculator.Result();
+            for (int i = 1; i < elements; i++)
+            {
+                Calculator.Press(Equal);
+                s += " " + Calculator.Result();
+            }
+            Calculator.Press("b54");
+            return s;
+        }
+
+        static bool ErrorShown()
+        {
+            return Calculator.Line().Replace(" ", "").Contains("ERROR");
+        }
+
+        [Fact]
+        public void DimensionAndEdit()
+        {
+            StartVct();
+            Assert.Equal("1 2 3", Vector(A, 3));
+            Calculator.Press(Menu + "b71 b70 ");
+            Calculator.Type("9=");
+            Calculator.Press("b54");
+            Assert.Equal("9 2 3", Vector(A, 3));
+            Calculator.Press(Menu + "b70 b70 ");
+            Calculator.Type("4=");
+            Assert.True(ErrorShown());
+        }
+
+        [Fact]
+        public void ViewVctAns()
+        {
+            StartVct();
+            Vector(A + "b73 " + B, 1);
+            Assert.Equal("5 7 9", Vector("b00 b61 b72 b60 ", 3));
+        }
+
+        [Fact]
+        public void DotProduct()
+        {
+            StartVct();
+            Calculator.Press(A + Menu + "b05 b70 " + B + Equal);
+            Assert.Equal("32", Calculator.Result());
+        }
+
+        [Fact]
+        public void CrossProduct()
+        {
+            StartVct();
+            Assert.Equal("-3 6 -3", Vector(A + "b63 " + B, 3));
+        }
+
+        [Fact]
+        public void SumAndScalarProduct()
+        {
+            StartVct();
+            Assert.Equal("5 7 9", Vector(A + "b73 " + B, 3));
+            Assert.Equal("2 4 6", Vector("b71 b63 " + A, 3));
+        }
+
+        [Fact]
+        public void Abs()
+        {
+            StartVct();
+            Calculator.Press("b00 b43 " + C + Equal);
+            Assert.Equal("5", Calculator.Result());
+        }
+
+        [Fact]
+        public void DimErrorForUnequalSizes()
+        {
+            StartVct();
+            Calculator.Press(A + "b73 " + C + Equal);
+            Assert.True(ErrorShown());
+            Calculator.Press("b54");
+            Assert.False(ErrorShown());
+        }
+
+        [Fact]
+        public void Ans()
+        {
+            StartVct();
+            Calculator.Press(A + Menu + "b05 b70 " + B + Equal);
+            Calculator.Press("b83 b63 b71 " + Equal);
+            Assert.Equal("64", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearAll()
+        {
+            StartVct();
+            Calculator.Press(A + Menu + "b05 b70 " + B + Equal);
+            Calculator.Press("b00 b06 b72 " + Equal + "b54");
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b83 " + Equal);
+            Assert.Equal("0", Calculator.Result());
+        }
+    }
+}
