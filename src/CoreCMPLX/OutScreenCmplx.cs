@@ -802,7 +802,7 @@ namespace MIVIREX.CoreCMPLX
         {
             if (st2 == "+000") st2 = "";
             // DisplayInteger values 10 to 19 always show an exponent, even "+000".
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

@@ -856,7 +856,7 @@ namespace MIVIREX.CoreDegree2
             // "+000" means there is no exponent, except when the display setting is 10 to 19
             // digits, which always shows +000.
             if (st2 == "+000") st2 = "";
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

@@ -851,7 +851,7 @@ namespace MIVIREX.CoreDegree3
         {
             if (st2 == "+000")
                 st2 = "";
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

@@ -531,9 +531,9 @@ namespace MIVIREX.CoreMAT
             if (st2 == "+000")
                 st2 = "";
 
-            // When DisplayInteger is in 10 to 19, the exponent field is always forced to "+000",
-            // so the x10 mark is always shown.
-            if(Configure.DisplayInteger<20 && Configure.DisplayInteger>=10)
+            // When DisplayInteger is in 10 to 19, an exponent field is always shown ("+000" when
+            // there is none), so the x10 mark is always shown.
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger>=10)
             {
                 st2 = "+000";
             }

@@ -53,6 +53,8 @@ namespace MIVIREX.CoreREG
         /// </summary>
         public static Fraction Sqrt(Fraction x)
         {
+            if (x < Fraction.num0)
+                throw new MathError();
             return new Fraction(Math.Sqrt(x.TuSo), Math.Sqrt(x.MauSo));
         }
 
@@ -86,11 +88,15 @@ namespace MIVIREX.CoreREG
 
         public static Fraction Log(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return (Fraction)Math.Log10(x.Value);
         }
 
         public static Fraction Ln(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return (Fraction)Math.Log(x.Value);
         }
 

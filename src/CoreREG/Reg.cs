@@ -432,8 +432,21 @@ namespace MIVIREX.CoreREG
             
             // The pair is parsed from the input only while editing. Otherwise the last values from
             // '=' or from the previous save are stored again, which adds a duplicate entry.
-            if (Status.Edit == true) Eval.EvalStat(DymMemoryReg.inputStringReg, DymMemoryReg.totalInput, ref lastValueX, ref lastValueY, ref lastFreq);
-            stat.save(lastValueX, lastValueY, lastFreq);
+            try
+            {
+                if (Status.Edit == true) Eval.EvalStat(DymMemoryReg.inputStringReg, DymMemoryReg.totalInput, ref lastValueX, ref lastValueY, ref lastFreq);
+                stat.save(lastValueX, lastValueY, lastFreq);
+            }
+            catch (Exception ex)
+            {
+                // As in On84 (and SD's OnSaveStat): a math error or overflow, else a syntax error.
+                var msg = new MsgBox(Screen.ClickHandler, ex is MathError || ex is OverflowException ? MsgType.MathError : MsgType.SyntaxError, false);
+                Form1.OnButtonClick -= Screen.ClickHandler;
+                Screen.ClickHandler = msg.ButtonClick;
+                Form1.OnButtonClick += Screen.ClickHandler;
+                msg.OnReturn += msg_OnReturn_84;
+                return;
+            }
             DymMemoryReg.newWorkSpace();
             DymMemoryReg.totalInput = 0;
             DymMemoryReg.posInput = 0;
@@ -707,7 +720,7 @@ namespace MIVIREX.CoreREG
                 }
                 catch (OverflowException)
                 {
-                    // Here overflow uses the false flag as well, unlike in On84Disp.
+                    // Overflow uses the false flag, as in On84Disp.
                     var msg = new MsgBox(Screen.ClickHandler, MsgType.MathError, false);
                     Form1.OnButtonClick -= Screen.ClickHandler;
                     Screen.ClickHandler = msg.ButtonClick;

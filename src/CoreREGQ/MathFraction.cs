@@ -72,6 +72,8 @@ namespace MIVIREX.CoreREGQ
         /// <returns>căn bậc 2</returns>
         public static Fraction Sqrt(Fraction x)
         {
+            if (x < Fraction.num0)
+                throw new MathError();
             // Takes the square root of numerator and denominator separately. Example: 9/4 becomes
             // 3/2.
             return new Fraction(Math.Sqrt(x.TuSo), Math.Sqrt(x.MauSo));
@@ -135,6 +137,8 @@ namespace MIVIREX.CoreREGQ
         /// <returns>log cơ số 10</returns>
         public static Fraction Log(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return (Fraction)Math.Log10(x.Value);
         }
         /// <summary>
@@ -144,6 +148,8 @@ namespace MIVIREX.CoreREGQ
         /// <returns>Tính log cơ số e</returns>
         public static Fraction Ln(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return (Fraction)Math.Log(x.Value);
         }
 

@@ -393,9 +393,22 @@ namespace MIVIREX.CoreREGQ
 				// In edit mode the typed entry is parsed into x, y and frequency here. Outside
 				// edit mode the values from the last = press (lastValueX, lastFreq) are saved as
 				// they stand.
-				if (Status.Edit)
-					InternalProcess.Eval.EvalStat(DymMemoryRegQ.inputStringRegQ, DymMemoryRegQ.totalInput, ref lastValueX, ref lastValueY, ref lastFreq);
-				stat.save(lastValueX, lastValueY, lastFreq);
+				try
+				{
+					if (Status.Edit)
+						InternalProcess.Eval.EvalStat(DymMemoryRegQ.inputStringRegQ, DymMemoryRegQ.totalInput, ref lastValueX, ref lastValueY, ref lastFreq);
+					stat.save(lastValueX, lastValueY, lastFreq);
+				}
+				catch (Exception ex)
+				{
+					// As in On84 (and SD's OnSaveStat): a math error or overflow, else a syntax error.
+					MsgBox msg = new MsgBox(MIVIREX.DisplayScreen.Screen.ClickHandler, ex is MIVIREX.Exceptions.MathError || ex is OverflowException ? MsgType.MathError : MsgType.SyntaxError, false);
+					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
+					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+					msg.OnReturn += new EventHandler(msg_OnReturn_84);
+					return;
+				}
 				// After the save the input is reset and the point count is redrawn by drawN.
 				DymMemoryRegQ.newWorkSpace();
 				DymMemoryRegQ.totalInput = 0;

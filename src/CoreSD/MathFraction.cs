@@ -56,6 +56,8 @@ namespace MIVIREX.CoreSD
         }
         public static Fraction Sqrt(Fraction x)
         {
+            if (x < Fraction.num0)
+                throw new MathError();
             // Numerator and denominator are rooted separately, so perfect squares stay exact. For
             // example, 9/4 gives 3/2.
             Fraction ret = new Fraction(Math.Sqrt(x.TuSo), Math.Sqrt(x.MauSo));
@@ -87,10 +89,14 @@ namespace MIVIREX.CoreSD
         }
         public static Fraction Log(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return Math.Log10(x.Value);
         }
         public static Fraction Ln(Fraction x)
         {
+            if (x <= Fraction.num0)
+                throw new MathError();
             return Math.Log(x.Value);
         }
         public static Fraction EPowX(Fraction x)

@@ -706,10 +706,10 @@ namespace MIVIREX.CoreUnknown2
         //---------------------------------
         public void DrawPostE(string st2)
         {
-            // A zero exponent is hidden. In the 10–19 DisplayInteger range, however, "+000" is
-            // always drawn, replacing any exponent passed in.
+            // A zero exponent is hidden. In the 10–19 DisplayInteger range, however, an exponent
+            // is always drawn, "+000" when there is none.
             if (st2 == "+000") st2 = "";
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

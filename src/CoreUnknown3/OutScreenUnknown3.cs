@@ -663,7 +663,7 @@ namespace MIVIREX.CoreUnknown3
             // A zero exponent is hidden unless the 10..19 DisplayInteger mode forces "+000" to be
             // shown.
             if (st2 == "+000") st2 = "";
-            if(Configure.DisplayInteger<20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

@@ -518,7 +518,7 @@ namespace MIVIREX.DrataTo
             // to 19, where "+000" is always shown.
             if (st2 == "+000")
                 st2 = "";
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

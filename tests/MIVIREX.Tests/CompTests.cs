@@ -72,7 +72,6 @@ namespace MIVIREX.Tests
             Assert.Equal("37", Calculator.Result());
             Calculator.Press("b40 b30");                     // RCL A after a result shows it
             Assert.Equal("5", Calculator.Result());
-            Calculator.Press("b80 b00 b40 b45");             // 0 STO M (registers are kept between runs)
             Calculator.Press("b72 b45 b70 b00 b45");         // 3 M+, 1 M-
             Assert.True(Screen.mStatus.Visible);
             Calculator.Press("b40 b45");                     // RCL M

@@ -116,5 +116,13 @@ namespace MIVIREX.Tests
             Assert.Equal("1", Calculator.Result());
             Assert.False(Screen.rthP.Visible);
         }
+
+        [Fact]
+        public void RegQuadraticSumPagesWriteSigmaXCubeAndFourth()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b71 b05 b72 b00 b70 b05 b05 b70 b00 b70 b05 b05 b72");
+            Assert.StartsWith("sigma x cube sigma x Mu4 blank", Calculator.Line());
+        }
     }
 }

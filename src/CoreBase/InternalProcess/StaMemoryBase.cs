@@ -40,7 +40,8 @@ namespace MIVIREX.CoreBase.InternalProcess {
             get { return mM; }
             set {
                 mM = value;
-                StaMemory.M = mM.Value;
+                // Init's whole-number copy of M leaves the shared value as it is.
+                if (mM != (BaseNumber)(int)StaMemory.M) StaMemory.M = mM.Value;
                 Screen.mStatus.Visible = mM != (BaseNumber)0;
             } 
         }
