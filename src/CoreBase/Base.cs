@@ -122,6 +122,7 @@ namespace MIVIREX.CoreBase
 			StaMemoryBase.X = BaseNumber.num0;
 			StaMemoryBase.Y = BaseNumber.num0;
 			StaMemoryBase.M = BaseNumber.num0;
+			Memory.StaMemory.clearMemory();
 			StaMemoryBase.Ans = BaseNumber.num0;
 
 			Base.outScreenBase.Draw();

@@ -92,6 +92,7 @@ namespace MIVIREX.CoreCMPLX
             MIVIREX.CoreCMPLX.InternalProcess.StaMemoryCmplx.X = CmplxNumber.num0;
             MIVIREX.CoreCMPLX.InternalProcess.StaMemoryCmplx.Y = CmplxNumber.num0;
             MIVIREX.CoreCMPLX.InternalProcess.StaMemoryCmplx.M = CmplxNumber.num0;
+            Memory.StaMemory.clearMemory();
             MIVIREX.CoreCMPLX.InternalProcess.StaMemoryCmplx.Ans = CmplxNumber.num0;
             outScreenCmplx.Draw();
         }

@@ -92,6 +92,7 @@ namespace MIVIREX.CoreComp
             StaMemoryComp.X = Fraction.num0;
             StaMemoryComp.Y = Fraction.num0;
             StaMemoryComp.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
             StaMemoryComp.Ans = Fraction.num0;
 
             outScreenComp.Draw();

@@ -142,6 +142,7 @@ namespace MIVIREX.CoreDegree2
             InternalProcess.StaMemoryDegree2.X = Fraction.num0;
             InternalProcess.StaMemoryDegree2.Y = Fraction.num0;
             InternalProcess.StaMemoryDegree2.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
             InternalProcess.StaMemoryDegree2.Ans = Fraction.num0;
             // The state object is replaced here, so any values already entered for a, b or c are
             // lost.

@@ -120,6 +120,7 @@ namespace MIVIREX.CoreDegree3
             StaMemoryDegree3.X = Fraction.num0;
             StaMemoryDegree3.Y = Fraction.num0;
             StaMemoryDegree3.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
             StaMemoryDegree3.Ans = Fraction.num0;
             Degree3.degree3Status = new Degree3Status();
             // The dialog gets the current handler so it can give key input back when it closes.

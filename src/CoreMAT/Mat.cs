@@ -82,6 +82,7 @@ namespace MIVIREX.CoreMAT
 			StaMemoryMat.X = Matrix.num0;
 			StaMemoryMat.Y = Matrix.num0;
 			StaMemoryMat.M = Matrix.num0;
+			Memory.StaMemory.clearMemory();
 			StaMemoryMat.Ans = Matrix.num0;
 			outScreenMat.Draw();
 		}

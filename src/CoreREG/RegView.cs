@@ -387,6 +387,13 @@ namespace MIVIREX.CoreREG
         /// </summary>
         public void SaveValue(Fraction value)
         {
+            // The sums read the Main lists, which each type's save fills (ln x, 1/x ...): the edited
+            // pair goes through a new stat of the same type first, so a value it rejects changes nothing.
+            int i = iStat / 3;
+            Stat s = (Stat)Activator.CreateInstance(stat.GetType());
+            s.save(iStat % 3 == 0 ? value : (Fraction)stat.valueX[i], iStat % 3 == 1 ? value : (Fraction)stat.valueY[i], (Fraction)stat.freqXY[i]);
+            stat.valueXMain[i] = s.valueXMain[0];
+            stat.valueYMain[i] = s.valueYMain[0];
             if (iStat % 3 == 0)
             {
                 stat.valueX[iStat / 3] = value;

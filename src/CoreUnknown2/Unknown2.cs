@@ -140,6 +140,7 @@ namespace MIVIREX.CoreUnknown2
             StaMemoryUnknown2.X = Fraction.num0;
             StaMemoryUnknown2.Y = Fraction.num0;
             StaMemoryUnknown2.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
             StaMemoryUnknown2.Ans = Fraction.num0;
             unknown2Status = new Unknown2Status();
 

@@ -128,6 +128,7 @@ namespace MIVIREX.CoreUnknown3
             StaMemoryUnknown3.X = Fraction.num0;
             StaMemoryUnknown3.Y = Fraction.num0;
             StaMemoryUnknown3.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
             StaMemoryUnknown3.Ans = Fraction.num0;
             unknown3Status = new Unknown3Status();
 

@@ -80,6 +80,7 @@ namespace MIVIREX.DrataTo
             StaMemoryVct.X = Vector.num0;
             StaMemoryVct.Y = Vector.num0;
             StaMemoryVct.M = Vector.num0;
+            Memory.StaMemory.clearMemory();
             StaMemoryVct.Ans = Vector.num0;
             outScreenVct.Draw();
         }

@@ -62,6 +62,15 @@ namespace MIVIREX.Memory
             }
         }
 
+        /// <summary>
+        /// Zeros the registers A~F, X, Y that the modes share; a mode's memory clear calls it so
+        /// the cleared values are not seeded back by the next mode (M is cleared through its setter).
+        /// </summary>
+        static public void clearMemory()
+        {
+            A = B = C = D = E = F = X = Y = 0;
+        }
+
         static public void inputMemory(double value, Char kt)
         {
             // Letters G to L and any unknown character are accepted and ignored.

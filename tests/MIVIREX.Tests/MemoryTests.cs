@@ -32,7 +32,9 @@ namespace MIVIREX.Tests
             Calculator.Press("b62 b00 b40 b31");             // 6 STO B
             Calculator.Press("b06 b06 b70 b01 b31 b73 b01 b45 b84"); // SD: B + M =
             Assert.Equal("11", Calculator.Result());
-            Calculator.Press("b80 b00 b40 b45");             // 0 STO M (the registers are kept between runs)
+            Calculator.Press("b06 b71 b00 b06 b70 b84");     // CMPLX: SHIFT CLR Mcl =
+            Calculator.Press("b06 b70 b40 b32 b84");         // COMP: RCL C = (cleared, not seeded back)
+            Assert.Equal("0", Calculator.Result());
         }
 
         [Fact]
@@ -44,7 +46,6 @@ namespace MIVIREX.Tests
             Assert.Equal("2", Calculator.Result());
             Calculator.Press("b06 b70 b40 b45 b84");         // COMP: RCL M =
             Assert.Equal("2.5", Calculator.Result());
-            Calculator.Press("b80 b00 b40 b45");             // 0 STO M
         }
 
         [Fact]

@@ -1,0 +1,180 @@
+using Xunit;
+using Screen = MIVIREX.DisplayScreen.Screen;
+
+namespace MIVIREX.Tests
+{
+    /// <summary>REG mode (MODE MODE 2, then the type) and REG quadratic: one test per job, then error paths.</summary>
+    public class RegTests
+    {
+        const string SyntaxError = "S y n t a x blank E R R O R";
+        const string MathError = "blank blank M a t h blank E R R O R";
+        static readonly string[] Line3 = { "1,3", "2,5", "3,7" };
+        static readonly string[] Square3 = { "1,1", "2,4", "3,9" };
+
+        /// <summary>
+        /// Starts the program, picks the type on the REG pages (b70 Lin, b71 Log, b72 Exp,
+        /// b05 b70 Pwr, b05 b71 Inv, b05 b72 Quad) and stores each "x,y" with DT.
+        /// </summary>
+        static void StartReg(string type, params string[] data)
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b71 " + type);
+            foreach (string xy in data)
+            {
+                Calculator.Type(xy);
+                Calculator.Press("b45");
+            }
+        }
+
+        static double Value(string keys)
+        {
+            Calculator.Press(keys);
+            return double.Parse(Calculator.Result());
+        }
+
+        [Fact]
+        public void DataEntryXCommaYWithDt()
+        {
+            StartReg("b70");
+            Assert.True(Screen.regP.Visible);
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Type("1,3");
+            Calculator.Press("b45");
+            Assert.StartsWith("n equal", Calculator.Line());
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Type("2,5");
+            Calculator.Press("b45");
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b00 b70 b05 b72 b84");         // sum xy =
+            Assert.Equal("13", Calculator.Result());
+        }
+
+        [Fact]
+        public void DataViewShowsAndEditsAPair()
+        {
+            StartReg("b70", Line3);
+            Calculator.Press("b54 b03");                     // AC, down: x1=
+            Assert.StartsWith("x char1 equal", Calculator.Line());
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press("b03");                         // y1=
+            Assert.StartsWith("y char1 equal", Calculator.Line());
+            Assert.Equal("3", Calculator.Result());
+            Calculator.Type("4=");
+            Assert.Equal("4", Calculator.Result());
+            Calculator.Press("b54 b00 b70 b05 b71 b84");     // AC leaves; sum y =
+            Assert.Equal("16", Calculator.Result());
+        }
+
+        [Fact]
+        public void SumsPages()
+        {
+            StartReg("b70", Line3);
+            Assert.Equal(14, Value("b00 b70 b70 b84"));      // page 1: sum x^2, sum x, n
+            Assert.Equal(6, Value("b00 b70 b71 b84"));
+            Assert.Equal(3, Value("b00 b70 b72 b84"));
+            Assert.Equal(83, Value("b00 b70 b05 b70 b84"));  // page 2: sum y^2, sum y, sum xy
+            Assert.Equal(15, Value("b00 b70 b05 b71 b84"));
+            Assert.Equal(34, Value("b00 b70 b05 b72 b84"));
+        }
+
+        [Fact]
+        public void VariablesPagesAndEstimates()
+        {
+            StartReg("b70", Line3);
+            Assert.Equal(5, Value("b00 b71 b05 b70 b84"));             // mean y
+            Assert.Equal(2, Value("b00 b71 b05 b72 b84"));             // y sigma n-1
+            Assert.Equal(1, Value("b00 b71 b05 b05 b70 b84"));         // A
+            Assert.Equal(2, Value("b00 b71 b05 b05 b71 b84"));         // B
+            Assert.Equal(1, Value("b00 b71 b05 b05 b72 b84"));         // r
+            Assert.Equal(4, Value("b52 b00 b71 b05 b05 b05 b70 b84")); // 9 x-hat
+            Assert.Equal(9, Value("b60 b00 b71 b05 b05 b05 b71 b84")); // 4 y-hat
+        }
+
+        [Fact]
+        public void LogExpPwrAndInvGiveTheirOwnCoefficients()
+        {
+            string[] types = { "b71", "b72", "b05 b70", "b05 b71" };
+            double[,] expected = { { 2.874020094, 3.559595932 }, { 2.021868849, 0.42364893 },
+                                   { 2.982902737, 0.767552608 }, { 8.384615385, -5.538461538 } };
+            for (int i = 0; i < types.Length; i++)
+            {
+                StartReg(types[i], Line3);
+                Assert.Equal(expected[i, 0], Value("b00 b71 b05 b05 b70 b84"), 6); // A
+                Assert.Equal(expected[i, 1], Value("b00 b71 b05 b05 b71 b84"), 6); // B
+            }
+        }
+
+        [Fact]
+        public void QuadraticSumsCoefficientsAndEstimates()
+        {
+            StartReg("b05 b72", Square3);
+            Assert.True(Screen.regP.Visible);
+            Assert.Equal(36, Value("b00 b70 b05 b05 b70 b84"));       // sum x^3
+            Assert.Equal(98, Value("b00 b70 b05 b05 b71 b84"));       // sum x^2y
+            Assert.Equal(98, Value("b00 b70 b05 b05 b72 b84"));       // sum x^4
+            Assert.Equal(0, Value("b00 b71 b05 b05 b70 b84"));        // A
+            Assert.Equal(0, Value("b00 b71 b05 b05 b71 b84"));        // B
+            Assert.Equal(1, Value("b00 b71 b05 b05 b72 b84"));        // C
+            Assert.Equal(2, Value("b60 b00 b71 b05 b05 b05 b70 b84"));  // 4 x-hat1
+            Assert.Equal(-2, Value("b60 b00 b71 b05 b05 b05 b71 b84")); // 4 x-hat2
+            Assert.Equal(16, Value("b60 b00 b71 b05 b05 b05 b72 b84")); // 4 y-hat
+        }
+
+        [Fact]
+        public void Distributions()
+        {
+            StartReg("b70", Line3);
+            Assert.Equal(0.8413, Value("b00 b72 b70 b70 b43 b84"), 4); // P(1)
+            Assert.Equal(0.3413, Value("b00 b72 b71 b70 b43 b84"), 4); // Q(1)
+            Assert.Equal(0.1587, Value("b00 b72 b72 b70 b43 b84"), 4); // R(1)
+            Calculator.Press("b72 b00 b72 b60 b84");                   // 3 ->t (on x)
+            Assert.Equal("1.224744871", Calculator.Result());
+        }
+
+        [Fact]
+        public void RegErrorsShowTheirMessageAndGiveTheLineBack()
+        {
+            StartReg("b70", "1,2", "2,2");
+            Calculator.Press("b52 b00 b71 b05 b05 b05 b70 b84");      // 9 x-hat with B = 0
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54");
+            Calculator.Type("1+,2");
+            Calculator.Press("b45");                                  // 1+,2 DT
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b04");                                  // left: back to the line
+            Assert.StartsWith("char1 add commaf char2", Calculator.Line());
+            Calculator.Press("b54 b21 b30 b70 b84");                  // sqrt(-1)
+            Assert.Equal(MathError, Calculator.Line());
+            // The second statement of 1 : 3000000000 a b/c 3000000000 overflows while it is shown.
+            Calculator.Press("b54 b70 b01 b11");
+            Calculator.Type("3000000000");
+            Calculator.Press("b20");
+            Calculator.Type("3000000000==");
+            Assert.Equal(MathError, Calculator.Line());
+
+            StartReg("b71", "0,2");                                   // Log: ln 0 at DT
+            Assert.Equal(MathError, Calculator.Line());
+        }
+
+        [Fact]
+        public void QuadraticErrorsShowTheirMessage()
+        {
+            StartReg("b05 b72", "1,1", "2,4");
+            Calculator.Press("b00 b71 b05 b05 b72 b84");              // C from two points
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54");
+            Calculator.Type("3,9");
+            Calculator.Press("b45 b42 b30 b70 b43 b00 b71 b05 b05 b05 b70 b84"); // (-1) x-hat1: no real root
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54");
+            Calculator.Type("1+,2");
+            Calculator.Press("b45");                                  // 1+,2 DT
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b54 b70 b01 b11");
+            Calculator.Type("3000000000");
+            Calculator.Press("b20");
+            Calculator.Type("3000000000==");
+            Assert.Equal(MathError, Calculator.Line());
+        }
+    }
+}

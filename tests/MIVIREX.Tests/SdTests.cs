@@ -1,0 +1,132 @@
+using Xunit;
+using Screen = MIVIREX.DisplayScreen.Screen;
+
+namespace MIVIREX.Tests
+{
+    /// <summary>SD mode (MODE MODE 1): one test per job, then its error paths.</summary>
+    public class SdTests
+    {
+        const string SyntaxError = "S y n t a x blank E R R O R";
+        const string MathError = "blank blank M a t h blank E R R O R";
+
+        /// <summary>Starts the program, enters SD through the MODE pages and stores each value with DT.</summary>
+        static void StartSd(params string[] data)
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b70");
+            foreach (string x in data)
+            {
+                Calculator.Type(x);
+                Calculator.Press("b45");
+            }
+        }
+
+        [Fact]
+        public void DataEntryWithDtAndWithAFrequency()
+        {
+            StartSd();
+            Assert.True(Screen.sdP.Visible);
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Type("1");
+            Calculator.Press("b45");                         // 1 DT
+            Assert.StartsWith("n equal", Calculator.Line());
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press("b61 b00 b44 b72 b45");         // 5 ; 3 DT
+            Assert.Equal("4", Calculator.Result());
+            Calculator.Press("b00 b70 b71 b84");             // sum x =
+            Assert.Equal("16", Calculator.Result());
+        }
+
+        [Fact]
+        public void DataViewShowsAndEditsAPoint()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b54 b03");                     // AC, down: x1=
+            Assert.StartsWith("x char1 equal", Calculator.Line());
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press("b03 b03");                     // Freq1=, x2=
+            Assert.StartsWith("x char2 equal", Calculator.Line());
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Type("5=");
+            Assert.Equal("5", Calculator.Result());
+            Calculator.Press("b54 b00 b70 b71 b84");         // AC leaves; sum x =
+            Assert.Equal("9", Calculator.Result());
+        }
+
+        [Fact]
+        public void SumsMenu()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b00 b70 b70 b84");             // sum x^2
+            Assert.Equal("14", Calculator.Result());
+            Calculator.Press("b00 b70 b71 b84");             // sum x
+            Assert.Equal("6", Calculator.Result());
+            Calculator.Press("b00 b70 b72 b84");             // n
+            Assert.Equal("3", Calculator.Result());
+        }
+
+        [Fact]
+        public void VariablesMenu()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b00 b71 b70 b84");             // mean
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b00 b71 b71 b84");             // sigma n
+            Assert.Equal(0.8164965809, double.Parse(Calculator.Result()), 8);
+            Calculator.Press("b00 b71 b72 b84");             // sigma n-1
+            Assert.Equal("1", Calculator.Result());
+        }
+
+        [Fact]
+        public void Distributions()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b00 b72 b70 b70 b43 b84");     // P(1)
+            Assert.Equal(0.8413, double.Parse(Calculator.Result()), 4);
+            Calculator.Press("b00 b72 b71 b70 b43 b84");     // Q(1)
+            Assert.Equal(0.3413, double.Parse(Calculator.Result()), 4);
+            Calculator.Press("b00 b72 b72 b70 b43 b84");     // R(1)
+            Assert.Equal(0.1587, double.Parse(Calculator.Result()), 4);
+            Calculator.Press("b72 b00 b72 b60 b84");         // 3 ->t
+            Assert.Equal("1.224744871", Calculator.Result());
+        }
+
+        [Fact]
+        public void FullDataStoreShowsItsMessage()
+        {
+            StartSd();
+            for (int i = 0; i < 80; i++) Calculator.Press("b70 b45");
+            Assert.Equal("80", Calculator.Result());
+            Calculator.Press("b70 b45");
+            Assert.EndsWith("D a t a blank F u l l", Calculator.Line());
+            Calculator.Press("b54");                         // EditOFF ESC
+            Assert.StartsWith("E d i t O F F", Calculator.Line());
+            Calculator.Press("b70 b70 b45");                 // 1: store without the view
+            Assert.Equal("81", Calculator.Result());
+        }
+
+        [Fact]
+        public void ErrorsShowTheirMessageAndGiveTheLineBack()
+        {
+            StartSd();
+            Calculator.Press("b00 b71 b70 b84");             // mean with no data
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54");
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b21 b30 b70 b84");             // sqrt(-1)
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b54 b70 b73 b45");             // 1+ DT
+            Assert.Equal(SyntaxError, Calculator.Line());
+            Calculator.Press("b04");                         // left: back to the line
+            Assert.StartsWith("char1 add", Calculator.Line());
+            Calculator.Press("b54 b61 b45 b00 b71 b72 b84"); // sigma n-1 of one point
+            Assert.Equal(MathError, Calculator.Line());
+            // The second statement of 1 : 3000000000 a b/c 3000000000 overflows while it is shown.
+            Calculator.Press("b54 b70 b01 b11");
+            Calculator.Type("3000000000");
+            Calculator.Press("b20");
+            Calculator.Type("3000000000==");
+            Assert.Equal(MathError, Calculator.Line());
+        }
+    }
+}
