@@ -584,7 +584,7 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
 
             InternalProcess.EvalFunction1.Eval(ref output, ref nOutput);  //[Pol(]
             InternalProcess.EvalFunction2.Eval(ref output, ref nOutput);
-            InternalProcess.EvalFunction3.Eval(ref output, ref nOutput);
+            CoreUnknown2.InternalProcess.EvalFunction3.Eval(ref output, ref nOutput);
             InternalProcess.EvalFunction4.Eval(ref output, ref nOutput);
             InternalProcess.EvalFunction5.Eval(ref output, ref nOutput);
             EvalFunction6.Eval(ref output, ref nOutput);
