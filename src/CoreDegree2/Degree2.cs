@@ -806,9 +806,8 @@ namespace MIVIREX.CoreDegree2
             {
                 case 0:
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    outScreenDegree2.refresh();
+                    DrawTenBien(degree2Status.popPosition);
                     ScreenDegree2.UpP.Visible = degree2Status.padUp;
                     ScreenDegree2.DownP.Visible = degree2Status.padDown;
                     break;
@@ -935,31 +934,27 @@ namespace MIVIREX.CoreDegree2
                 case 41:
                     Configure.Mode = 1;
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(degree2Status.popPosition);
                     break;
                 case 42:
                     Configure.Mode = 2;
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(degree2Status.popPosition);
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(degree2Status.popPosition);
                     break;
                 case 51:
                 case 52:
                 case 53:
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    outScreenDegree2.refresh();
+                    DrawTenBien(degree2Status.popPosition);
                     break;
                 case 220:
                 case 221:
@@ -1077,9 +1072,8 @@ namespace MIVIREX.CoreDegree2
                     outScreenDegree2.angleP.Visible = false;
 
                     Status.Edit = Edit;
-                    ScreenDegree2.inputScreenDegree2_OnChange(new Object(), new EventArgs());
                     ScreenDegree2.inputArrayDegree2_OnChange(new Object(), new EventArgs());
-                    outScreenDegree2.refresh();
+                    DrawTenBien(degree2Status.popPosition);
                     break;
             }
         }

@@ -811,9 +811,8 @@ namespace MIVIREX.CoreDegree3
                 case 0:
                     {
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        outScreenDegree3.refresh();
+                        DrawTenBien(degree3Status.popPosition);
                         ScreenDegree3.UpP.Visible = degree3Status.padUp;
                         ScreenDegree3.DownP.Visible = degree3Status.padDown;
                         break;
@@ -1074,29 +1073,26 @@ namespace MIVIREX.CoreDegree3
                     {
                         Config.Configure.Mode = 1;
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        // This redraws the stored output value with its display setting, so the
-                        // result is shown under the new configuration mode.
-                        DisplayScreen.OutScreen.Draw(DisplayScreen.OutScreen.screenValue, DisplayScreen.OutScreen.screenDisplayPS);
+                        // This redraws the current prompt or root with its value, so it is shown
+                        // under the new configuration mode.
+                        DrawTenBien(degree3Status.popPosition);
                         break;
                     }
                 case 42:
                     {
                         Config.Configure.Mode = 2;
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        DisplayScreen.OutScreen.Draw(DisplayScreen.OutScreen.screenValue, DisplayScreen.OutScreen.screenDisplayPS);
+                        DrawTenBien(degree3Status.popPosition);
                         break;
                     }
                 case 43:
                     {
                         Config.Configure.Mode = 3;
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        DisplayScreen.OutScreen.Draw(DisplayScreen.OutScreen.screenValue, DisplayScreen.OutScreen.screenDisplayPS);
+                        DrawTenBien(degree3Status.popPosition);
                         break;
                     }
                 case 51:
@@ -1104,9 +1100,8 @@ namespace MIVIREX.CoreDegree3
                 case 53:
                     {
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        outScreenDegree3.refresh();
+                        DrawTenBien(degree3Status.popPosition);
                         break;
                     }
                 case 610:
@@ -1119,9 +1114,8 @@ namespace MIVIREX.CoreDegree3
                 case 641:
                     {
                         Memory.Status.Edit = Edit;
-                        ScreenDegree3.inputScreenDegree3_OnChange(new object(), new EventArgs());
                         ScreenDegree3.inputArrayDegree3_OnChange(new object(), new EventArgs());
-                        outScreenDegree3.refresh();
+                        DrawTenBien(degree3Status.popPosition);
                         break;
                     }
             }

@@ -884,10 +884,9 @@ namespace MIVIREX.CoreUnknown2
             {
                 case 0:
                     Status.Edit = Edit;
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
 
                     ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    outScreenUnknown2.refresh();
+                    DrawTenBien(unknown2Status.popPosition);
                     ScreenUnknown2.UpP.Visible = unknown2Status.padUp;
                     ScreenUnknown2.DownP.Visible = unknown2Status.padDown;
                     break;
@@ -1163,28 +1162,22 @@ namespace MIVIREX.CoreUnknown2
                     Configure.Mode = 1;
                     Status.Edit = Edit;
 
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
-
                     ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(unknown2Status.popPosition);
                     break;
                 case 42:
                     Configure.Mode = 2;
                     Status.Edit = Edit;
 
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
-
                     ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(unknown2Status.popPosition);
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Status.Edit = Edit;
 
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
-
                     ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    DrawTenBien(unknown2Status.popPosition);
                     break;
                 case 51:
                 case 52:
@@ -1198,10 +1191,9 @@ namespace MIVIREX.CoreUnknown2
                 case 640:
                 case 641:
                     Status.Edit = Edit;
-                    ScreenUnknown2.inputScreenUnknown2_OnChange(new Object(), new EventArgs());
 
                     ScreenUnknown2.inputArrayUnknown2_OnChange(new Object(), new EventArgs());
-                    outScreenUnknown2.refresh();
+                    DrawTenBien(unknown2Status.popPosition);
 
                     break;
             }

@@ -944,9 +944,8 @@ namespace MIVIREX.CoreUnknown3
                 {
                     Status.Edit = Edit;
 
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(), new EventArgs());
                     ScreenUnknown3.inputArrayUnknown3_OnChange(new object(), new EventArgs());
-                    outScreenUnknown3.refresh();
+                    DrawTenBien(unknown3Status.popPosition);
 
                     ScreenUnknown3.UpP.Visible = unknown3Status.padUp;
                     ScreenUnknown3.DownP.Visible = unknown3Status.padDown;
@@ -1313,18 +1312,17 @@ namespace MIVIREX.CoreUnknown3
                     DrataTo.Vct.Init();
                     break;
                 }
-				// After changing Configure.Mode, both input views and the output are redrawn from
-				// their current values, so the change shows at once.
+				// After changing Configure.Mode, the current prompt or solution is redrawn with its
+				// value, so the change shows at once.
 				case 41:
 				{
 					Configure.Mode = 1; 
                     
                     Status.Edit = Edit;
                     
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(),new EventArgs());
 					ScreenUnknown3.inputArrayUnknown3_OnChange(new object(),new EventArgs());
 
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					DrawTenBien(unknown3Status.popPosition);
 
 					break;
 				}
@@ -1334,10 +1332,9 @@ namespace MIVIREX.CoreUnknown3
 
                     Status.Edit = Edit;
                     
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(),new EventArgs());
 					ScreenUnknown3.inputArrayUnknown3_OnChange(new object(),new EventArgs());
 
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					DrawTenBien(unknown3Status.popPosition);
 
 					break;
 				}
@@ -1347,10 +1344,9 @@ namespace MIVIREX.CoreUnknown3
 
                     Status.Edit = Edit;
 
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(), new EventArgs());
 					ScreenUnknown3.inputArrayUnknown3_OnChange(new object(),new EventArgs());
 
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					DrawTenBien(unknown3Status.popPosition);
 
 					break;
 				}
@@ -1360,10 +1356,9 @@ namespace MIVIREX.CoreUnknown3
 				{
                     Status.Edit = Edit;
                     
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(), new EventArgs());
 					ScreenUnknown3.inputArrayUnknown3_OnChange(new object(),new EventArgs());
 
-					outScreenUnknown3.refresh();
+					DrawTenBien(unknown3Status.popPosition);
 					
 
 					break;
@@ -1379,10 +1374,9 @@ namespace MIVIREX.CoreUnknown3
                 {
                     Status.Edit = Edit;
 
-                    ScreenUnknown3.inputScreenUnknown3_OnChange(new object(), new EventArgs());
                     ScreenUnknown3.inputArrayUnknown3_OnChange(new object(), new EventArgs());
 
-                    outScreenUnknown3.refresh();
+                    DrawTenBien(unknown3Status.popPosition);
                     break;
 
                 }

@@ -37,6 +37,20 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void AngleUnitChangeKeepsPromptAndSolve()
+        {
+            Enter("b71", "1=1=3=");
+            Calculator.Press("b06 b06 b06 b06 b70");
+            Assert.Equal("a charS2 hoi", Label());
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Type("1=~1=1=");
+            Assert.Equal("x equal", Label());
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Type("=");
+            Assert.Equal("1", Calculator.Result());
+        }
+
+        [Fact]
         public void ThreeUnknownsSolve()
         {
             Enter("b72", "1=1=1=6=1=~1=1=2=2=1=~1=1=");
