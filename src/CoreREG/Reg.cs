@@ -674,6 +674,12 @@ namespace MIVIREX.CoreREG
             {
                 try
                 {
+                    // A clear command typed as a token is run instead of evaluated.
+                    if (CoreComp.InternalProcess.Eval.findCLR(DymMemoryReg.inputStringReg, DymMemoryReg.totalInput))
+                    {
+                        OnCLR(DymMemoryReg.inputStringReg[0]);
+                        return;
+                    }
                     // If the input starts with an operator that needs a left operand, Ans is
                     // inserted. For example, "[+]2" is evaluated as Ans+2.
                     if (AddAfter.Check(DymMemoryReg.inputStringReg, DymMemoryReg.totalInput))
@@ -1002,6 +1008,39 @@ namespace MIVIREX.CoreREG
         }
 
         /// <summary>
+        /// Zeros the variables, M and Ans, then redraws the result line. The data is kept.
+        /// </summary>
+        public static void ClearMem()
+        {
+            StaMemoryReg.A = StaMemoryReg.B = StaMemoryReg.C = StaMemoryReg.D = StaMemoryReg.E = StaMemoryReg.F = Fraction.num0;
+            StaMemoryReg.X = StaMemoryReg.Y = StaMemoryReg.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
+            StaMemoryReg.Ans = Fraction.num0;
+            outScreenReg.Draw();
+        }
+
+        public static void ClearMode()
+        {
+            int[] block = new int[11] { 138, 138, 138, 138, 138, 138, 138, 138, 138, 138, 137 };
+            OutScreen.DrawString(block, 11);
+        }
+
+        /// <summary>
+        /// Runs a clear token entered through SHIFT+MODE, then empties the input and ends editing.
+        /// </summary>
+        public static void OnCLR(string st)
+        {
+            if (st == "[MCL]" || st == "[All]")
+                ClearMem();
+            if (st == "[Mode]" || st == "[All]")
+                ClearMode();
+            DymMemoryReg.newWorkSpace();
+            DymMemoryReg.totalInput = 0;
+            DymMemoryReg.posInput = 0;
+            Status.Edit = false;
+        }
+
+        /// <summary>
         /// Results 11 to 13 insert [MCL], [Mode] or [All] as input tokens to be run with '='.
         /// Result 0 clears the input.
         /// </summary>
@@ -1316,21 +1355,21 @@ namespace MIVIREX.CoreREG
                     Status.Edit = Edit;
                     ScreenReg.inputScreenReg_OnChange(new object(), new EventArgs());
                     ScreenReg.inputArrayReg_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenReg.refresh();
                     break;
                 case 42: // Rad
                     Configure.Mode = 2;
                     Status.Edit = Edit;
                     ScreenReg.inputScreenReg_OnChange(new object(), new EventArgs());
                     ScreenReg.inputArrayReg_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenReg.refresh();
                     break;
                 case 43: // Gra
                     Configure.Mode = 3;
                     Status.Edit = Edit;
                     ScreenReg.inputScreenReg_OnChange(new object(), new EventArgs());
                     ScreenReg.inputArrayReg_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenReg.refresh();
                     break;
                 case 51:
                 case 52:

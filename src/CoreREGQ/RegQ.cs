@@ -664,6 +664,12 @@ namespace MIVIREX.CoreREGQ
 					
 					try
 					{	
+						// A clear command typed as a token is run instead of evaluated.
+						if (CoreComp.InternalProcess.Eval.findCLR(DymMemoryRegQ.inputStringRegQ, DymMemoryRegQ.totalInput))
+						{
+							OnCLR(DymMemoryRegQ.inputStringRegQ[0]);
+							return;
+						}
 						// CHECK NHAN NHAN.....
 						if (InternalProcess.AddAfter.Check(DymMemoryRegQ.inputStringRegQ, DymMemoryRegQ.totalInput))
 							DymMemoryRegQ.addInputString("(Ans)");
@@ -982,6 +988,42 @@ namespace MIVIREX.CoreREGQ
 			MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(mode1.ButtonClick);
 			Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
 			mode1.OnReturn += new EventHandler(Mode1_OnReturn);
+		}
+		
+		/// <summary>
+		/// Zeros the variables, M and Ans and, as the prompt's "Scl" says, drops the data; then
+		/// redraws the result line.
+		/// </summary>
+		public static void ClearMem()
+		{
+			InternalProcess.StaMemoryRegQ.A = InternalProcess.StaMemoryRegQ.B = InternalProcess.StaMemoryRegQ.C = Fraction.num0;
+			InternalProcess.StaMemoryRegQ.D = InternalProcess.StaMemoryRegQ.E = InternalProcess.StaMemoryRegQ.F = Fraction.num0;
+			InternalProcess.StaMemoryRegQ.X = InternalProcess.StaMemoryRegQ.Y = InternalProcess.StaMemoryRegQ.M = Fraction.num0;
+			Memory.StaMemory.clearMemory();
+			InternalProcess.StaMemoryRegQ.Ans = Fraction.num0;
+			stat = new Stat();
+			outScreenRegQ.Draw();
+		}
+
+		public static void ClearMode()
+		{
+			int[] block = { 138, 138, 138, 138, 138, 138, 138, 138, 138, 138, 137 };
+			MIVIREX.DisplayScreen.OutScreen.DrawString(block, 11);
+		}
+
+		/// <summary>
+		/// Runs a clear token entered through SHIFT+MODE, then empties the input and ends editing.
+		/// </summary>
+		public static void OnCLR(string st)
+		{
+			if (st == "[MCL]" || st == "[All]")
+				ClearMem();
+			if (st == "[Mode]" || st == "[All]")
+				ClearMode();
+			DymMemoryRegQ.newWorkSpace();
+			DymMemoryRegQ.totalInput = 0;
+			DymMemoryRegQ.posInput = 0;
+			Status.Edit = false;
 		}
 		
 		/// <summary>
@@ -1354,7 +1396,7 @@ namespace MIVIREX.CoreREGQ
 					Status.Edit = Edit;
 					ScreenRegQ.inputScreenRegQ_OnChange(new object(), new EventArgs());
 					ScreenRegQ.inputArrayRegQ_OnChange(new object(), new EventArgs());
-					MIVIREX.DisplayScreen.OutScreen.Draw(  MIVIREX.DisplayScreen.OutScreen.screenValue,   MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					outScreenRegQ.refresh();
 			
 					return;
 
@@ -1365,7 +1407,7 @@ namespace MIVIREX.CoreREGQ
 					Status.Edit = Edit;
 					ScreenRegQ.inputScreenRegQ_OnChange(new object(), new EventArgs());
 					ScreenRegQ.inputArrayRegQ_OnChange(new object(), new EventArgs());
-					MIVIREX.DisplayScreen.OutScreen.Draw(  MIVIREX.DisplayScreen.OutScreen.screenValue,   MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					outScreenRegQ.refresh();
 			
 					return;
 
@@ -1376,7 +1418,7 @@ namespace MIVIREX.CoreREGQ
 					Status.Edit = Edit;
 					ScreenRegQ.inputScreenRegQ_OnChange(new object(), new EventArgs());
 					ScreenRegQ.inputArrayRegQ_OnChange(new object(), new EventArgs());
-					MIVIREX.DisplayScreen.OutScreen.Draw(  MIVIREX.DisplayScreen.OutScreen.screenValue,   MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+					outScreenRegQ.refresh();
 			
 					return;
 

@@ -593,6 +593,12 @@ namespace MIVIREX.CoreSD
             {
                 try
                 {
+                    // A clear command typed as a token is run instead of evaluated.
+                    if (CoreComp.InternalProcess.Eval.findCLR(DymMemorySd.inputStringSd, DymMemorySd.totalInput))
+                    {
+                        OnCLR(DymMemorySd.inputStringSd[0]);
+                        return;
+                    }
                     // When Check is true, "(Ans)" is appended to the end of the input before it is
                     // evaluated.
                     if (AddAfter.Check(DymMemorySd.inputStringSd, DymMemorySd.totalInput))
@@ -939,6 +945,39 @@ namespace MIVIREX.CoreSD
         }
 
         /// <summary>
+        /// Zeros the variables, M and Ans, then redraws the result line. The data is kept.
+        /// </summary>
+        public static void ClearMem()
+        {
+            StaMemorySd.A = StaMemorySd.B = StaMemorySd.C = StaMemorySd.D = StaMemorySd.E = StaMemorySd.F = Fraction.num0;
+            StaMemorySd.X = StaMemorySd.Y = StaMemorySd.M = Fraction.num0;
+            Memory.StaMemory.clearMemory();
+            StaMemorySd.Ans = Fraction.num0;
+            outScreenSd.Draw();
+        }
+
+        public static void ClearMode()
+        {
+            int[] block = new int[11] { 138, 138, 138, 138, 138, 138, 138, 138, 138, 138, 137 };
+            OutScreen.DrawString(block, 11);
+        }
+
+        /// <summary>
+        /// Runs a clear token entered through SHIFT+MODE, then empties the input and ends editing.
+        /// </summary>
+        public static void OnCLR(string st)
+        {
+            if (st == "[MCL]" || st == "[All]")
+                ClearMem();
+            if (st == "[Mode]" || st == "[All]")
+                ClearMode();
+            DymMemorySd.newWorkSpace();
+            DymMemorySd.totalInput = 0;
+            DymMemorySd.posInput = 0;
+            Memory.Status.Edit = false;
+        }
+
+        /// <summary>
         /// Results 11 to 13 append one of the clear tokens. The clear itself takes place when the
         /// input is evaluated.
         /// </summary>
@@ -1249,7 +1288,7 @@ namespace MIVIREX.CoreSD
                     Memory.Status.Edit = Edit;
                     ScreenSd.inputScreenSd_OnChange(new object(), new EventArgs());
                     ScreenSd.inputArraySd_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenSd.refresh();
 
                     break;
                 case 42:
@@ -1257,14 +1296,14 @@ namespace MIVIREX.CoreSD
                     Memory.Status.Edit = Edit;
                     ScreenSd.inputScreenSd_OnChange(new object(), new EventArgs());
                     ScreenSd.inputArraySd_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenSd.refresh();
                     break;
                 case 43:
                     Config.Configure.Mode = 3;
                     Memory.Status.Edit = Edit;
                     ScreenSd.inputScreenSd_OnChange(new object(), new EventArgs());
                     ScreenSd.inputArraySd_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenSd.refresh();
                     break;
                 case 0:
                 case 51:

@@ -157,6 +157,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void QuadScaleClearDropsDataAndMemoryAndDegKeepsTheResult()
+        {
+            StartReg("b05 b72", Square3);
+            Calculator.Press("b61 b00 b40 b30 b50 b84");     // 5 STO A, 7 =
+            Calculator.Press("b06 b06 b06 b06 b70");         // MODE pages: Deg
+            Assert.Equal("7", Calculator.Result());
+            Calculator.Press("b00 b06 b70 b84");             // SHIFT CLR Scl =
+            Assert.Equal(0, Value("b01 b30 b84"));           // ALPHA A =
+            Assert.Equal(0, Value("b00 b70 b72 b84"));       // n
+        }
+
+        [Fact]
         public void QuadraticErrorsShowTheirMessage()
         {
             StartReg("b05 b72", "1,1", "2,4");

@@ -106,6 +106,21 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void MemoryClearAndAngleSetupKeepTheResult()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b61 b00 b40 b30");             // 5 STO A
+            Calculator.Press("b00 b06 b70 b84");             // SHIFT CLR Mcl =
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b01 b30 b84");                 // ALPHA A =
+            Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b00 b70 b72 b84");             // n: the data stays
+            Assert.Equal("3", Calculator.Result());
+            Calculator.Press("b06 b06 b06 b06 b70");         // MODE pages: Deg
+            Assert.Equal("3", Calculator.Result());
+        }
+
+        [Fact]
         public void ErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartSd();
