@@ -1283,7 +1283,7 @@ namespace MIVIREX.CoreMAT
 					Status.Edit = Edit;
 					ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
 					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					outScreenMat.refresh();
 					return;
 					
 				case 42:
@@ -1291,7 +1291,7 @@ namespace MIVIREX.CoreMAT
 					Status.Edit = Edit;
 					ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
 					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					outScreenMat.refresh();
 					return;
 					
 				case 43:
@@ -1299,7 +1299,7 @@ namespace MIVIREX.CoreMAT
 					Status.Edit = Edit;
 					ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
 					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
-					OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+					outScreenMat.refresh();
 					return;
 				
 				case 51:

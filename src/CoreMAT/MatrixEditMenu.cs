@@ -567,42 +567,22 @@ namespace MIVIREX.CoreMAT
         public void Mode1_OnReturn(object sender, EventArgs e)
         {
             Menu.Mode1 mode = (Menu.Mode1)sender;
-            // Results 1, 11 and 33 leave the editor and clear the main output. 12 and 322 hand the
-            // keys to another mode and rebuild that mode's input with fresh 79-slot buffers and
-            // counters at zero; the other mode codes go through Mat.SubModeOnReturn.
-            // 41–43 set Config.Configure.Mode, stay in this editor and redraw the main screen with
-            // the last value.
+            // Results 1 and 33 leave the editor and clear the main output. The other mode codes,
+            // COMP (11) included, go through Mat.SubModeOnReturn, which leaves matrix mode.
+            // 41–43 set Config.Configure.Mode; they, cancel (0) and the display set-up codes stay
+            // in this editor and redraw its own view.
             switch (mode.result)
             {
                 case 1:
                     this.On54();
                     OutScreen.Draw(0.0);
                     break;
-                case 11:
                 case 33:
                     this.On54();
                     OutScreen.Draw(0.0);
                     break;
+                case 11:
                 case 12:
-                    // This editor's cursor-tick handler is detached before switching, so it does
-                    // not keep drawing over the new mode's screen.
-                    ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    CoreCMPLX.ScreenCmplx.InitScreen();
-                    CoreCMPLX.InternalProcess.StaMemoryCmplx.Init();
-                    CoreCMPLX.DymMemoryCmplx.inputArrayCmplx = new CoreCMPLX.InputArrayCmplx();
-                    CoreCMPLX.DymMemoryCmplx.inputArrayCmplx.OnChange += new EventHandler(CoreCMPLX.ScreenCmplx.inputArrayCmplx_OnChange);
-                    CoreCMPLX.DymMemoryCmplx.inputStringCmplx = new string[79];
-                    CoreCMPLX.DymMemoryCmplx.totalInput = 0;
-                    CoreCMPLX.DymMemoryCmplx.posInput = 0;
-                    // The new mode starts in input mode with an empty line.
-                    Memory.Status.Edit = true;
-                    CoreCMPLX.ScreenCmplx.inputScreenCmplx.reNew();
-                    CoreCMPLX.ScreenCmplx.timerCursor.Tick -= new EventHandler(CoreComp.ScreenComp.timerCursor_Tick);
-                    CoreCMPLX.Cmplx.Init();
-                    break;
                 case 21:
                 case 220:
                 case 221:
@@ -613,51 +593,50 @@ namespace MIVIREX.CoreMAT
                 case 23:
                 case 312:
                 case 313:
+                case 322:
                 case 323:
                 case 34:
                     // The other modes are entered the way matrix mode itself enters them.
                     Mat.SubModeOnReturn(mode.result);
                     break;
-                case 322:
-                    ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    CoreDegree2.ScreenDegree2.InitScreen();
-                    CoreDegree2.InternalProcess.StaMemoryDegree2.Init();
-                    CoreDegree2.DymMemoryDegree2.inputArrayDegree2 = new CoreDegree2.InputArrayDegree2();
-                    CoreDegree2.DymMemoryDegree2.inputArrayDegree2.OnChange += new EventHandler(CoreDegree2.ScreenDegree2.inputArrayDegree2_OnChange);
-                    CoreDegree2.DymMemoryDegree2.inputStringDegree2 = new string[79];
-                    CoreDegree2.DymMemoryDegree2.totalInput = 0;
-                    CoreDegree2.DymMemoryDegree2.posInput = 0;
-                    Memory.Status.Edit = true;
-                    CoreDegree2.ScreenDegree2.inputScreenDegree2.reNew();
-                    CoreDegree2.ScreenDegree2.timerCursor.Tick -= new EventHandler(CoreComp.ScreenComp.timerCursor_Tick);
-                    CoreDegree2.Degree2.Init();
-                    break;
                 case 41:
                     // Only the configuration changes. Edit is put back to what it was before the
-                    // menu opened, and both input views are redrawn.
+                    // menu opened, and the editor's view is redrawn.
                     Config.Configure.Mode = 1;
                     Memory.Status.Edit = this.Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    this.RedrawView();
                     break;
                 case 42:
                     Config.Configure.Mode = 2;
                     Memory.Status.Edit = this.Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    this.RedrawView();
                     break;
                 case 43:
                     Config.Configure.Mode = 3;
                     Memory.Status.Edit = this.Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    this.RedrawView();
                     break;
+                default:
+                    Memory.Status.Edit = this.Edit;
+                    this.RedrawView();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Draws the editor's view again after a menu: the line being typed while Edit is on,
+        /// otherwise the current element.
+        /// </summary>
+        private void RedrawView()
+        {
+            if (Memory.Status.Edit)
+            {
+                ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
+                this.outScreenMat.refresh();
+            }
+            else
+            {
+                this.DrawijMatrix();
             }
         }
 

@@ -380,9 +380,9 @@ namespace MIVIREX.CoreMAT
         public void Mode1_OnReturn(object sender, EventArgs e)
         {
             MIVIREX.Menu.Mode1 mode1 = (MIVIREX.Menu.Mode1)sender;
-            // Results 1, 11 and 33 just close this view. Results 12 and 322 hand all input to
-            // another mode and initialise that mode's state; the other mode codes go through
-            // Mat.SubModeOnReturn. Results 41 to 43 change only the angle setting and redraw.
+            // Results 1 and 33 just close this view. The other mode codes, COMP (11) included, go
+            // through Mat.SubModeOnReturn, which leaves matrix mode. Results 41 to 43 change only
+            // the angle setting; they, cancel (0) and the display set-up codes redraw this view.
             switch (mode1.result)
             {
                 case 1:
@@ -390,38 +390,13 @@ namespace MIVIREX.CoreMAT
                     DisplayScreen.OutScreen.Draw(0);
                     break;
                 
-                case 11:
                 case 33:
                     On54();
                     DisplayScreen.OutScreen.Draw(0);
                     break;
                 
+                case 11:
                 case 12:
-
-                    // The matrix cursor tick is detached before complex mode starts its own
-                    // screen, so that two cursor handlers do not run at once.
-                    ScreenMat.timerCursor.Tick -= new EventHandler(ScreenMat.timerCursor_Tick);
-                    Form1.OnButtonClick -=
-                     DisplayScreen.Screen.ClickHandler;
-                    DisplayScreen.Screen.ClickHandler = new EventHandler(Cmplx.ButtonClick);
-                    Form1.OnButtonClick +=
-                        DisplayScreen.Screen.ClickHandler;
-                    ScreenCmplx.InitScreen();
-                    CoreCMPLX.InternalProcess.StaMemoryCmplx.Init();
-                    DymMemoryCmplx.inputArrayCmplx = new InputArrayCmplx();
-                    DymMemoryCmplx.inputArrayCmplx.OnChange +=
-                        new EventHandler(ScreenCmplx.inputArrayCmplx_OnChange);
-                    // Complex mode starts with a fresh 79-slot input buffer and with the cursor
-                    // and length at zero.
-                    DymMemoryCmplx.inputStringCmplx = new string[79];
-                    DymMemoryCmplx.totalInput = 0;
-                    DymMemoryCmplx.posInput = 0;
-                    Memory.Status.Edit = true;
-                    ScreenCmplx.inputScreenCmplx.reNew();
-                    ScreenCmplx.timerCursor.Tick -= new EventHandler(CoreComp.ScreenComp.timerCursor_Tick);
-
-                    Cmplx.Init();
-                    break;
                 case 21:
                 case 220:
                 case 221:
@@ -432,74 +407,57 @@ namespace MIVIREX.CoreMAT
                 case 23:
                 case 312:
                 case 313:
+                case 322:
                 case 323:
                 case 34:
                     // The other modes are entered the way matrix mode itself enters them.
                     Mat.SubModeOnReturn(mode1.result);
                     break;
 
-                //Chuyển sang giải thuật
-                case 322:
-                    // The matrix cursor tick is removed before the quadratic screen is set up.
-                    ScreenMat.timerCursor.Tick -= new 
-                        EventHandler(ScreenMat.timerCursor_Tick);
-                    Form1.OnButtonClick -=
-                     DisplayScreen.Screen.ClickHandler;
-                    DisplayScreen.Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
-                    Form1.OnButtonClick +=
-                        DisplayScreen.Screen.ClickHandler;
-                    CoreDegree2.ScreenDegree2.InitScreen();
-                    MIVIREX.CoreDegree2.InternalProcess.StaMemoryDegree2.Init();
-                    MIVIREX.CoreDegree2.DymMemoryDegree2.inputArrayDegree2 = new MIVIREX.CoreDegree2.InputArrayDegree2();
-                    MIVIREX.CoreDegree2.DymMemoryDegree2.inputArrayDegree2.OnChange +=
-                        new EventHandler(CoreDegree2.ScreenDegree2.inputArrayDegree2_OnChange);
-                    MIVIREX.CoreDegree2.DymMemoryDegree2.inputStringDegree2 = new string[79];
-                    MIVIREX.CoreDegree2.DymMemoryDegree2.totalInput = 0;
-                    MIVIREX.CoreDegree2.DymMemoryDegree2.posInput = 0;
-                    MIVIREX.Memory.Status.Edit = true;
-                    MIVIREX.CoreDegree2.ScreenDegree2.inputScreenDegree2.reNew();
-                    MIVIREX.CoreDegree2.ScreenDegree2.timerCursor.Tick -= new EventHandler(MIVIREX.CoreComp.ScreenComp.timerCursor_Tick);
-
-                    MIVIREX.CoreDegree2.Degree2.Init();
-                    break;
-
                 //Config
                 case 41:
                     {
                         // Only the angle setting changes. Control stays with whatever handler is
-                        // active, and both the input and output displays are redrawn so they use
-                        // the new setting.
+                        // active, and this view is redrawn so it uses the new setting.
                         MIVIREX.Config.Configure.Mode = 1;
                         Memory.Status.Edit = Edit;
-                        DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                        DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
-                        OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue,
-                            MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                        RedrawView();
                     }
                     break;
                 case 42:
                     {
                         MIVIREX.Config.Configure.Mode = 2;
                         Memory.Status.Edit = Edit;
-                        DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                        DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
-                        OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue,
-                            MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                        RedrawView();
                     }
                     break;
                 case 43:
                     {
                         MIVIREX.Config.Configure.Mode = 3;
                         Memory.Status.Edit = Edit;
-                        DisplayScreen.Screen.inputScreen_OnChange(new object(), new EventArgs());
-                        DisplayScreen.Screen.inputArray_OnChange(new object(), new EventArgs());
-                        OutScreen.Draw(MIVIREX.DisplayScreen.OutScreen.screenValue,
-                            MIVIREX.DisplayScreen.OutScreen.screenDisplayPS);
+                        RedrawView();
                     }
                     break;
                 default:
+                    Memory.Status.Edit = Edit;
+                    RedrawView();
                     break;
             }
+        }
+
+        /// <summary>
+        /// Draws this view again after a menu: the line being typed while Edit is on, otherwise
+        /// the current cell.
+        /// </summary>
+        void RedrawView()
+        {
+            if (Memory.Status.Edit)
+            {
+                ScreenMat.inputScreenMat_OnChange(new object(), new EventArgs());
+                outScreenMat.refresh();
+            }
+            else
+                DrawijMatrix();
         }
         /// <summary>
         /// Turns a button ID into up to two input tokens. Modifiers are checked in the order shift,

@@ -1476,21 +1476,21 @@ namespace MIVIREX.DrataTo
                     Status.Edit = Edit;
                     ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
                     ScreenVct.inputArrayVct_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenVct.refresh();
                     break;
                 case 42:
                     Configure.Mode = 2;
                     Status.Edit = Edit;
                     ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
                     ScreenVct.inputArrayVct_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenVct.refresh();
                     break;
                 case 43:
                     Configure.Mode = 3;
                     Status.Edit = Edit;
                     ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
                     ScreenVct.inputArrayVct_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    outScreenVct.refresh();
                     break;
                 // These menu results change nothing here and only restore and redraw the vector
                 // input.

@@ -459,8 +459,8 @@ namespace MIVIREX.DrataTo
         }
         public void OnMode()
         {
-            // Saves the edit state. Only the angle-unit choices 41–43 restore it, because the
-            // other choices switch mode or leave this screen.
+            // Saves the edit state. The choices that stay on this screen (41–43, cancel and the
+            // display set-up) restore it; the others switch mode or leave this screen.
             Edit = Status.Edit;
             Mode1 mode1 = new Mode1(Screen.ClickHandler);
             Form1.OnButtonClick -= Screen.ClickHandler;
@@ -481,82 +481,24 @@ namespace MIVIREX.DrataTo
             int r = mode1.result;
             switch (r)
             {
-                // Results 1, 11 and 34 leave this screen through the AC path and clear the main
-                // output line.
+                // Results 1 and 34 leave this screen through the AC path and clear the main output
+                // line.
                 case 1:
                     On54();
                     OutScreen.Draw(0d);
                     break;
-                case 11:
                 case 34:
                     On54();
                     OutScreen.Draw(0d);
                     break;
 
-                case 12:
-                    // Before the complex-number mode takes the keys, the vector cursor-blink
-                    // handler is detached so it stops drawing.
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    ScreenCmplx.InitScreen();
-                    CoreCMPLX.InternalProcess.StaMemoryCmplx.Init();
-
-
-                    // The complex mode gets a fresh input array, a 79-slot input string and zeroed
-                    // counters. Its handler is subscribed so edits redraw its screen.
-                    DymMemoryCmplx.inputArrayCmplx = new InputArrayCmplx();
-                    DymMemoryCmplx.inputArrayCmplx.OnChange += new EventHandler(ScreenCmplx.inputArrayCmplx_OnChange);
-                    DymMemoryCmplx.inputStringCmplx = new string[79];
-                    DymMemoryCmplx.totalInput = 0;
-                    DymMemoryCmplx.posInput = 0;
-
-                    // The new mode starts in edit mode, whatever state this screen was in.
-                    Status.Edit = true;
-                    ScreenCmplx.inputScreenCmplx.reNew();
-
-                    ScreenCmplx.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
-                    CoreCMPLX.Cmplx.Init();
-                    break;
-
-                // Switches to the degree-2 mode. It follows the same sequence as the complex
-                // branch: detach the vector timer, take the keys, initialise memory, and give it a
-                // fresh 79-slot input.
-                case 322:
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-
-
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    ScreenDegree2.InitScreen();
-                    CoreDegree2.InternalProcess.StaMemoryDegree2.Init();
-
-
-                    DymMemoryDegree2.inputArrayDegree2 = new InputArrayDegree2();
-                    DymMemoryDegree2.inputArrayDegree2.OnChange += new EventHandler(ScreenDegree2.inputArrayDegree2_OnChange);
-                    DymMemoryDegree2.inputStringDegree2 = new string[79];
-                    DymMemoryDegree2.totalInput = 0;
-                    DymMemoryDegree2.posInput = 0;
-
-                    Status.Edit = true;
-                    ScreenDegree2.inputScreenDegree2.reNew();
-
-                    ScreenDegree2.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
-
-                    CoreDegree2.Degree2.Init();
-                    break;
                 // Results 41, 42 and 43 set Configure.Mode to 1, 2 and 3 and stay on this screen.
-                // The saved edit state is restored and the views are redrawn with the current
-                // output value.
+                // The saved edit state is restored and this screen's view is redrawn.
                 case 41:
                     Configure.Mode = 1;
                     
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    RedrawView();
 
                     break;
 
@@ -564,9 +506,7 @@ namespace MIVIREX.DrataTo
                     Configure.Mode = 2;
                     
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    RedrawView();
 
                     break;
 
@@ -574,14 +514,15 @@ namespace MIVIREX.DrataTo
                     Configure.Mode = 3;
                     
                     Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    RedrawView();
 
                     break;
 
 
-                // The other modes are entered the way vector mode itself enters them.
+                // The other modes, COMP (11) included, are entered the way vector mode itself
+                // enters them.
+                case 11:
+                case 12:
                 case 21:
                 case 220:
                 case 221:
@@ -592,12 +533,34 @@ namespace MIVIREX.DrataTo
                 case 23:
                 case 312:
                 case 313:
+                case 322:
                 case 323:
                 case 33:
                     Vct.SubModeOnReturn(r);
                     break;
+                // Cancel (0) and the display set-up codes stay on this screen and redraw it.
+                default:
+                    Status.Edit = Edit;
+                    RedrawView();
+                    break;
 
                 
+            }
+        }
+        /// <summary>
+        /// Draws this screen's view again after a menu: the line being typed while Edit is on,
+        /// otherwise the current element.
+        /// </summary>
+        private void RedrawView()
+        {
+            if (Status.Edit)
+            {
+                ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
+                outScreenVct.refresh();
+            }
+            else
+            {
+                DrawiVector();
             }
         }
         /// <summary>

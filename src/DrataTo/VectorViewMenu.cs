@@ -316,36 +316,12 @@ namespace MIVIREX.DrataTo
             switch (mode1.result)
             {
                 case 1:
-                // Results 1, 11 and 34 close this screen the way AC does.
-                case 11:
+                // Results 1 and 34 close this screen the way AC does.
                 case 34: On54(); OutScreen.Draw(0d); break;
+                // The other modes, COMP (11) included, are entered the way vector mode itself
+                // enters them.
+                case 11:
                 case 12:
-                    // The vector screen's cursor tick is detached before the complex mode takes
-                    // over.
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-
-                    // The same detach, replace, attach order is used here, so only the complex
-                    // mode handler stays subscribed.
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreCMPLX.Cmplx.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    ScreenCmplx.InitScreen();
-                    StaMemoryCmplx.Init();
-                    // A new input array is created for each switch, so the OnChange handler is
-                    // attached exactly once to the new instance.
-                    DymMemoryCmplx.inputArrayCmplx = new InputArrayCmplx();
-                    DymMemoryCmplx.inputArrayCmplx.OnChange += new EventHandler(ScreenCmplx.inputArrayCmplx_OnChange);
-                    // A fresh buffer of 79 input slots is created, with the length and cursor
-                    // reset to 0.
-                    DymMemoryCmplx.inputStringCmplx = new string[79];
-                    DymMemoryCmplx.totalInput = 0;
-                    DymMemoryCmplx.posInput = 0;
-                    Status.Edit = true;
-                    ScreenCmplx.inputScreenCmplx.reNew();
-                    ScreenCmplx.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
-                    CoreCMPLX.Cmplx.Init();
-                    break;
-                // The other modes are entered the way vector mode itself enters them.
                 case 21:
                 case 220:
                 case 221:
@@ -356,46 +332,38 @@ namespace MIVIREX.DrataTo
                 case 23:
                 case 312:
                 case 313:
+                case 322:
                 case 323:
                 case 33:
                     Vct.SubModeOnReturn(mode1.result);
                     break;
-                // Switches to Degree2 the same way the complex case does: detach the tick, swap
-                // the handler, then reset that core's screen, memory and input.
-                case 322:
-                    ScreenVct.timerCursor.Tick -= new EventHandler(ScreenVct.timerCursor_Tick);
-
-                    Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(CoreDegree2.Degree2.ButtonClick);
-                    Form1.OnButtonClick += Screen.ClickHandler;
-                    ScreenDegree2.InitScreen();
-                    StaMemoryDegree2.Init();
-                    DymMemoryDegree2.inputArrayDegree2 = new InputArrayDegree2();
-                    DymMemoryDegree2.inputArrayDegree2.OnChange += new EventHandler(ScreenDegree2.inputArrayDegree2_OnChange);
-                    DymMemoryDegree2.inputStringDegree2 = new string[79];
-                    DymMemoryDegree2.totalInput = 0;
-                    DymMemoryDegree2.posInput = 0;
-                    Status.Edit = true;
-                    ScreenDegree2.inputScreenDegree2.reNew();
-                    ScreenDegree2.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
-                    CoreDegree2.Degree2.Init();
-                    break;
                 // Cases 41 to 43 keep the current screen and only set Configure.Mode to 1, 2 or 3.
-                // They then restore Edit and redraw the input and the last output so the new mode
-                // is visible.
+                // They then restore Edit and redraw this screen's view so the new mode is visible.
                 case 41: Configure.Mode = 1; Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS);
+                    RedrawView();
                     break;
                 case 42: Configure.Mode = 2; Status.Edit = Edit;
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS); break;
+                    RedrawView(); break;
                 case 43:Configure.Mode = 3; Status.Edit = Edit;                    
-                    Screen.inputScreen_OnChange(new object(), new EventArgs());
-                    Screen.inputArray_OnChange(new object(), new EventArgs());
-                    OutScreen.Draw(OutScreen.screenValue, OutScreen.screenDisplayPS); break;
+                    RedrawView(); break;
+                // Cancel (0) and the display set-up codes stay on this screen and redraw it.
+                default: Status.Edit = Edit; RedrawView(); break;
+            }
+        }
+        /// <summary>
+        /// Draws this screen's view again after a menu: the line being typed while Edit is on,
+        /// otherwise the current element.
+        /// </summary>
+        private void RedrawView()
+        {
+            if (Status.Edit)
+            {
+                ScreenVct.inputScreenVct_OnChange(new object(), new EventArgs());
+                outScreenVct.refresh();
+            }
+            else
+            {
+                DrawiVector();
             }
         }
         /// <summary>

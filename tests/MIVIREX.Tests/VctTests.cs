@@ -62,6 +62,20 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ModeFromEditor()
+        {
+            StartVct();
+            Calculator.Press(Menu + "b71 b70 b06 b06 b06 b06 b70 ");
+            Assert.Equal("1", Calculator.Result());
+            Assert.StartsWith("V c t A", Calculator.Line());
+            Calculator.Press("b06 b70 ");
+            Assert.Equal(11, MIVIREX.Config.Configure.InputMode);
+            Assert.False(Screen.vctP.Visible);
+            Calculator.Type("1+2=");
+            Assert.Equal("3", Calculator.Result());
+        }
+
+        [Fact]
         public void ViewVctAns()
         {
             StartVct();
