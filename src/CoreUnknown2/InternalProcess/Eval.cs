@@ -145,7 +145,7 @@ namespace MIVIREX.CoreUnknown2.InternalProcess {
 			EvalFunction8.Eval(ref temp, ref ntemp);
 			// iPercent is static and records the percent result of the last evaluation for other
 			// code to read.
-			iPercent = EvalPercent.Eval(ref temp, ref ntemp);
+			iPercent = CoreUnknown3.InternalProcess.EvalPercent.Eval(ref temp, ref ntemp);
 			// When a percent was found, the last two stages are skipped.
 			if (iPercent == 0) {
 				EvalFunction10.Eval(ref temp, ref ntemp);
