@@ -86,7 +86,7 @@ namespace MIVIREX.CoreBase
             }
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
 
                 totalInput--;
                 int pos = posInput;

@@ -77,7 +77,7 @@ namespace MIVIREX.CoreCMPLX
 			}
 			else
 			{
-				if (totalInput == 0) return;
+				if (totalInput == 0 || (Memory.Status.Insert && posInput == 0)) return;
 				totalInput--;
 				int p = posInput;
 				// Insert mode deletes the token left of the cursor; overwrite mode deletes the one

@@ -70,7 +70,7 @@ namespace MIVIREX.CoreComp
                 return;
             }
 
-            if (totalInput == 0) return;
+            if (totalInput == 0 || (Memory.Status.Insert && posInput == 0)) return;
             totalInput--;
             int removePosition = posInput;
             // Insert mode deletes the token before the cursor. Overwrite mode deletes the one

@@ -73,7 +73,7 @@ namespace MIVIREX.CoreDegree2
             }
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (Status.Insert == true && posInput == 0)) return;
                 totalInput--;
                 int sta = posInput;
                 // Insert mode deletes the token before the cursor; overwrite mode deletes the one

@@ -77,7 +77,7 @@ namespace MIVIREX.CoreDegree3
 
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (MIVIREX.Memory.Status.Insert && posInput == 0)) return;
                 totalInput--;
 
                 int i = posInput;

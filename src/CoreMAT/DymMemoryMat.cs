@@ -82,7 +82,7 @@ namespace MIVIREX.CoreMAT
                 removeInputString();
                 return;
             }
-            if (totalInput == 0) return;
+            if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
             totalInput--;
             int p = posInput;
             // Insert mode deletes the token left of the cursor; overwrite deletes the token under

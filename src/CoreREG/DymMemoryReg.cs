@@ -85,7 +85,7 @@ namespace MIVIREX.CoreREG
             }
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
 
                 totalInput--;
 

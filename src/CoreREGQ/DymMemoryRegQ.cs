@@ -56,7 +56,7 @@ namespace MIVIREX.CoreREGQ {
 				Screen.ClickHandler(st, v);
 				removeInputString();
 			} else {
-				if (totalInput == 0) return;
+				if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
 				totalInput--;
 				int t = posInput;
 				// In insert mode the entry left of the cursor is removed; in overwrite mode, the

@@ -75,7 +75,7 @@ namespace MIVIREX.CoreSD
             }
 
             //del
-            if (totalInput == 0) return;
+            if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
             totalInput--;
 
             int iInsStr = posInput;

@@ -84,7 +84,7 @@ namespace MIVIREX.CoreUnknown2
             }
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
 
                 totalInput--;
 

@@ -75,7 +75,7 @@ namespace MIVIREX.DrataTo
 
             else
             {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (MIVIREX.Memory.Status.Insert && posInput == 0)) return;
                 totalInput--;
 
                 int i = posInput;

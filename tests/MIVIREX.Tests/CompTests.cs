@@ -123,6 +123,17 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DelInInsertModeAtTheLineStartDeletesNothing()
+        {
+            Calculator.Start();
+            Calculator.Type("12+3=");
+            Calculator.Press("b05 b00 b53 b53");             // right opens at the start; INS, DEL
+            Assert.StartsWith("char1 char2 add char3 blank", Calculator.Line());
+            Calculator.Press("b00 b53 b84");                 // INS =
+            Assert.Equal("15", Calculator.Result());
+        }
+
+        [Fact]
         public void CalcAsksForXAndEvaluates()
         {
             Calculator.Start();
