@@ -88,9 +88,8 @@ namespace MIVIREX.CoreComp
             {
                 temp[n++] = st[i++];
                 // i has already been advanced, so this looks at the token after the one just
-                // copied. The check reads st[i] even when i equals nSt, so the array must hold at
-                // least nSt + 1 entries.
-                if (st[i] == "(:)")
+                // copied, if there is one.
+                if (i < nSt && st[i] == "(:)")
                 {
                     // The separator itself is skipped and never copied into a line.
                     i++;

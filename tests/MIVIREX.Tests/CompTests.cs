@@ -207,6 +207,24 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ColonStatementsIgnoreTokensLeftPastAShorterLine()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b73 b71 b01 b11 b72 b63 b60 b01 b11 b61 b74 b50 b84"); // 1+2 : 3x4 : 5-7 =
+            Assert.Equal("3", Calculator.Result());
+            Calculator.Press("b84");
+            Assert.Equal("12", Calculator.Result());
+            Calculator.Press("b84");
+            Assert.Equal("-2", Calculator.Result());
+            Calculator.Press("b54");
+            Calculator.Type("5+5=");
+            Assert.Equal("10", Calculator.Result());
+            Assert.False(OutScreen.dispP.Visible);
+            Calculator.Press("b84");
+            Assert.Equal("10", Calculator.Result());
+        }
+
+        [Fact]
         public void PolAndRecStoreIntoEAndF()
         {
             Calculator.Start();

@@ -56,9 +56,7 @@ namespace MIVIREX.CoreBase.InternalProcess
             while (i < nInput)
             {
                 biway[nBiway++] = input[i++];
-                // This reads input[i] after the increment, so the last token reads one past
-                // nInput; the 79-slot buffer holds null there.
-                if (input[i] == "(:)")
+                if (i < nInput && input[i] == "(:)")
                 {
                     ++i;
                     _ring.Add(biway, nBiway);

@@ -56,9 +56,7 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
             while (item < nInput)
             {
                 temp[itemCnt++] = input[item++];
-                // This reads input[item] one slot past the last token, so the array must have room
-                // beyond nInput.
-                if (input[item] == "(:)")
+                if (item < nInput && input[item] == "(:)")
                 {
                     item++;
                     tempRing.Add(temp, itemCnt);

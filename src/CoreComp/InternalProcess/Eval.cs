@@ -49,9 +49,7 @@ namespace MIVIREX.CoreComp.InternalProcess
             while (i < nInput)
             {
                 token[nToken++] = input[i++];
-                // This read is input[i] after i++, so at the last token it reads one past nInput
-                // and depends on the array having room there.
-                if (input[i] == "(:)")
+                if (i < nInput && input[i] == "(:)")
                 {
                     i++;
                     rng.Add(token, nToken);

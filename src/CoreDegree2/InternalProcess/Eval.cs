@@ -47,7 +47,7 @@ namespace MIVIREX.CoreDegree2.InternalProcess
             while (i < nInput) 
             {
                 token[unToken++] = input[i++];
-                if (input[i] == "(:)") 
+                if (i < nInput && input[i] == "(:)") 
                 {
                     i++;
                     this_ring.Add(token, unToken);

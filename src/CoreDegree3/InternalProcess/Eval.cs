@@ -47,8 +47,7 @@ namespace MIVIREX.CoreDegree3.InternalProcess
             while (vt < nInput)
             {
                 input2[vt2++] = input[vt++];
-                // Reads input[vt] after the increment, so the array needs a slot at index nInput.
-                if (input[vt] == "(:)")
+                if (vt < nInput && input[vt] == "(:)")
                 {
                     vt++;
                     tempRing.Add(input2, vt2);

@@ -75,9 +75,7 @@ namespace MIVIREX.CoreREG.InternalProcess
           while (i < nInput)
           {
               temp[nTemp++] = input[i++];
-              // Reads input[i] after the increment, so it depends on the array extending past
-              // nInput.
-              if (input[i] ==@"(:)")
+              if (i < nInput && input[i] ==@"(:)")
               {
                   i++;
                   resultRing.Add(temp, nTemp); 

@@ -66,9 +66,7 @@ namespace MIVIREX.CoreREGQ.InternalProcess {
 			int ntemp = 0;
 			while (x < nInput) {
 				temp[ntemp++] = input[x++];
-				// input[x] is read after x has been advanced, so the last pass reads one slot
-				// beyond nInput; the buffer must hold an element there.
-				if (input[x] == "(:)") {
+				if (x < nInput && input[x] == "(:)") {
 					x++;
 					resultRing.Add(temp, ntemp);
 					ntemp = 0;

@@ -59,9 +59,7 @@ namespace MIVIREX.CoreSD.InternalProcess
             while (i < nInput)
             {
                 retString[nRetString++] = input[i++];
-                // Reads input[i] after the increment, so a line ending exactly at nInput depends
-                // on the slot past the end of the data.
-                if (input[i] == "(:)")
+                if (i < nInput && input[i] == "(:)")
                 {
                     i++;
                     myRing.Add(retString, nRetString);

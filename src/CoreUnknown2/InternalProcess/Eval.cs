@@ -42,9 +42,8 @@ namespace MIVIREX.CoreUnknown2.InternalProcess {
 			int ntemp = 0;
 			while (x < nInput) {
 				temp[ntemp++] = input[x++];
-				// Same split on "(:)" as the other mode; the read at index nInput on the final
-				// pass needs a spare slot.
-				if (input[x] == "(:)") {
+				// Same split on "(:)" as the other mode.
+				if (x < nInput && input[x] == "(:)") {
 					x++;
 					resultRing.Add(temp, ntemp);
 					ntemp = 0;

@@ -487,7 +487,7 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             while (i < nInput)
             {
                 strs[n++] = input[i++];
-                if (input[i] == "(:)")
+                if (i < nInput && input[i] == "(:)")
                 {
                     i++; r.Add(strs, n); n = 0;
                 }
