@@ -349,8 +349,8 @@ namespace MIVIREX.CoreComp
                 DymMemoryComp.removeInputString();
         }
         /// <summary>
-        /// Key 54. Shift exits the application. A plain press clears the input line and shows 0 but
-        /// keeps history and memory. Several handlers reuse it as a line clear.
+        /// Key 54. Shift exits the application. A plain press clears the input line, ends a colon
+        /// run and shows 0 but keeps history and memory. Several handlers reuse it as a line clear.
         /// </summary>
         public static void On54()
         {
@@ -371,6 +371,8 @@ namespace MIVIREX.CoreComp
                     Memory.Status.Edit = true;
                 DymMemoryComp.totalInput = 0;
                 DymMemoryComp.posInput = 0;
+                StatusDisp = false;
+                OnReadyDisp = false;
                 ScreenComp.inputScreenComp.reNew();
                 outScreenComp.Draw(Fraction.num0);
             }

@@ -225,6 +225,20 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void AcEndsAColonRunSoTheNextLineStartsItsOwn()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b73 b71 b01 b11 b72 b63 b60 b84"); // 1+2 : 3x4 =
+            Assert.Equal("3", Calculator.Result());
+            Assert.True(OutScreen.dispP.Visible);
+            Calculator.Press("b54");
+            Calculator.Press("b50 b80 b01 b11 b51 b84");     // 70 : 8 =
+            Assert.Equal("70", Calculator.Result());
+            Calculator.Press("b84");
+            Assert.Equal("8", Calculator.Result());
+        }
+
+        [Fact]
         public void PolAndRecStoreIntoEAndF()
         {
             Calculator.Start();
