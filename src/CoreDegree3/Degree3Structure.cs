@@ -316,14 +316,15 @@ namespace MIVIREX.CoreDegree3
     			if(x.Real >= CmplxNumber.num0.Real) tapNghiem[0] += MathCmplx.Pow(x, (CmplxNumber)1.0/(CmplxNumber)3.0);
     			else tapNghiem[0] -= MathCmplx.Pow(CmplxNumber.num0-x, (CmplxNumber)1.0/(CmplxNumber)3.0);
     		}
-    		// A negative discriminant gives three real roots by the trigonometric form. base2
-    		// takes the sign of -q.
+    		// A negative discriminant gives three real roots by the trigonometric form. The
+    		// arc-cosine takes +q, so base2 is negated for any q other than 0 (where the roots
+    		// are symmetric and either sign gives them).
     		if(checker.Real < CmplxNumber.num0.Real)
     		{
     			soNghiem = 3; 
     			CmplxNumber alpha = (CmplxNumber)Math.Acos((q*MathCmplx.Sqrt((CmplxNumber)27.0)/MathCmplx.Sqrt((CmplxNumber)(-4.0)*MathCmplx.Pow(p, (CmplxNumber)3.0))).Real.Value);
     			CmplxNumber base2 = MathCmplx.Sqrt((CmplxNumber)(-4.0)*p/(CmplxNumber)3.0);
-    			if (q.Real > CmplxNumber.num0.Real) base2 = CmplxNumber.num0 - base2;
+    			if (q.Real != CmplxNumber.num0.Real) base2 = CmplxNumber.num0 - base2;
     			CmplxNumber pi = (CmplxNumber)Math.PI;
     			tapNghiem[0] = base2 * (CmplxNumber)Math.Cos((alpha/(CmplxNumber)3.0).Real.Value);
     			tapNghiem[1] = base2 * (CmplxNumber)Math.Cos(((alpha+(CmplxNumber)2.0*pi)/(CmplxNumber)3.0).Real.Value);

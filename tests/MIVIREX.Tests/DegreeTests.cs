@@ -91,6 +91,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void CubicThreeRealRootsWithANegativeQ()
+        {
+            Enter("b72");
+            Calculator.Type("1=~7=14=~8=");
+            Shows("x charS1 equal", "4");
+            Calculator.Type("=");
+            Shows("x charS2 equal", "1");
+            Calculator.Type("=");
+            Shows("x charS3 equal", "2");
+        }
+
+        [Fact]
         public void CubicRootsAreTheSameInEveryAngleUnit()
         {
             Enter("b72");
