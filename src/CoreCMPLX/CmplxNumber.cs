@@ -49,20 +49,21 @@ namespace MIVIREX.CoreCMPLX
 		{
 			get
 			{
-				// A zero real part returns 0 even for a purely imaginary value.
+				// A zero real part returns a quarter turn by the sign of the imaginary part, or 0.
 				if (mReal == Fraction.num0)
-					return Fraction.num0;
+					return MathFaction.RadianToOther(Math.Sign(mImage.Value) * Math.PI / 2);
 				else
 				{
 					Fraction Get = MathFaction.Atan(mImage / mReal);
 					// Atan only covers half the plane, so for a negative real part the result is
-					// moved 180 into the correct half; e.g. -1+1i gives -45+180 = 135.
+					// moved a half turn in the angle unit into the correct half; e.g. -1+1i gives
+					// -45+180 = 135 in degrees.
 					if (mReal < Fraction.num0)
 					{
 						if (Get <= Fraction.num0)
-							return Get + (Fraction)180d;
+							return Get + MathFaction.RadianToOther(Math.PI);
 						else
-							return Get - (Fraction)180d;
+							return Get - MathFaction.RadianToOther(Math.PI);
 					}
 					else
 						return Get;

@@ -67,16 +67,16 @@ namespace MIVIREX.CoreDegree2
         {
             get
             {
-                // A zero real part gives angle 0 even for purely imaginary numbers, e.g. 2i gives
-                // 0, not 90.
-                if (mReal == Fraction.num0) return Fraction.num0;
+                // A zero real part gives a quarter turn by the sign of the imaginary part, e.g. 2i
+                // gives 90, and 0 gives 0.
+                if (mReal == Fraction.num0) return MathFraction.RadianToOther((Fraction)(Math.Sign(mImage.Value) * Math.PI / 2));
                 Fraction result = MathFraction.Atan(mImage / mReal);
-                // Atan covers only half the plane, so 180 is added or removed for negative real
-                // parts, e.g. -1+1i gives -45+180 = 135.
+                // Atan covers only half the plane, so a half turn in the angle unit is added or
+                // removed for negative real parts, e.g. -1+1i gives -45+180 = 135 in degrees.
                 if (mReal < Fraction.num0)
                 {
-                    if (result <= Fraction.num0) return result + (Fraction)180d;
-                    else return result - (Fraction)180d;
+                    if (result <= Fraction.num0) return result + MathFraction.RadianToOther((Fraction)Math.PI);
+                    else return result - MathFraction.RadianToOther((Fraction)Math.PI);
                 }
                 else return result;
             }

@@ -59,19 +59,20 @@ namespace MIVIREX.CoreDegree3
         public Fraction Angle
         {
             // The argument in the current angle mode. Atan alone only covers (−90°, 90°), so a
-            // negative real part moves it by 180°. Example: −1+i gives −45 + 180 = 135°. A zero
-            // real part returns 0 even when the imaginary part is not zero.
+            // negative real part moves it by a half turn in the angle unit. Example: −1+i gives
+            // −45 + 180 = 135°. A zero real part returns a quarter turn by the sign of the
+            // imaginary part, or 0.
             get
             {
                 if (mReal == Fraction.num0)
-                    return Fraction.num0;
+                    return MathFraction.RadianToOther(Math.Sign(mImage.Value) * Math.PI / 2);
                 Fraction angle = MathFraction.Atan(mImage / mReal);
                 if (mReal < Fraction.num0)
                 {
                     if (angle <= Fraction.num0)
-                        return angle + (Fraction)180;
+                        return angle + MathFraction.RadianToOther(Math.PI);
                     else
-                        return angle - (Fraction)180;
+                        return angle - MathFraction.RadianToOther(Math.PI);
                 }
                 return angle;
             }

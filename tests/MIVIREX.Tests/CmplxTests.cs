@@ -53,6 +53,31 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ArgOfAPurelyImaginaryNumberIsAQuarterTurn()
+        {
+            StartCmplx();
+            Calculator.Press(Shift + "b42 b42 b71 " + I + "b43 " + Equal);
+            Assert.Equal("90", Calculator.Result());
+            Calculator.Press("b71 " + I + Shift + "b73 " + Equal);
+            Assert.Equal("2", Calculator.Result());
+            Assert.Equal("90", Other());
+        }
+
+        [Fact]
+        public void ArgOfANegativeRealPartAddsAHalfTurnInTheAngleUnit()
+        {
+            StartCmplx();
+            Calculator.Press("b06 b06 b06 b06 b71");
+            Assert.Equal(2, Config.Configure.Mode);
+            Calculator.Press(Shift + "b42 b42 b30 b70 b73 " + I + "b43 " + Equal);
+            Assert.Equal("2.35619449", Calculator.Result());
+            Calculator.Press("b06 b06 b06 b06 b72");
+            Assert.Equal(3, Config.Configure.Mode);
+            Calculator.Press(Shift + "b42 b42 b30 b70 b73 " + I + "b43 " + Equal);
+            Assert.Equal("150", Calculator.Result());
+        }
+
+        [Fact]
         public void ToPolarAndToRectangular()
         {
             StartCmplx();
