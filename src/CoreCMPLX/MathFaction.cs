@@ -228,8 +228,8 @@ namespace MIVIREX.CoreCMPLX
                 return Math.Sin(x.Value);
         }
         /// <summary>
-        /// Same scheme as Sin, with slightly larger limits. The exact-zero test subtracts π/2 from
-        /// x/π, which is not the same as testing for odd multiples of π/2.
+        /// Same scheme as Sin, with slightly larger limits. The exact-zero test subtracts 0.5 from
+        /// x/π, so odd multiples of π/2 give exactly 0.
         /// </summary>
         public static Fraction Cos(Fraction x)
         {
@@ -249,7 +249,7 @@ namespace MIVIREX.CoreCMPLX
             if (Abs(x) > max)
                 throw new MathError();
             x = ToRadian(x);
-            double i = x.Value / Math.PI - Math.PI / 2;
+            double i = x.Value / Math.PI - 0.5;
             double f = Math.Floor(Math.Abs(i));
             double ep = 1E-13;
             if ((Math.Abs(i) - f) < ep)

@@ -101,6 +101,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void CosineIsZeroAtAnOddQuarterTurn()
+        {
+            StartCmplx();
+            Calculator.Press("b34 b52 b80 " + Equal);
+            Assert.Equal("0", Calculator.Result());
+            // 2 angle 90 is 2i: a zero real part shows the imaginary part alone.
+            Calculator.Press("b71 " + Shift + "b30 b52 b80 " + Equal);
+            Assert.Equal("2", Calculator.Result());
+            Assert.True(OutScreen.iP.Visible);
+            Assert.False(OutScreen.riP.Visible);
+        }
+
+        [Fact]
         public void StoreAndRecall()
         {
             StartCmplx();
