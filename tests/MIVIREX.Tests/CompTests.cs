@@ -253,6 +253,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void PolAngleLiesWithinAHalfTurnEitherSide()
+        {
+            Calculator.Start();
+            Calculator.Press("b00 b73 b30 b70 b44 b70 b43 b84"); // Pol(-1,1) =
+            Calculator.Press("b40 b35");
+            Assert.Equal("135", Calculator.Result());
+            Calculator.Press("b00 b73 b80 b44 b30 b71 b43 b84"); // Pol(0,-2) =
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b40 b35");
+            Assert.Equal("-90", Calculator.Result());
+        }
+
+        [Fact]
         public void SyntaxErrorHoldsTheKeysUntilAcClearsIt()
         {
             Calculator.Start();

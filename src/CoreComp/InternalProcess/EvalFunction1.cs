@@ -45,8 +45,9 @@ namespace MIVIREX.CoreComp.InternalProcess
                 throw new SyntaxError();
         }
         /// <summary>
-        /// Pol(x,y) is replaced by r = sqrt(x²+y²). r is stored in memory E and the angle in F, and
-        /// when x is 0 the angle is taken as 90°.
+        /// Pol(x,y) is replaced by r = sqrt(x²+y²). r is stored in memory E and the angle in F, in
+        /// -180° < θ <= 180°: when x is 0 it is ±90° by the sign of y, and a half turn is added to
+        /// atan(y/x) when x is negative.
         /// </summary>
         static void EvalPol(ref string[] token, ref int nToken, ref int i)
         {
@@ -74,11 +75,12 @@ namespace MIVIREX.CoreComp.InternalProcess
             StaMemoryComp.memorySTO(r, STOStyle.E);
             if (x == (Fraction)0)
             {
-                StaMemoryComp.memorySTO(MathFraction.FromDegree(90.0), STOStyle.F);
+                StaMemoryComp.memorySTO(MathFraction.FromDegree(y < (Fraction)0 ? -90.0 : 90.0), STOStyle.F);
             }
             else
             {
                 Fraction o = MathFraction.Atan(y / x);
+                if (x < (Fraction)0) o += MathFraction.FromDegree(y < (Fraction)0 ? -180.0 : 180.0);
                 StaMemoryComp.memorySTO(o, STOStyle.F);
             }
             Tokens.RemoveAndReplace(ref token, ref nToken, pBase, j, ansR);

@@ -60,12 +60,13 @@ namespace MIVIREX.DrataTo.InternalProcess {
 			Vector r = MathVector.Sqrt(x*x + y*y);
 
 			String output = "&" + r.ToString();
-			// x = 0 would divide by zero in y/x, so the angle is fixed at 90 degrees, whatever the
-			// sign of y.
+			// x = 0 would divide by zero in y/x, so the angle is 90 or -90 degrees by the sign of y;
+			// a negative x adds a half turn, so the angle lies in -180 < theta <= 180 degrees.
 			if (x == Vector.num0) {
-				StaMemoryVct.memorySTO(MathVector.FromDegree((Vector)90.0), STOStyle.F);
+				StaMemoryVct.memorySTO(MathVector.FromDegree((Vector)(y.array[0].Value < 0 ? -90.0 : 90.0)), STOStyle.F);
 			} else {
 				Vector theta = MathVector.Atan(y/x);
+				if (x.array[0].Value < 0) theta += MathVector.FromDegree((Vector)(y.array[0].Value < 0 ? -180.0 : 180.0));
 				StaMemoryVct.memorySTO(theta, STOStyle.F);
 			}
 
