@@ -176,6 +176,14 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void AtmConstantIsInPascalsLikeTheOtherConstants()
+        {
+            Calculator.Start();
+            Calculator.Press("b13 b60 b80 b84");             // CONST 40 =
+            Assert.Equal("101325", Calculator.Result());
+        }
+
+        [Fact]
         public void DrgMenuMarksTheAngleUnitOfAValue()
         {
             Calculator.Start();

@@ -52,7 +52,7 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
                 case 37: return new CmplxNumber(376.730313461);
                 case 38: return new CmplxNumber(273.15);
                 case 39: return new CmplxNumber(6.673E-11);
-                case 40: return new CmplxNumber(1.01325);
+                case 40: return new CmplxNumber(101325.0);
                 default: return CmplxNumber.num0;
             }
         }

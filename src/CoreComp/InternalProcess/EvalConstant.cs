@@ -50,7 +50,7 @@ namespace MIVIREX.CoreComp.InternalProcess
                 case 37: return (Fraction)(376.730313461);
                 case 38: return (Fraction)(273.15);
                 case 39: return (Fraction)(6.673e-11);
-                case 40: return (Fraction)(1.01325);
+                case 40: return (Fraction)(101325.0);
             }
             return Fraction.num0;
         }

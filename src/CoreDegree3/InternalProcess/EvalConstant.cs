@@ -91,7 +91,7 @@ namespace MIVIREX.CoreDegree3.InternalProcess
                     case 39:
                         return (Fraction)6.673000000000E-011;
                     case 40:
-                        return (Fraction)1.013250000000E+000;
+                        return (Fraction)1.013250000000E+005;
                     default:
                         return Fraction.num0;
                 }

@@ -93,7 +93,7 @@ namespace MIVIREX.CoreMAT.InternalProcess
                 case 39:
                     return 6.673E-11;
                 case 40:
-                    return 1.01325;
+                    return 101325.0;
                 default:
                     return Matrix.num0;
             }

@@ -92,7 +92,7 @@ namespace MIVIREX.CoreREG.InternalProcess
                 case 39:
                     return (Fraction)6.673E-11;
                 case 40:
-                    return (Fraction)1.01325;
+                    return (Fraction)101325.0;
                 default:
                     return Fraction.num0;
             }

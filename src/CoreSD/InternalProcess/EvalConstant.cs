@@ -54,7 +54,7 @@ namespace MIVIREX.CoreSD.InternalProcess
                 case 37: return (Fraction)376.730313461;
                 case 38: return (Fraction)273.15;
                 case 39: return (Fraction)6.673E-11;
-                case 40: return (Fraction)1.01325;
+                case 40: return (Fraction)101325.0;
                 default: return Fraction.num0;
             }
         }

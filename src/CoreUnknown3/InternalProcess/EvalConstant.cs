@@ -94,7 +94,7 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
                 case 39:
                     return 6.673E-11;
                 case 40:
-                    return 1.01325;
+                    return 101325.0;
                 default:
                     return Fraction.num0;
             }
