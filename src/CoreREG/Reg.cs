@@ -148,6 +148,23 @@ namespace MIVIREX.CoreREG
             outScreenReg.refresh();
         }
 
+        /// <summary>
+        /// Inserts a recalled variable. When no entry was being edited, it evaluates at once and
+        /// shows the variable's value as a result.
+        /// </summary>
+        public static void OnRCL(string st)
+        {
+            bool ok = false;
+            if (!Status.Edit)
+                ok = true;
+            DymMemoryReg.addInputString(st);
+            if (ok)
+            {
+                On84();
+                ScreenReg.arrayE[1].Image = 110;
+            }
+        }
+
 
         /// <summary>
         /// Toggles between STO and RCL. With shift held it toggles STO and clears RCL; without
@@ -1691,7 +1708,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
+                        OnRCL("(A)");
                         result = "";
                         return;
                     }
@@ -1723,7 +1740,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
+                        OnRCL("(B)");
                         result = "";
                         return;
                     }
@@ -1761,7 +1778,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
+                        OnRCL("(C)");
                         result = "";
                         return;
                     }
@@ -1792,7 +1809,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
+                        OnRCL("(D)");
                         result = "";
                         return;
                     }
@@ -1822,7 +1839,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
+                        OnRCL("(E)");
                         result = "";
                         return;
                     }
@@ -1852,7 +1869,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
+                        OnRCL("(F)");
                         result = "";
                         return;
                     }
@@ -1909,7 +1926,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
+                        OnRCL("(X)");
                         result = "";
                         return;
                     }
@@ -1939,7 +1956,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
+                        OnRCL("(Y)");
                         result = "";
                         return;
                     }
@@ -1970,7 +1987,7 @@ namespace MIVIREX.CoreREG
                     if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
+                        OnRCL("(M)");
                         result = "";
                         return;
                     }

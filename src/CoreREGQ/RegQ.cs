@@ -124,6 +124,20 @@ namespace MIVIREX.CoreREGQ
 
 		}
 
+		public static void OnRCL(string st)
+		{
+			// The edit flag is read before the insert, because addInputString may open an edit.
+			bool ok = false;
+			if (!Status.Edit)
+				ok = true;
+			DymMemoryRegQ.addInputString(st);
+			if (ok)
+			{
+				On84();
+				ScreenRegQ.arrayE[1].Image = 110;
+			}
+		}
+
 		public static void On40() //menu A B C
 		{
 			if (!Status.On) return;
@@ -1722,8 +1736,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						// The RCL branches here only show a MessageBox and insert nothing.
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho A");
+						OnRCL("(A)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1750,7 +1763,7 @@ namespace MIVIREX.CoreREGQ
 					else if (Status.RCL)
 					{
 						Status.RCL = false;
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho B");
+						OnRCL("(B)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1788,7 +1801,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho C");
+						OnRCL("(C)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1815,7 +1828,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho D");
+						OnRCL("(D)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1842,7 +1855,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho E");
+						OnRCL("(E)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1869,7 +1882,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho F");
+						OnRCL("(F)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1920,7 +1933,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho X");
+						OnRCL("(X)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1948,7 +1961,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho Y");
+						OnRCL("(Y)");
 						result = "";
 					}
 					else if (Status.STO)
@@ -1978,7 +1991,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.RCL = false;
 
-						System.Windows.Forms.MessageBox.Show("Truy xuat o nho M");
+						OnRCL("(M)");
 						result = "";
 					}
 					else if (Status.STO)

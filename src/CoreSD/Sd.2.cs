@@ -89,6 +89,20 @@ namespace MIVIREX.CoreSD
             outScreenSd.refresh();
         }
 
+        public static void OnRCL(string st)
+        {
+            // The edit flag is read before the insert, because addInputString may open an edit.
+            bool ok = false;
+            if (!Status.Edit)
+                ok = true;
+            DymMemorySd.addInputString(st);
+            if (ok)
+            {
+                On84();
+                ScreenSd.arrayE[1].Image = 110;
+            }
+        }
+
         public static void On40()
         {
             // Every key handler returns early while the calculator is off. Only AC (On54) can
@@ -1604,7 +1618,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
+                        OnRCL("(A)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1633,7 +1647,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
+                        OnRCL("(B)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1669,7 +1683,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
+                        OnRCL("(C)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1695,7 +1709,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
+                        OnRCL("(D)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1721,7 +1735,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
+                        OnRCL("(E)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1747,7 +1761,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
+                        OnRCL("(F)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1797,7 +1811,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
+                        OnRCL("(X)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1823,7 +1837,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
+                        OnRCL("(Y)");
                         result = "";
                     }
                     else if (Memory.Status.STO)
@@ -1852,7 +1866,7 @@ namespace MIVIREX.CoreSD
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
+                        OnRCL("(M)");
                         result = "";
                     }
                     else if (Memory.Status.STO)

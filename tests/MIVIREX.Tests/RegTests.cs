@@ -132,6 +132,22 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void RclRecallsARegisterStoredInComp()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })  // Lin, Quad
+            {
+                Calculator.Start();
+                Calculator.Press("b50 b00 b40 b30");         // COMP: 7 STO A
+                Calculator.Press("b06 b06 b71 " + type);     // REG of that type
+                Calculator.Press("b40 b30 b84");             // RCL A =
+                Assert.Equal("7", Calculator.Result());
+                Calculator.Type("1=");
+                Calculator.Press("b40 b30");                 // after a result RCL shows the value at once
+                Assert.Equal("7", Calculator.Result());
+            }
+        }
+
+        [Fact]
         public void RegErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartReg("b70", "1,2", "2,2");

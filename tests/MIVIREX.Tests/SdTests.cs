@@ -121,6 +121,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void RclRecallsARegisterStoredInComp()
+        {
+            Calculator.Start();
+            Calculator.Press("b50 b00 b40 b30");             // COMP: 7 STO A
+            Calculator.Press("b06 b06 b70 b40 b30 b84");     // SD: RCL A =
+            Assert.Equal("7", Calculator.Result());
+            Calculator.Type("1=");
+            Calculator.Press("b40 b30");                     // after a result RCL shows the value at once
+            Assert.Equal("7", Calculator.Result());
+        }
+
+        [Fact]
         public void ErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartSd();
