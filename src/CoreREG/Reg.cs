@@ -1727,9 +1727,13 @@ namespace MIVIREX.CoreREG
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
-                        result = "";
-                        return;
+                        // While editing, shift falls through and the key acts unshifted.
+                        if (!Status.Edit)
+                        {
+                            outScreenReg.DrawDegreeThapPhan();
+                            result = "";
+                            return;
+                        }
                     }
                     if (Status.alpha)
                     {

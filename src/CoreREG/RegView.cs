@@ -1049,7 +1049,7 @@ namespace MIVIREX.CoreREG
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
+                        outScreenReg.DrawDegreeThapPhan();
                         result = "";
                     }
                     else if (Status.alpha)

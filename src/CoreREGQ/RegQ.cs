@@ -1752,10 +1752,15 @@ namespace MIVIREX.CoreREGQ
 					if (Status.shift)
 					{
 						Status.shift = false;
-						System.Windows.Forms.MessageBox.Show("Chuyen sang dang thap phan");
-						result = "";
+						// While editing, shift falls through and the key acts unshifted.
+						if (!Status.Edit)
+						{
+							outScreenRegQ.DrawDegreeThapPhan();
+							result = "";
+							break;
+						}
 					}
-					else if (Status.alpha)
+					if (Status.alpha)
 					{
 						Status.alpha = false;
 						result = "(B)";

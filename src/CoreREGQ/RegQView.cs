@@ -953,7 +953,7 @@ namespace MIVIREX.CoreREGQ
 					if (Status.shift)
 					{
 						Status.shift=false;
-						System.Windows.Forms.MessageBox.Show ("Chuyen sang dang thap phan");
+						outScreenRegQ.DrawDegreeThapPhan();
 						result="";
 					}
 					else if(Status.alpha)

@@ -1636,10 +1636,16 @@ namespace MIVIREX.CoreSD
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
-                        result = "";
+                        // Outside editing the result is redrawn; while editing the key goes on
+                        // as an unshifted one.
+                        if (!Status.Edit)
+                        {
+                            outScreenSd.DrawDegreeThapPhan();
+                            result = "";
+                            break;
+                        }
                     }
-                    else if (Memory.Status.alpha)
+                    if (Memory.Status.alpha)
                     {
                         Memory.Status.alpha = false;
                         result = "(B)";

@@ -970,7 +970,7 @@ namespace MIVIREX.CoreSD
 					if (Status.shift)
 					{
 						Status.shift = false;
-						MessageBox.Show("Chuyen sang dang thap phan");
+						outScreenSd.DrawDegreeThapPhan();
 						result = "";
 					}
 					else if (Status.alpha)

@@ -148,6 +148,27 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftB31ShowsTheResultInDegreesMinutesSeconds()
+        {
+            const string Dms = "1{161}30{161}0";             // 1°30'0"
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type, "1.5,2");
+                Calculator.Press("b54 b03 b00 b31");         // data view x1=, SHIFT b31
+                Assert.Equal(Dms, Calculator.Result());
+                Calculator.Press("b54");
+                Calculator.Type("1.5=");
+                Calculator.Press("b00 b31");
+                Assert.Equal(Dms, Calculator.Result());
+                Calculator.Press("b00 b31");                 // and back
+                Assert.Equal("1.5", Calculator.Result());
+                Calculator.Type("1.5");
+                Calculator.Press("b00 b31 b84");             // while editing it types the degree mark
+                Assert.Equal(Dms, Calculator.Result());
+            }
+        }
+
+        [Fact]
         public void RegErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartReg("b70", "1,2", "2,2");
