@@ -165,6 +165,41 @@ namespace MIVIREX.CoreREG
             }
         }
 
+        public static void OnDRG()
+        {
+            Edit = Status.Edit;
+            var drg1 = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = drg1.ButtonClick;
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += dRG_OnReturn;
+        }
+
+        private static void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Status.Edit = Edit;
+            var drg1 = (DRG) sender;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    outScreenReg.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemoryReg.addInputString("[fDeg]");
+                    outScreenReg.refresh();
+                    break;
+                case 12:
+                    DymMemoryReg.addInputString("[fRad]");
+                    outScreenReg.refresh();
+                    break;
+                case 13:
+                    DymMemoryReg.addInputString("[fGra]");
+                    outScreenReg.refresh();
+                    break;
+            }
+        }
+
 
         /// <summary>
         /// Toggles between STO and RCL. With shift held it toggles STO and clears RCL; without
@@ -2454,7 +2489,7 @@ namespace MIVIREX.CoreREG
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                         return;
                     }

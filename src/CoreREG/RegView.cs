@@ -382,6 +382,45 @@ namespace MIVIREX.CoreREG
         }
 
         /// <summary>
+        /// Opens the angle-unit menu the way OnSum opens its menu: 0 leaves, and 11 to 13 insert
+        /// the unit mark.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Status.Edit;
+            DRG drg1 = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = drg1.ButtonClick;
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += this.dRG_OnReturn;
+        }
+
+        private void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Status.Edit = Edit;
+            DRG drg1 = (DRG)sender;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    outScreenReg.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemoryReg.addInputString("[fDeg]");
+                    outScreenReg.refresh();
+                    break;
+                case 12:
+                    DymMemoryReg.addInputString("[fRad]");
+                    outScreenReg.refresh();
+                    break;
+                case 13:
+                    DymMemoryReg.addInputString("[fGra]");
+                    outScreenReg.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// The write target is chosen from the current iStat using the same mapping as
         /// drawStatView: field 0 is x, 1 is y, 2 is frequency.
         /// </summary>
@@ -1709,7 +1748,7 @@ namespace MIVIREX.CoreREG
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

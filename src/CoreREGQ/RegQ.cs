@@ -138,6 +138,39 @@ namespace MIVIREX.CoreREGQ
 			}
 		}
 
+		public static void OnDRG() {
+			Edit = Status.Edit;
+			DRG drg1 = new DRG(MIVIREX.DisplayScreen.Screen.ClickHandler);
+			Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
+			MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+			Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
+			drg1.OnReturn += new EventHandler(dRG_OnReturn);
+		}
+
+		private static void dRG_OnReturn(object sender, EventArgs e) {
+			Status.Edit = Edit;
+			DRG drg1 = (DRG)sender;
+			switch (drg1.result)
+			{
+				case 0:
+					On54();
+					outScreenRegQ.Draw(Fraction.num0);
+					break;
+				case 11:
+					DymMemoryRegQ.addInputString("[fDeg]");
+					outScreenRegQ.refresh();
+					break;
+				case 12:
+					DymMemoryRegQ.addInputString("[fRad]");
+					outScreenRegQ.refresh();
+					break;
+				case 13:
+					DymMemoryRegQ.addInputString("[fGra]");
+					outScreenRegQ.refresh();
+					break;
+			}
+		}
+
 		public static void On40() //menu A B C
 		{
 			if (!Status.On) return;
@@ -2407,7 +2440,7 @@ namespace MIVIREX.CoreREGQ
 					if (Status.shift)
 					{
 						Status.shift = false;
-						System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+						OnDRG();
 						result = "";
 					}
 					else if (Status.alpha)

@@ -350,6 +350,42 @@ namespace MIVIREX.CoreREGQ
 					break;
 			}
 		}
+		/// <summary>
+		/// Opens the angle-unit menu as OnSum opens its menu: 0 leaves, 11-13 insert the unit mark.
+		/// </summary>
+		public void OnDRG()
+		{
+			Edit=Status.Edit;
+			DRG drg1=new DRG(Screen.ClickHandler);
+			Form1.OnButtonClick -= Screen.ClickHandler;
+			Screen.ClickHandler = new System.EventHandler(drg1.ButtonClick);
+			Form1.OnButtonClick += Screen.ClickHandler;
+			drg1.OnReturn += new EventHandler(dRG_OnReturn);
+		}
+		private void dRG_OnReturn(object sender, EventArgs e)
+		{
+			Status.Edit = Edit;
+			DRG drg1=(DRG)sender;
+			switch(drg1.result)
+			{
+				case 0:
+					On54();
+					outScreenRegQ.Draw(Fraction.num0);
+					break;
+				case 11:
+					DymMemoryRegQ.addInputString("[fDeg]");
+					outScreenRegQ.refresh ();
+					break;
+				case 12:
+					DymMemoryRegQ.addInputString("[fRad]");
+					outScreenRegQ.refresh ();
+					break;
+				case 13:
+					DymMemoryRegQ.addInputString("[fGra]");
+					outScreenRegQ.refresh ();
+					break;
+			}
+		}
 
 		#endregion
 
@@ -1544,7 +1580,7 @@ namespace MIVIREX.CoreREGQ
 					{
 						Status.shift=false;
 						//hien thi 1 submenu d/r/g
-						System.Windows.Forms.MessageBox.Show ("Hien thi mot submenu lua chon d/r/g");
+						OnDRG();
 						result="";
 					}
 					else if(Status.alpha)

@@ -103,6 +103,41 @@ namespace MIVIREX.CoreSD
             }
         }
 
+        public static void OnDRG()
+        {
+            Sd.Edit = Memory.Status.Edit;
+            Menu.DRG drg1 = new Menu.DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+
+        private static void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Memory.Status.Edit = Sd.Edit;
+            Menu.DRG drg1 = (Menu.DRG)sender;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    outScreenSd.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemorySd.addInputString("[fDeg]");
+                    outScreenSd.refresh();
+                    break;
+                case 12:
+                    DymMemorySd.addInputString("[fRad]");
+                    outScreenSd.refresh();
+                    break;
+                case 13:
+                    DymMemorySd.addInputString("[fGra]");
+                    outScreenSd.refresh();
+                    break;
+            }
+        }
+
         public static void On40()
         {
             // Every key handler returns early while the calculator is off. Only AC (On54) can
@@ -2286,7 +2321,7 @@ namespace MIVIREX.CoreSD
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Memory.Status.alpha)

@@ -363,6 +363,43 @@ namespace MIVIREX.CoreSD
             }
         }
         /// <summary>
+        /// Opens the angle-unit menu, with the same handler swap and edit-flag save as OnSum. 0
+        /// exits the view and 11-13 insert the unit mark.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Status.Edit;
+            DRG drg1 = new DRG(DisplayScreen.Screen.ClickHandler);
+            Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
+            DisplayScreen.Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+            Form1.OnButtonClick += DisplayScreen.Screen.ClickHandler;
+            drg1.OnReturn += dRG_OnReturn;
+        }
+        void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Status.Edit = Edit;
+            DRG drg1 = (DRG)sender;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    outScreenSd.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemorySd.addInputString("[fDeg]");
+                    outScreenSd.refresh();
+                    break;
+                case 12:
+                    DymMemorySd.addInputString("[fRad]");
+                    outScreenSd.refresh();
+                    break;
+                case 13:
+                    DymMemorySd.addInputString("[fGra]");
+                    outScreenSd.refresh();
+                    break;
+            }
+        }
+        /// <summary>
         /// Stores value in the cell under the cursor. Only values have the magnitude check:
         /// anything above 1e50 raises MathError before the list is touched, so the old value stays.
         /// Frequencies are stored unchecked.
@@ -1569,7 +1606,7 @@ namespace MIVIREX.CoreSD
 					if (Status.shift)
 					{
 						Status.shift = false;
-						MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+						OnDRG();
 						result = "";
 					}
 					else if (Status.alpha)

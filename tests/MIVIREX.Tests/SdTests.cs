@@ -151,6 +151,25 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftB83PutsInTheDrgMenusUnitMark()
+        {
+            StartSd("1");
+            Calculator.Press("b06 b06 b06 b06 b71");         // MODE pages: Rad
+            Calculator.Type("90");
+            Calculator.Press("b00 b83 b70");                 // SHIFT b83, 1: degrees
+            Assert.StartsWith("char9 char0 degree", Calculator.Line());
+            Calculator.Press("b84");
+            Assert.Equal("1.570796327", Calculator.Result());
+            Calculator.Type("100");
+            Calculator.Press("b00 b83 b72 b84");             // 3: grads
+            Assert.Equal("1.570796327", Calculator.Result());
+            Calculator.Press("b54 b03");                     // data view x1=
+            Calculator.Type("90");
+            Calculator.Press("b00 b83 b70 b84");
+            Assert.Equal("1.570796327", Calculator.Result());
+        }
+
+        [Fact]
         public void ErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartSd();

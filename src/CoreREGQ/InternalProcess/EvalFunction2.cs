@@ -279,6 +279,20 @@ namespace MIVIREX.CoreREGQ.InternalProcess
 		
 
 		/// <summary>
+		/// A value marked with the DRG menu's unit (radians is the size of one such unit in
+		/// radians) becomes a value in the current angle unit: in RAD, 90 [fDeg] gives π/2.
+		/// </summary>
+		private static void EvalFAngle(ref string[] token, ref int nToken, ref int i, double radians)
+		{
+			Fraction d1 = new Fraction(token[i - 1]);
+			string s = "";
+			if (Tokens.CheckToken(token[i - 1]) == 1) s += "$";
+			else if (Tokens.CheckToken(token[i - 1]) == 2) s += "&";
+			s += MathFraction.RadianToOther((Fraction)(d1.Value * radians));
+			Tokens.RemoveAndReplace(ref token, ref nToken, i - 1, i + 1, s);
+		}
+
+		/// <summary>
 		/// Left-to-right scan. A handled operator leaves i where it is, because the result token
 		/// now sits at i-1.
 		/// </summary>
@@ -296,6 +310,9 @@ namespace MIVIREX.CoreREGQ.InternalProcess
 				else if (token[i] == "[xMu1]")		{ EvalxMu1(ref token, ref nToken, ref i);			continue; }
 				else if (token[i] == "[xMu2]")		{ EvalxMu2(ref token, ref nToken, ref i);			continue; }
 				else if (token[i] == "[yMu]")		{ EvalyMu(ref token, ref nToken, ref i);			continue; }
+				else if (token[i] == "[fDeg]")		{ EvalFAngle(ref token, ref nToken, ref i, Math.PI / 180);	continue; }
+				else if (token[i] == "[fRad]")		{ EvalFAngle(ref token, ref nToken, ref i, 1);		continue; }
+				else if (token[i] == "[fGra]")		{ EvalFAngle(ref token, ref nToken, ref i, Math.PI / 200);	continue; }
 				else if (EvalMetric(ref token, ref nToken, ref i))	continue;
 				else i++;
 			}

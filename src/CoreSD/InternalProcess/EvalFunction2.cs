@@ -252,6 +252,23 @@ namespace MIVIREX.CoreSD.InternalProcess
         }
 
         /// <summary>
+        /// A value marked with the DRG menu's unit (radians is the size of one such unit in
+        /// radians) becomes a value in the current angle unit: in RAD, 90 [fDeg] gives π/2.
+        /// </summary>
+        private static void EvalFAngle(ref string[] ref_token, ref int ref_nToken, ref int ref_i, double radians)
+        {
+            Fraction d1 = new Fraction(ref_token[ref_i - 1]);
+            string s = "";
+            if (Tokens.CheckToken(ref_token[ref_i - 1]) == 1)
+                s += "$";
+            else if (Tokens.CheckToken(ref_token[ref_i - 1]) == 2)
+                s += "&";
+
+            s += MathFraction.RadianToOther(d1.Value * radians);
+            Tokens.RemoveAndReplace(ref ref_token, ref ref_nToken, ref_i - 1, ref_i + 1, s);
+        }
+
+        /// <summary>
         /// Scans left to right. Each postfix operator folds its preceding operand into one token at
         /// i − 1, so the index is not advanced after a replacement and the next token slides into
         /// view.
@@ -286,6 +303,18 @@ namespace MIVIREX.CoreSD.InternalProcess
                 else if (ref_token[i] == "[DISTR4]")
                 {
                     EvalDISTR4(ref ref_token, ref ref_nToken, ref i);
+                }
+                else if (ref_token[i] == "[fDeg]")
+                {
+                    EvalFAngle(ref ref_token, ref ref_nToken, ref i, Math.PI / 180);
+                }
+                else if (ref_token[i] == "[fRad]")
+                {
+                    EvalFAngle(ref ref_token, ref ref_nToken, ref i, 1);
+                }
+                else if (ref_token[i] == "[fGra]")
+                {
+                    EvalFAngle(ref ref_token, ref ref_nToken, ref i, Math.PI / 200);
                 }
                 else
                 {
