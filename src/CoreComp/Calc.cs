@@ -1091,8 +1091,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                     }
                     else if (Status.STO)
                     {
@@ -1118,8 +1117,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
-                        result = "";
+                        result = "(B)";
                     }
                     else if (Status.STO)
                     {
@@ -1152,8 +1150,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
-                        result = "";
+                        result = "(C)";
                     }
                     else if (Status.STO)
                     {
@@ -1178,8 +1175,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
-                        result = "";
+                        result = "(D)";
                     }
                     else if (Status.STO)
                     {
@@ -1204,8 +1200,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
-                        result = "";
+                        result = "(E)";
                     }
                     else if (Status.STO)
                     {
@@ -1230,8 +1225,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
-                        result = "";
+                        result = "(F)";
                     }
                     else if (Status.STO)
                     {
@@ -1281,8 +1275,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
-                        result = "";
+                        result = "(X)";
                     }
                     else if (Status.STO)
                     {
@@ -1307,8 +1300,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
-                        result = "";
+                        result = "(Y)";
                     }
                     else if (Status.STO)
                     {
@@ -1335,8 +1327,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
-                        result = "";
+                        result = "(M)";
                     }
                     else if (Status.STO)
                     {

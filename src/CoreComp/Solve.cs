@@ -848,8 +848,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                     }
                     else if (Status.STO)
                     {
@@ -874,8 +873,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
-                        result = "";
+                        result = "(B)";
                     }
                     else if (Status.STO)
                     {
@@ -907,8 +905,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
-                        result = "";
+                        result = "(C)";
                     }
                     else if (Status.STO)
                     {
@@ -931,8 +928,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
-                        result = "";
+                        result = "(D)";
                     }
                     else if (Status.STO)
                     {
@@ -956,8 +952,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
-                        result = "";
+                        result = "(E)";
                     }
                     else if (Status.STO)
                     {
@@ -981,8 +976,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
-                        result = "";
+                        result = "(F)";
                     }
                     else if (Status.STO)
                     {
@@ -1029,8 +1023,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
-                        result = "";
+                        result = "(X)";
                     }
                     else if (Status.STO)
                     {
@@ -1053,8 +1046,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
-                        result = "";
+                        result = "(Y)";
                     }
                     else if (Status.STO)
                     {
@@ -1080,8 +1072,7 @@ namespace MIVIREX.CoreComp
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
-                        result = "";
+                        result = "(M)";
                     }
                     else if (Status.STO)
                     {

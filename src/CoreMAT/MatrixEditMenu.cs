@@ -971,10 +971,7 @@ namespace MIVIREX.CoreMAT
                     if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        // RCL on a variable key shows a message box instead of recalling a value
-                        // and inserts nothing.
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                         return;
                     }
                     if (Memory.Status.STO)
@@ -1002,8 +999,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho B");
-                        result = "";
+                        result = "(B)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1042,8 +1038,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho C");
-                        result = "";
+                        result = "(C)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1073,8 +1068,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho D");
-                        result = "";
+                        result = "(D)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1104,8 +1098,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho E");
-                        result = "";
+                        result = "(E)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1135,8 +1128,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho F");
-                        result = "";
+                        result = "(F)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1196,8 +1188,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho X");
-                        result = "";
+                        result = "(X)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1227,8 +1218,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho Y");
-                        result = "";
+                        result = "(Y)";
                         return;
                     }
                     else if (Memory.Status.STO)
@@ -1261,8 +1251,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho M");
-                        result = "";
+                        result = "(M)";
                         return;
                     }
                     else if (Memory.Status.STO)

@@ -706,8 +706,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -732,8 +731,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho B");
-                        result = "";
+                        result = "(B)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -766,8 +764,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho C");
-                        result = "";
+                        result = "(C)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -791,8 +788,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho D");
-                        result = "";
+                        result = "(D)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -816,8 +812,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho E");
-                        result = "";
+                        result = "(E)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -841,8 +836,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho F");
-                        result = "";
+                        result = "(F)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -894,8 +888,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho X");
-                        result = "";
+                        result = "(X)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -919,8 +912,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho Y");
-                        result = "";
+                        result = "(Y)";
                     }
                     else if (Memory.Status.STO)
                     {
@@ -946,8 +938,7 @@ namespace MIVIREX.CoreMAT
                     else if (Memory.Status.RCL)
                     {
                         Memory.Status.RCL = false;
-                        MessageBox.Show("Truy xuat o nho M");
-                        result = "";
+                        result = "(M)";
                     }
                     else if (Memory.Status.STO)
                     {

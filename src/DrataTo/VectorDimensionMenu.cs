@@ -1024,8 +1024,7 @@ namespace MIVIREX.DrataTo
                     else if (Memory.Status.RCL == true)
                     {
                         Memory.Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                     }
                     else if (Memory.Status.STO == true)
                     {

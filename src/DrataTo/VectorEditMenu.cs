@@ -874,9 +874,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        // With RCL on, only a message box is shown and no token is entered.
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho A");
-                        result = "";
+                        result = "(A)";
                     }
                     else if (Status.STO)
                     {
@@ -901,8 +899,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho B");
-                        result = "";
+                        result = "(B)";
                     }
                     else if (Status.STO)
                     {
@@ -934,8 +931,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho C");
-                        result = "";
+                        result = "(C)";
                     }
                     else if (Status.STO)
                     {
@@ -960,8 +956,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho D");
-                        result = "";
+                        result = "(D)";
                     }
                     else if (Status.STO)
                     {
@@ -985,8 +980,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho E");
-                        result = "";
+                        result = "(E)";
                     }
                     else if (Status.STO)
                     {
@@ -1010,8 +1004,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho F");
-                        result = "";
+                        result = "(F)";
                     }
                     else if (Status.STO)
                     {
@@ -1059,8 +1052,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho X");
-                        result = "";
+                        result = "(X)";
                     }
                     else if (Status.STO)
                     {
@@ -1085,8 +1077,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho Y");
-                        result = "";
+                        result = "(Y)";
                     }
                     else if (Status.STO)
                     {
@@ -1112,8 +1103,7 @@ namespace MIVIREX.DrataTo
                     else if (Status.RCL)
                     {
                         Status.RCL = false;
-                        System.Windows.Forms.MessageBox.Show("Truy xuat o nho M");
-                        result = "";
+                        result = "(M)";
                     }
                     else if (Status.STO)
                     {

@@ -498,7 +498,7 @@ namespace MIVIREX.DrataTo
                 case 30:
                     if (Status.shift) { Status.shift = false; result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(A)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho A"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(A)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "-";
                     break;
@@ -507,7 +507,7 @@ namespace MIVIREX.DrataTo
                 case 31:
                     if (Status.shift) { Status.shift = false; MessageBox.Show("Chuyen sang dang thap phan"); result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(B)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho B"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(B)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "";
                     // In edit mode the key types the degree token. In view mode it redraws the
@@ -523,7 +523,7 @@ namespace MIVIREX.DrataTo
                 case 32:
                     if (Status.shift) { Status.shift = false; result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(C)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho C"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(C)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "";
                     break;
@@ -532,7 +532,7 @@ namespace MIVIREX.DrataTo
                 case 33:
                     if (Status.shift) { Status.shift = false; result = "[arcsin]"; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(D)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho D"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(D)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "[sin]"; break;
                 #endregion
@@ -540,7 +540,7 @@ namespace MIVIREX.DrataTo
                 case 34:
                     if (Status.shift) { Status.shift = false; result = "[arccos]"; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(E)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho E"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(E)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "[cos]"; break;
                 #endregion
@@ -548,7 +548,7 @@ namespace MIVIREX.DrataTo
                 case 35:
                     if (Status.shift) { Status.shift = false; result = "[arctan]"; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(F)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho F"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(F)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "[tan]"; break;
                 #endregion
@@ -565,7 +565,7 @@ namespace MIVIREX.DrataTo
                 case 43:
                     if (Status.shift) { Status.shift = false; result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(X)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho X"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(X)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = ")"; break;
                 #endregion
@@ -573,7 +573,7 @@ namespace MIVIREX.DrataTo
                 case 44:
                     if (Status.shift) { Status.shift = false; result = ";"; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(Y)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho Y"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(Y)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = ","; break;
                 #endregion
@@ -583,7 +583,7 @@ namespace MIVIREX.DrataTo
                     // no token.
                     if (Status.shift) { Status.shift = false; StaMemory.memoryM("[M-]"); result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(M)"; break; }
-                    if (Status.RCL) { Status.RCL = false; MessageBox.Show("Truy xuat o nho M"); result = ""; break; }
+                    if (Status.RCL) { Status.RCL = false; result = "(M)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }
                     result = "";
                     break;

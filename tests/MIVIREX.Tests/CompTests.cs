@@ -154,6 +154,21 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void RclInCalcAndSolvePromptsTypesTheRegister()
+        {
+            Calculator.Start();
+            Calculator.Press("b50 b00 b40 b30");             // 7 STO A
+            Calculator.Press("b01 b43 b73 b70 b10");         // X+1 CALC
+            Calculator.Press("b40 b30 b84");                 // X? RCL A =
+            Assert.Equal("8", Calculator.Result());
+            Calculator.Press("b54 b01 b43 b22 b01 b10 b60 b00 b10"); // X^2 = 4 SOLVE
+            Calculator.Press("b40 b30 b84");                 // X? RCL A =
+            Assert.Equal("7", Calculator.Result());
+            Calculator.Press("b00 b10");
+            Assert.Equal("2", Calculator.Result());
+        }
+
+        [Fact]
         public void DerivativeAndIntegralWithArgErrorForABadN()
         {
             Calculator.Start();

@@ -62,6 +62,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void RclInAnElementTypesTheRegister()
+        {
+            Calculator.Start();
+            Calculator.Press("b50 b00 b40 b30");             // 7 STO A in COMP
+            Calculator.Press("b06 b06 b06 b71 " + Menu + "b70 b70 ");
+            Calculator.Type("2=2=");
+            Calculator.Press("b40 b30 " + Equal);            // A11: RCL A =
+            Calculator.Type("2=3=4=");
+            Calculator.Press("b54");
+            Assert.Equal("7 2 3 4", Matrix(A, 4));
+        }
+
+        [Fact]
         public void ModeFromEditor()
         {
             StartMat();

@@ -62,6 +62,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void RclInTheSizeAndAnElementTypesTheRegister()
+        {
+            Calculator.Start();
+            Calculator.Press("b72 b00 b40 b30");             // 3 STO A in COMP
+            Calculator.Press("b06 b06 b06 b72 " + Menu + "b70 b70 ");
+            Calculator.Press("b40 b30 " + Equal);            // size: RCL A =
+            Calculator.Press("b40 b30 " + Equal);            // element 1: RCL A =
+            Calculator.Type("2=1=");
+            Calculator.Press("b54");
+            Assert.Equal("3 2 1", Vector(A, 3));
+        }
+
+        [Fact]
         public void ModeFromEditor()
         {
             StartVct();
