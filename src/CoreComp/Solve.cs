@@ -862,7 +862,7 @@ namespace MIVIREX.CoreComp
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
+                        outScreenComp.DrawDegreeThapPhan();
                         result = "";
                     }
                     else if (Status.alpha)

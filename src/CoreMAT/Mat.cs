@@ -1662,8 +1662,15 @@ namespace MIVIREX.CoreMAT
 					if(Status.shift)
 					{
 						Status.shift = false;
-						System.Windows.Forms.MessageBox.Show("Chuyen sang dang thap phan");
+						if(Status.Edit)
+						{
+						result = "[degree]";
+						}
+						else
+						{
+						outScreenMat.DrawDegreeThapPhan();
 						result = "";
+						}
 					}
 					else if(Status.alpha)
 					{

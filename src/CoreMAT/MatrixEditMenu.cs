@@ -986,7 +986,7 @@ namespace MIVIREX.CoreMAT
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Chuyen sang dang thap phan");
+                        this.outScreenMat.DrawDegreeThapPhan();
                         result = "";
                         return;
                     }

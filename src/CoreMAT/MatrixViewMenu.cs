@@ -720,7 +720,7 @@ namespace MIVIREX.CoreMAT
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
+                        outScreenMat.DrawDegreeThapPhan();
                         result = "";
                     }
                     else if (Memory.Status.alpha)

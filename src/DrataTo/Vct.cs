@@ -1528,7 +1528,7 @@ namespace MIVIREX.DrataTo
         public static void changeButtonToString(int btnID, ref string result, ref string st)
         {
             // Both outputs are reset, so an empty string means "add nothing". Some keys act
-            // directly here (OnMemory, MessageBox, drawing) and leave both empty.
+            // directly here (OnMemory, drawing) and leave both empty.
             result = "";
             st = "";
             // In every case the modifiers are checked in a fixed order: shift, then alpha, then
@@ -1819,8 +1819,15 @@ namespace MIVIREX.DrataTo
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Chuyen sang dang thap phan");
-                        result = "";
+                        if (Status.Edit)
+                        {
+                            result = "[degree]";
+                        }
+                        else
+                        {
+                            outScreenVct.DrawDegreeThapPhan();
+                            result = "";
+                        }
                     }
                     else if (Status.alpha)
                     {

@@ -888,7 +888,7 @@ namespace MIVIREX.DrataTo
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Chuyen sang dang thap phan");
+                        outScreenVct.DrawDegreeThapPhan();
                         result = "";
                     }
                     else if (Status.alpha)

@@ -505,7 +505,7 @@ namespace MIVIREX.DrataTo
                 #endregion
                 #region Hang 2 cot 2
                 case 31:
-                    if (Status.shift) { Status.shift = false; MessageBox.Show("Chuyen sang dang thap phan"); result = ""; break; }
+                    if (Status.shift) { Status.shift = false; outScreenVct.DrawDegreeThapPhan(); result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = "(B)"; break; }
                     if (Status.RCL) { Status.RCL = false; result = "(B)"; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }

@@ -169,6 +169,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftDmsKeyInCalcAndSolvePromptsTogglesTheShownValue()
+        {
+            Calculator.Start();
+            Calculator.Press("b01 b43 b73 b70 b10");         // X+1 CALC
+            Calculator.Press("b80 b81 b61 b84 b00 b31");     // X? 0.5 = gives 1.5, SHIFT b31
+            Assert.Equal("1{161}30{161}0", Calculator.Result());
+            Calculator.Press("b54 b01 b43 b22 b01 b10 b60 b00 b10"); // X^2 = 4 SOLVE
+            Calculator.Press("b80 b81 b61 b84 b00 b31");     // X? 0.5 =, SHIFT b31
+            Assert.Equal("0{161}30{161}0", Calculator.Result());
+        }
+
+        [Fact]
         public void DerivativeAndIntegralWithArgErrorForABadN()
         {
             Calculator.Start();

@@ -75,6 +75,21 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftDmsKeyTogglesAResultOrAnElementAndTypesTheMarkWhileEditing()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71 ");
+            Calculator.Press("b70 b81 b61 " + Equal + "b00 b31");       // 1.5 =, SHIFT b31
+            Assert.Equal("1{161}30{161}0", Calculator.Result());
+            Calculator.Press("b70 b00 b31 b72 b80 b00 b31 " + Equal);   // 1 SHIFT b31 30 SHIFT b31 =
+            Assert.StartsWith("char1 degree char3 char0 degree", Calculator.Line());
+            Calculator.Press(Menu + "b70 b70 ");
+            Calculator.Type("2=2=1.5=");                                 // A11 = 1.5
+            Calculator.Press("b04 b00 b31");                             // back to A11, SHIFT b31
+            Assert.Equal("1{161}30{161}0", Calculator.Result());
+        }
+
+        [Fact]
         public void ModeFromEditor()
         {
             StartMat();
