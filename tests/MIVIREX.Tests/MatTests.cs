@@ -90,6 +90,15 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DrgMenuMarksAValue()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b06 b71 b06 b06 b06 b71 ");  // Rad, MAT
+            Calculator.Press("b52 b80 b00 b83 b70 " + Equal);           // 90 SHIFT b83 Deg =
+            Assert.Equal("1.570796327", Calculator.Result());
+        }
+
+        [Fact]
         public void ModeFromEditor()
         {
             StartMat();

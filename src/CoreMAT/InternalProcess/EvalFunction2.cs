@@ -231,6 +231,25 @@ namespace MIVIREX.CoreMAT.InternalProcess
             int last = i + 1;
             Tokens.RemoveAndReplace(ref token, ref nToken, first, last, result);
         }
+        /// <summary>
+        /// {value} [fDeg] (1), {value} [fRad] (1), {value} [fGra] (1): the value is read in the
+        /// marked unit and given in the current angle unit.
+        /// </summary>
+        private static void EvalAngleMark(ref string[] token, ref int nToken, ref int i)
+        {
+            Fraction value = new Matrix(token[i - 1]).array[0][0];
+            string result = "";
+            if (Tokens.CheckToken(token[i - 1]) == 1) result += "$";
+            else if (Tokens.CheckToken(token[i - 1]) == 2) result += "&";
+            if (token[i] == "[fDeg]") value = MathFraction.FromDegree(value);
+            else if (token[i] == "[fRad]") value = MathFraction.FromRadian(value);
+            else value = MathFraction.FromGrad(value);
+            result += ((Matrix)value).ToString();
+
+            int first = i - 1;
+            int last = i + 1;
+            Tokens.RemoveAndReplace(ref token, ref nToken, first, last, result);
+        }
         #endregion
 
         /// <summary>
@@ -265,6 +284,10 @@ namespace MIVIREX.CoreMAT.InternalProcess
                 else if (token[i] == "[!]")
                 {
                     EvalGiaiThua(ref token, ref nToken, ref i);
+                }
+                else if (token[i] == "[fDeg]" || token[i] == "[fRad]" || token[i] == "[fGra]")
+                {
+                    EvalAngleMark(ref token, ref nToken, ref i);
                 }
                 else if (EvalMetric(ref token, ref nToken, ref i))
                 {

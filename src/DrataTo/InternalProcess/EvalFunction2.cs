@@ -281,6 +281,30 @@ namespace MIVIREX.DrataTo.InternalProcess
         }
 
         /// <summary>
+        /// Evaluate a value marked [fDeg], [fRad] or [fGra] into the current angle unit
+        /// </summary>
+        private static void EvalAngleMark(ref string[] token, ref int nToken, ref int i)
+        {
+            Vector number = new Vector(token[i - 1]);
+            string strNumber = "";
+            if (Tokens.CheckToken(token[i - 1]) == 1)
+                strNumber += "$";
+            else if (Tokens.CheckToken(token[i - 1]) == 2)
+                strNumber += "&";
+
+            if (token[i] == "[fDeg]")
+                strNumber += MathVector.FromDegree(number).ToString();
+            else if (token[i] == "[fRad]")
+                strNumber += MathVector.FromRadian(number).ToString();
+            else
+                strNumber += MathVector.FromGrad(number).ToString();
+
+            int start = i - 1;
+            int end = i + 1;
+            Tokens.RemoveAndReplace(ref token, ref nToken, start, end, strNumber);
+        }
+
+        /// <summary>
         /// Evaluates all operations that have only one operand
         /// </summary>
         /// <param name="token">Array of tokens</param>
@@ -330,6 +354,13 @@ namespace MIVIREX.DrataTo.InternalProcess
                 if (token[i] == "[!]")
                 {
                     EvalGiaiThua(ref token, ref nToken, ref i);
+                    continue;
+                }
+
+                // Angle marks
+                if (token[i] == "[fDeg]" || token[i] == "[fRad]" || token[i] == "[fGra]")
+                {
+                    EvalAngleMark(ref token, ref nToken, ref i);
                     continue;
                 }
 
