@@ -592,6 +592,43 @@ namespace MIVIREX.CoreComp
             outScreenComp.refresh();
         }
 
+        /// <summary>
+        /// This opens the angle unit menu the way On13 opens the constants menu, and dRG_OnReturn
+        /// then inserts the chosen mark. AC in the menu is passed on as AC of this screen.
+        /// </summary>
+        public static void OnDRG()
+        {
+            DRG drg1 = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+
+        public static void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Status.Edit = true;
+            DRG drg1 = (DRG)sender;
+            switch (drg1.result)
+            {
+                case 0:
+                    Screen.ClickHandler("b54", e);
+                    break;
+                case 11:
+                    DymMemoryComp.addInputString("[fDeg]");
+                    outScreenComp.refresh();
+                    break;
+                case 12:
+                    DymMemoryComp.addInputString("[fRad]");
+                    outScreenComp.refresh();
+                    break;
+                case 13:
+                    DymMemoryComp.addInputString("[fGra]");
+                    outScreenComp.refresh();
+                    break;
+            }
+        }
+
         #region Cac phim chuc nang chinh
 
         /// <summary>
@@ -1734,7 +1771,7 @@ namespace MIVIREX.CoreComp
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

@@ -212,6 +212,44 @@ namespace MIVIREX.CoreMAT
         }
 
         /// <summary>
+        /// Opens the angle-unit menu the same way as OnMatrixMenu; dRG_OnReturn restores the edit
+        /// flag and adds the chosen mark to the entry.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Status.Edit;
+            DRG drg1 = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = drg1.ButtonClick;
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            DRG drg1 = (DRG)sender;
+            Status.Edit = Edit;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    outScreenMat.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemoryMat.addInputString("[fDeg]");
+                    outScreenMat.refresh();
+                    break;
+                case 12:
+                    DymMemoryMat.addInputString("[fRad]");
+                    outScreenMat.refresh();
+                    break;
+                case 13:
+                    DymMemoryMat.addInputString("[fGra]");
+                    outScreenMat.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Saves the global edit flag before MatrixMenu1 takes the keypad, so each return path can
         /// restore it.
         /// </summary>
@@ -1621,8 +1659,7 @@ namespace MIVIREX.CoreMAT
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        // Shift with this key only shows a message box and adds no token.
-                        System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

@@ -160,6 +160,45 @@ namespace MIVIREX.CoreMAT
         }
 
         /// <summary>
+        /// Opens the angle-unit menu the same way; dRG_OnReturn restores Status.Edit and adds the
+        /// chosen mark to the entry.
+        /// </summary>
+        public void OnDRG()
+        {
+			Edit = Status.Edit;
+			DRG drg1 = new DRG(Screen.ClickHandler);
+			Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg1.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            DRG drg1 = (DRG)sender;
+			Status.Edit = Edit;
+			switch (drg1.result)
+			{
+				case 0:
+					On54();
+					outScreenMat.Draw(Fraction.num0);
+					break;
+				case 11:
+					DymMemoryMat.addInputString("[fDeg]");
+					outScreenMat.refresh();
+					break;
+				case 12:
+					DymMemoryMat.addInputString("[fRad]");
+					outScreenMat.refresh();
+					break;
+				case 13:
+					DymMemoryMat.addInputString("[fGra]");
+					outScreenMat.refresh();
+					break;
+			}
+        }
+
+        /// <summary>
         /// Result codes: 0 leaves, 11 to 13 open further menus, 21 and 22 add a determinant or
         /// transpose token to the input. Other codes do nothing.
         /// </summary>
@@ -1542,7 +1581,7 @@ namespace MIVIREX.CoreMAT
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

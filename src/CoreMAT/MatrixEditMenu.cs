@@ -126,6 +126,45 @@ namespace MIVIREX.CoreMAT
         }
 
         /// <summary>
+        /// Opens the angle-unit menu the same way, and dRG_OnReturn restores Edit before adding
+        /// the chosen mark. AC in the menu leaves the editor.
+        /// </summary>
+        public void OnDRG()
+        {
+            this.Edit = Memory.Status.Edit;
+            Menu.DRG drgMenu = new Menu.DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drgMenu.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drgMenu.OnReturn += new EventHandler(this.dRG_OnReturn);
+        }
+
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            Memory.Status.Edit = this.Edit;
+            Menu.DRG drgMenu = (Menu.DRG)sender;
+            switch (drgMenu.result)
+            {
+                case 0:
+                    this.On54();
+                    OutScreen.Draw(0.0);
+                    break;
+                case 11:
+                    DymMemoryMat.addInputString("[fDeg]");
+                    this.outScreenMat.refresh();
+                    break;
+                case 12:
+                    DymMemoryMat.addInputString("[fRad]");
+                    this.outScreenMat.refresh();
+                    break;
+                case 13:
+                    DymMemoryMat.addInputString("[fGra]");
+                    this.outScreenMat.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// RCL and STO are never left on together. Shift+key toggles STO and clears RCL. The plain
         /// key toggles RCL and clears STO. Alpha only cancels itself.
         /// </summary>
@@ -1691,7 +1730,7 @@ namespace MIVIREX.CoreMAT
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        this.OnDRG();
                         result = "";
                         return;
                     }

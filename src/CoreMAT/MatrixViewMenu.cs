@@ -156,6 +156,48 @@ namespace MIVIREX.CoreMAT
             }
         }
         /// <summary>
+        /// Opens the angle-unit menu the same way as OnMatrixMenu. Its mark is added to the input
+        /// when it returns, and result 0 closes this view as well.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Memory.Status.Edit;
+            MIVIREX.Menu.DRG drg1 = new MIVIREX.Menu.DRG(DisplayScreen.Screen.ClickHandler);
+
+            Form1.OnButtonClick -=
+                DisplayScreen.Screen.ClickHandler;
+            DisplayScreen.Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
+            Form1.OnButtonClick +=
+                DisplayScreen.Screen.ClickHandler;
+            drg1.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            MIVIREX.Menu.DRG drg1 = (MIVIREX.Menu.DRG)sender;
+            Memory.Status.Edit = Edit;
+            switch (drg1.result)
+            {
+                case 0:
+                    On54();
+                    DisplayScreen.OutScreen.Draw(0);
+                    break;
+                case 11:
+                    DymMemoryMat.addInputString("[fDeg]");
+                    outScreenMat.refresh();
+                    break;
+                case 12:
+                    DymMemoryMat.addInputString("[fRad]");
+                    outScreenMat.refresh();
+                    break;
+                case 13:
+                    DymMemoryMat.addInputString("[fGra]");
+                    outScreenMat.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Opens the matrix submenu on top of this view. The Edit flag is saved here because the
         /// submenu can change it, and it is restored when the submenu returns.
         /// </summary>
@@ -1312,7 +1354,7 @@ namespace MIVIREX.CoreMAT
                     if (Memory.Status.shift)
                     {
                         Memory.Status.shift = false;
-                        MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Memory.Status.alpha)

@@ -170,6 +170,44 @@ namespace MIVIREX.DrataTo
 
 
         /// <summary>
+        /// This saves Edit, then hands keypad input to the angle unit menu. When it returns, the
+        /// chosen mark is added to the entry.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Memory.Status.Edit;
+            DRG drg = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            DRG drg = (DRG)sender;
+            Memory.Status.Edit = Edit;
+            switch (drg.result)
+            {
+                case 0:
+                    On54();
+                    outScreenVct.Draw(Fraction.num0);
+                    break;
+                case 11:
+                    DymMemoryVct.addInputString("[fDeg]");
+                    outScreenVct.refresh();
+                    break;
+                case 12:
+                    DymMemoryVct.addInputString("[fRad]");
+                    outScreenVct.refresh();
+                    break;
+                case 13:
+                    DymMemoryVct.addInputString("[fGra]");
+                    outScreenVct.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// This saves Edit, then hands keypad input to VectorMenu1. The current handler is passed
         /// to it, so VectorMenu1 can give input back to this menu when it closes.
         /// </summary>
@@ -1635,7 +1673,7 @@ namespace MIVIREX.DrataTo
                     if (Memory.Status.shift == true)
                     {
                         Memory.Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Memory.Status.alpha == true)

@@ -99,6 +99,39 @@ namespace MIVIREX.DrataTo
             DymMemoryVct.addInputString(const1.stResult);
             outScreenVct.refresh();
         }
+        public void OnDRG()//DRG
+        {
+            Edit = Status.Edit;
+            DRG drg = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            DRG drg = (DRG)sender;
+            Status.Edit = Edit;
+            switch (drg.result)
+            {
+                case 0:
+                    On54();
+                    OutScreen.Draw(0d);
+                    break;
+                case 11:
+                    DymMemoryVct.addInputString("[fDeg]");
+                    outScreenVct.refresh();
+                    break;
+                case 12:
+                    DymMemoryVct.addInputString("[fRad]");
+                    outScreenVct.refresh();
+                    break;
+                case 13:
+                    DymMemoryVct.addInputString("[fGra]");
+                    outScreenVct.refresh();
+                    break;
+            }
+        }
         public void On40()//RCL - STO
         {
             if (!Status.On) return;
@@ -1503,7 +1536,7 @@ namespace MIVIREX.DrataTo
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        System.Windows.Forms.MessageBox.Show("Hien thi mot submenu lua chon d/r/g");
+                        OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

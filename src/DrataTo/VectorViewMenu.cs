@@ -141,6 +141,44 @@ namespace MIVIREX.DrataTo
         }
 
         /// <summary>
+        /// Opens the angle unit menu the same way as OnVectorMenu. Its mark is added to the input
+        /// when it returns, and result 0 closes this screen as AC does.
+        /// </summary>
+        public void OnDRG()
+        {
+            Edit = Status.Edit;
+            DRG drg = new DRG(Screen.ClickHandler);
+            Form1.OnButtonClick -= Screen.ClickHandler;
+            Screen.ClickHandler = new EventHandler(drg.ButtonClick);
+            Form1.OnButtonClick += Screen.ClickHandler;
+            drg.OnReturn += new EventHandler(dRG_OnReturn);
+        }
+        public void dRG_OnReturn(object sender, EventArgs e)
+        {
+            DRG drg = (DRG)sender;
+            Status.Edit = Edit;
+            switch (drg.result)
+            {
+                case 0:
+                    On54();
+                    OutScreen.Draw(0d);
+                    break;
+                case 11:
+                    DymMemoryVct.addInputString("[fDeg]");
+                    outScreenVct.refresh();
+                    break;
+                case 12:
+                    DymMemoryVct.addInputString("[fRad]");
+                    outScreenVct.refresh();
+                    break;
+                case 13:
+                    DymMemoryVct.addInputString("[fGra]");
+                    outScreenVct.refresh();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Opens VectorMenu1 on top of this screen. The current Edit flag is saved in the field
         /// Edit so it can be restored when that menu returns.
         /// </summary>
@@ -729,7 +767,7 @@ namespace MIVIREX.DrataTo
                 #endregion
                 #region Hang 6 cot 4
                 case 83:
-                    if (Status.shift) { Status.shift = false; MessageBox.Show("Hien thi mot submenu lua chon d/r/g"); result = ""; break; }
+                    if (Status.shift) { Status.shift = false; OnDRG(); result = ""; break; }
                     if (Status.alpha) { Status.alpha = false; result = ""; break; }
                     if (Status.RCL) { Status.RCL = false; result = ""; break; }
                     if (Status.STO) { Status.STO = false; result = ""; break; }

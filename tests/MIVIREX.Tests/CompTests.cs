@@ -221,6 +221,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DrgMenuInCalcAndSolvePromptsMarksTheValue()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b06 b71");         // MODE pages -> Rad
+            Calculator.Press("b01 b43 b73 b70 b10");         // X+1 CALC
+            Calculator.Press("b52 b80 b00 b83 b70 b84");     // X? 90 SHIFT b83 Deg =
+            Assert.Equal("2.570796327", Calculator.Result());
+            Calculator.Press("b54 b01 b43 b22 b01 b10 b60 b00 b10"); // X^2 = 4 SOLVE
+            Calculator.Press("b52 b80 b00 b83 b70 b84");     // X? 90 Deg =
+            Assert.Equal("1.570796327", Calculator.Result());
+        }
+
+        [Fact]
         public void EngShiftsTheExponent()
         {
             Calculator.Start();

@@ -90,12 +90,21 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
-        public void DrgMenuMarksAValue()
+        public void DrgMenuMarksAValueASizeOrAnElement()
         {
             Calculator.Start();
             Calculator.Press("b06 b06 b06 b06 b71 b06 b06 b06 b71 ");  // Rad, MAT
             Calculator.Press("b52 b80 b00 b83 b70 " + Equal);           // 90 SHIFT b83 Deg =
             Assert.Equal("1.570796327", Calculator.Result());
+            Calculator.Press(Menu + "b70 b70 ");                        // Dim A
+            Calculator.Press("b71 b00 b83 b71");                        // rows: 2 SHIFT b83 Rad
+            Assert.StartsWith("char2 rMu blank", Calculator.Line());
+            Calculator.Press(Equal + "b71 b00 b83 b71");                // =, columns: 2 Rad
+            Assert.StartsWith("char2 rMu blank", Calculator.Line());
+            Calculator.Press(Equal + "b52 b80 b00 b83 b70 " + Equal);   // =, A11: 90 Deg =
+            Calculator.Type("2=3=4=");
+            Calculator.Press("b54");
+            Assert.Equal("1.570796327 2 3 4", Matrix(A, 4));
         }
 
         [Fact]

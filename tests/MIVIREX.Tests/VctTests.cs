@@ -91,12 +91,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
-        public void DrgMenuMarksAValue()
+        public void DrgMenuMarksAValueTheSizeOrAnElement()
         {
             Calculator.Start();
             Calculator.Press("b06 b06 b06 b06 b71 b06 b06 b06 b72 ");  // Rad, VCT
             Calculator.Press("b52 b80 b00 b83 b70 " + Equal);           // 90 SHIFT b83 Deg =
             Assert.Equal("1.570796327", Calculator.Result());
+            Calculator.Press(Menu + "b70 b70 ");                        // Dim A
+            Calculator.Press("b72 b00 b83 b71");                        // size: 3 SHIFT b83 Rad
+            Assert.StartsWith("char3 rMu blank", Calculator.Line());
+            Calculator.Press(Equal + "b52 b80 b00 b83 b70 " + Equal);   // =, element 1: 90 Deg =
+            Calculator.Type("2=1=");
+            Calculator.Press("b54");
+            Assert.Equal("1.570796327 2 1", Vector(A, 3));
         }
 
         [Fact]
