@@ -523,7 +523,7 @@ namespace MIVIREX.CoreCMPLX
         }
         /// <summary>
         /// Keeps at most 10 digits, not counting '.' or '-'. It always leaves a decimal point and,
-        /// outside the 10 to 19 DisplayInteger range, drops trailing zeros. For example, "1.2300"
+        /// in Norm (DisplayInteger 20 and up), drops trailing zeros. For example, "1.2300"
         /// becomes "1.23".
         /// </summary>
         private string normalizeStringNumber(string st)
@@ -545,7 +545,7 @@ namespace MIVIREX.CoreCMPLX
             if (!result.Contains("."))
                 result += ".";
 
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            if (Configure.DisplayInteger >= 20)
             {
                 // The loop ends at the '.' added above, so it cannot empty the string.
                 while ( result[result.Length-1] == '0' )

@@ -567,8 +567,8 @@ namespace MIVIREX.CoreComp
 			{
 				text += ".";
 			}
-			// Trailing zeros are kept only when DisplayInteger is 10..19, the fixed-digit setting.
-			if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+			// Trailing zeros are trimmed only in Norm (DisplayInteger 20 and up); Fix and Sci keep them.
+			if (Configure.DisplayInteger >= 20)
 			{
 				while (text[text.Length - 1] == '0')
 				{

@@ -570,7 +570,7 @@ namespace MIVIREX.CoreDegree2
         }
         /// <summary>
         /// Keeps at most 10 significant characters, not counting the dot and minus, and always
-        /// leaves a dot. Outside the 10 to 19 digit setting, trailing zeros are stripped, so
+        /// leaves a dot. In Norm (20 and up), trailing zeros are stripped, so
         /// "12.500" becomes "12.5".
         /// </summary>
         private string normalizeStringNumber(string st)
@@ -586,7 +586,7 @@ namespace MIVIREX.CoreDegree2
             if (s < st.Length) _st = st.Remove(s);
             else _st = st;
             if (!_st.Contains(".")) _st += ".";
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            if (Configure.DisplayInteger >= 20)
             {
                 while (_st[_st.Length - 1] == '0')
                     _st = _st.Remove(_st.Length - 1);

@@ -561,8 +561,8 @@ namespace MIVIREX.CoreDegree3
 
         /// <summary>
         /// Keeps at most 10 significant characters, not counting '.' or '-', and always ends the
-        /// string with a point. Trailing zeros are dropped except when DisplayInteger is between 10
-        /// and 19. Because the point is added first, it stops that trimming.
+        /// string with a point. Trailing zeros are dropped only when DisplayInteger is 20 and up
+        /// (Norm). Because the point is added first, it stops that trimming.
         /// </summary>
         private string normalizeStringNumber(string st)
         {
@@ -581,7 +581,7 @@ namespace MIVIREX.CoreDegree3
                 check = st;
             if (!check.Contains("."))
                 check += ".";
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            if (Configure.DisplayInteger >= 20)
             {
                 while (check[check.Length - 1] == '0')
                 {

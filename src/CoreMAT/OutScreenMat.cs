@@ -419,9 +419,9 @@ namespace MIVIREX.CoreMAT
                 st1 = st;
             if (!st1.Contains("."))
                 st1 += ".";
-            // Trailing zeros are trimmed except when DisplayInteger is in 10 to 19. The loop stops
+            // Trailing zeros are trimmed only in Norm (DisplayInteger 20 and up). The loop stops
             // at the dot that was added, so it never runs past the start.
-            if (Config.Configure.DisplayInteger >= 20 || Config.Configure.DisplayInteger < 10)
+            if (Config.Configure.DisplayInteger >= 20)
                 for (; st1[st1.Length - 1] == '0'; st1 = st1.Remove(st1.Length - 1)) ;
             return st1;
         }

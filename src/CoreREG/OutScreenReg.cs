@@ -412,7 +412,7 @@ namespace MIVIREX.CoreREG
        if (!st2.Contains(@".")) st2 += '.';
 
        //Xóa các số 0 phía sau: Nếu ở chế độ t.phân và thêm được số 0 vào:
-       if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+       if (Configure.DisplayInteger >= 20)
        {
            // This stops at the dot at the latest, because the dot was added above.
            while (st2[st2.Length - 1] == '0')

@@ -370,9 +370,9 @@ namespace MIVIREX.CoreREGQ
                 st1 = st;
             if (!st1.Contains("."))
                 st1 += ".";
-            // Outside the 10..19 setting range trailing zeros are trimmed; the loop stops at the
+            // In Norm (20 and up) trailing zeros are trimmed; the loop stops at the
             // point that was ensured above, so it cannot empty the string.
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            if (Configure.DisplayInteger >= 20)
             {
                 while (st1[st1.Length - 1] == '0')
                     st1 = st1.Remove(st1.Length - 1);

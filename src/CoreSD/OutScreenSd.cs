@@ -381,9 +381,9 @@ namespace MIVIREX.CoreSD
             // A '.' is appended so the trailing-zero trim below always stops at the dot and can
             // never empty the string.
             if (!fStart.Contains(".")) fStart+=".";
-            // Trailing zeros are kept only when DisplayInteger is from 10 to 19, so that
-            // fixed-digit mode still shows padded zeros.
-            if (Config.Configure.DisplayInteger >= 20 || Config.Configure.DisplayInteger < 10)
+            // Trailing zeros are kept when DisplayInteger is below 20, so that Fix and Sci
+            // still show padded zeros.
+            if (Config.Configure.DisplayInteger >= 20)
             {
                 while (fStart[fStart.Length - 1] == '0')
                 {

@@ -603,9 +603,9 @@ namespace MIVIREX.CoreUnknown2
             // A dot is always appended, so a whole number like "123" becomes "123." before any
             // trimming.
             if (!tmp.Contains(".")) tmp = tmp + ".";
-            // Trailing zeros are trimmed except when DisplayInteger is between 10 and 19, where
-            // they are kept so the digit count stays fixed.
-            if ((Configure.DisplayInteger >= 20) || (Configure.DisplayInteger < 10))
+            // Trailing zeros are trimmed only in Norm (DisplayInteger 20 and up); Fix and Sci keep
+            // them so the digit count stays fixed.
+            if (Configure.DisplayInteger >= 20)
             {
                 while (tmp[tmp.Length - 1] == '0') tmp = tmp.Remove(tmp.Length - 1);
             }

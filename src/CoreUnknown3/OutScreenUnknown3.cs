@@ -548,9 +548,9 @@ namespace MIVIREX.CoreUnknown3
             else st0 = st;
             // A trailing dot is appended so that whereDot always finds one.
             if (!st0.Contains(".")) st0 = st0 + ".";
-            // Trailing zeros are trimmed except in the 10..19 DisplayInteger range, where they are
-            // kept.
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            // Trailing zeros are trimmed only in Norm (DisplayInteger 20 and up); Fix and Sci keep
+            // them.
+            if (Configure.DisplayInteger >= 20)
             {
                 for (; st0[st0.Length - 1] == '0'; st0 = st0.Remove(st0.Length - 1)) ;
             }

@@ -385,7 +385,7 @@ namespace MIVIREX.DrataTo
 
         /// <summary>
         /// Keeps at most 10 digits (dots and minus signs not counted), appends a dot if none, and
-        /// in some DisplayInteger ranges strips trailing zeros.
+        /// in Norm (DisplayInteger 20 and up) strips trailing zeros.
         /// </summary>
         private string normalizeStringNumber(string st)
         {
@@ -404,9 +404,9 @@ namespace MIVIREX.DrataTo
                 newSt = st;
             if (!newSt.Contains("."))
                 newSt += '.';
-            // Between 10 and 19 trailing zeros stay, so a fixed digit count is shown; otherwise
+            // Below 20 (Fix and Sci) trailing zeros stay, so a fixed digit count is shown; in Norm
             // "1.500" becomes "1.5".
-            if (Configure.DisplayInteger >= 20 || Configure.DisplayInteger < 10)
+            if (Configure.DisplayInteger >= 20)
             {
                 // The appended dot stops the loop, so a value of zeros alone, such as "0.", keeps
                 // its dot.

@@ -244,6 +244,17 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void FixKeepsItsTrailingZeros()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b06 b06 b70 b72"); // Fix 3
+            Calculator.Type("200/7*14=");
+            Assert.Equal("400.000", Calculator.Result());
+            Calculator.Type("1/4=");
+            Assert.Equal("0.250", Calculator.Result());
+        }
+
+        [Fact]
         public void ColonStatementsShowOneResultPerEquals()
         {
             Calculator.Start();
