@@ -496,7 +496,7 @@ namespace MIVIREX.CoreCMPLX
                     }
 
                 }
-                else if (Math.Abs(Value) <= 1e-10)
+                else if (Math.Abs(Value) < 1e-9)
                 {
                     string stResult = Value.ToString("E10");
                     string[] substr = stResult.Split(new char[] { 'E' });

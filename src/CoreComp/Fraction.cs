@@ -641,7 +641,7 @@ namespace MIVIREX.CoreComp
                 }
                 
             }
-            else if (Math.Abs(this.Value) <= 1E-10)
+            else if (Math.Abs(this.Value) < 1E-9)
             {
                 string temp;
                 string[] temp1;
@@ -665,7 +665,7 @@ namespace MIVIREX.CoreComp
                 string temp2;
 
                 // F18 text is cut to 11 characters, or 12 with a minus sign, which keeps ten
-                // digits for values between 1E-10 and 1.
+                // digits for values from 1E-9 up to 1.
                 temp = Value.ToString("F18");
                 if (Value < 0)
                 {

@@ -376,7 +376,7 @@ namespace MIVIREX.CoreDegree2 {
                 string res1 = arr[0] + "E";
                 if (arr.Length == 2) res1 += arr[1];
                 return res1;
-            } else if (Math.Abs((this.Value)) <= 0.0000000001d) {
+            } else if (Math.Abs((this.Value)) < 0.000000001d) {
                 string st = this.Value.ToString("E10");
                 string[] arr = st.Split('E');
                 arr[0] = Trim0Dot(arr[0]);

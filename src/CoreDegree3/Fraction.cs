@@ -550,7 +550,7 @@ namespace MIVIREX.CoreDegree3
                         strKetQua += arr[1];
                     return strKetQua;
                 }
-            else if (Math.Abs(Value) <= 0.0000000001)
+            else if (Math.Abs(Value) < 0.000000001)
             {
                 string st = Value.ToString("E10");
                 string[] arr = st.Split('E');

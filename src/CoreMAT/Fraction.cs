@@ -507,7 +507,7 @@ namespace MIVIREX.CoreMAT
                 return temp;
             }
             else
-            if (Math.Abs(this.Value) <= 1e-10) // xuat ra, Scientific
+            if (Math.Abs(this.Value) < 1e-9) // xuat ra, Scientific
             {
                 temp = this.Value.ToString("E10");
                 ans = temp.Split('E');

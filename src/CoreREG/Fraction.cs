@@ -506,7 +506,7 @@ namespace MIVIREX.CoreREG
 
                     return mathntation;
                 }
-                else if (Math.Abs(Value) <= 0.0000000001)
+                else if (Math.Abs(Value) < 0.000000001)
                 {
                     string tempstring1 = Value.ToString("E10");
                     string[] tempstring1array = tempstring1.Split('E'); //Mathematical notation
@@ -519,7 +519,7 @@ namespace MIVIREX.CoreREG
                 }
                 else
                 {
-                    // Norm 2 shows values between 1e-10 and 1 as fixed decimals, cut to 11
+                    // Norm 2 shows values from 1e-9 up to 1 as fixed decimals, cut to 11
                     // characters ("0." plus 9 digits), or 12 characters when there is a leading
                     // minus.
                     string temp1 = Value.ToString("F18");  //Take 18 degit after '.';

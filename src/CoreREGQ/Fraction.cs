@@ -526,7 +526,7 @@ namespace MIVIREX.CoreREGQ
                     result += words[1];
                 return result;
             }
-            else if (Math.Abs(Value) <= 1e-10)
+            else if (Math.Abs(Value) < 1e-9)
             {
                 st = Value.ToString("E10");
                 words = st.Split('E');

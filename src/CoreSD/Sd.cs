@@ -725,7 +725,7 @@ namespace MIVIREX.CoreSD
                         temp += p[1];
                     return temp;
                 }
-                else if (Math.Abs(this.Value) <= 0.0000000001)
+                else if (Math.Abs(this.Value) < 0.000000001)
                 {
                     st = this.Value.ToString("E10");
                     p = st.Split('E');

@@ -660,7 +660,7 @@ namespace MIVIREX.CoreUnknown3
                         return tamThoi5;
                     }
                 }
-                else if (Math.Abs(Value) <= 1E-10)
+                else if (Math.Abs(Value) < 1E-9)
                 {
                     tamThoi = Value.ToString("E10");
                     kiemTra = tamThoi.Split('E');

@@ -255,6 +255,15 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void NormTwoWritesValuesUnderOneE9WithTheirExponent()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b06 b06 b72 b71"); // Norm 2
+            Calculator.Type("1/2000000000=");
+            Assert.Equal("5E-10", Calculator.Result());
+        }
+
+        [Fact]
         public void ColonStatementsShowOneResultPerEquals()
         {
             Calculator.Start();
