@@ -543,7 +543,7 @@ namespace MIVIREX.CoreREG
        // An exponent of zero is hidden, but the DisplayInteger range from 10 to 19 always shows
        // the exponent, even "+000".
        if (st2 == "+000") st2 = "";
-       if (Configure.DisplayInteger < 20 && Configure.DisplayInteger>=10)
+       if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger>=10)
        {
            st2 = "+000";
        }

@@ -470,7 +470,7 @@ namespace MIVIREX.CoreREGQ
             if (st2 == "+000") st2 = "";
             // With DisplayInteger in 10..19 the exponent is always shown, as "+000" if none
             // exists.
-            if (Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
+            if (st2 == "" && Configure.DisplayInteger < 20 && Configure.DisplayInteger >= 10)
             {
                 st2 = "+000";
             }

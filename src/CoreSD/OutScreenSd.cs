@@ -492,7 +492,7 @@ namespace MIVIREX.CoreSD
             // "+000" means there is no exponent, except in DisplayInteger modes 10 to 19, where
             // the exponent field is always shown.
             if (st2 == "+000") st2 = "";
-                if (Config.Configure.DisplayInteger < 20 && Config.Configure.DisplayInteger >=10)
+                if (st2 == "" && Config.Configure.DisplayInteger < 20 && Config.Configure.DisplayInteger >=10)
                 {
                     st2 = "+000";
                 }

@@ -191,6 +191,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void SciShowsTheExponentOfTheResultInRegAndQuadratic()
+        {
+            StartReg("b70");
+            Calculator.Press("b06 b06 b06 b06 b06 b71 b72"); // Sci 3
+            Calculator.Type("123456=");
+            Assert.Equal("1.23E+05", Calculator.Result());
+            Calculator.Press("b06 b06 b71 b05 b72");         // REG quadratic
+            Calculator.Type("1/3=");
+            Assert.Equal("3.33E-01", Calculator.Result());
+        }
+
+        [Fact]
         public void RegErrorsShowTheirMessageAndGiveTheLineBack()
         {
             StartReg("b70", "1,2", "2,2");

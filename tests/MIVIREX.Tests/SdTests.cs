@@ -92,6 +92,17 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void SciShowsTheExponentOfTheResult()
+        {
+            StartSd();
+            Calculator.Press("b06 b06 b06 b06 b06 b71 b72"); // Sci 3
+            Calculator.Type("123456=");
+            Assert.Equal("1.23E+05", Calculator.Result());
+            Calculator.Type("1/3=");
+            Assert.Equal("3.33E-01", Calculator.Result());
+        }
+
+        [Fact]
         public void FullDataStoreShowsItsMessage()
         {
             StartSd();
