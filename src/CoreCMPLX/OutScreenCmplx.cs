@@ -813,6 +813,7 @@ namespace MIVIREX.CoreCMPLX
             // The x10 symbol shows only when there is an exponent.
             if (st2 != "") x10.Image = 183;
             else x10.Image = 184;
+            x10.Visible = !Configure.Eng;
 
             for (int i = 0; i < 3; i++)
             {

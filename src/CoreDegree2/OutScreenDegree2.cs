@@ -866,6 +866,7 @@ namespace MIVIREX.CoreDegree2
                 x10.Image = 183;
             else
                 x10.Image = 184;
+            x10.Visible = !Configure.Eng;
             for (int i = 0; i < 3; i++)
             {
                 arrayExp[i].Image = output[i];

@@ -861,6 +861,7 @@ namespace MIVIREX.CoreDegree3
                 x10.Image = 183;
             else
                 x10.Image = 184;
+            x10.Visible = !Configure.Eng;
             for (int i = 0; i < 3; i++)
             {
                 arrayExp[i].Image = e2Num[i];

@@ -543,6 +543,7 @@ namespace MIVIREX.CoreMAT
                 x10.Image = 183;
             else
                 x10.Image = 184;//without *10
+            x10.Visible = !Configure.Eng;
 
             for (int i = 0; i < 3; i++)
             {

@@ -555,6 +555,7 @@ namespace MIVIREX.CoreREG
        // The ×10 marker is shown only when there is an exponent.
        if(st2 !="")x10.Image = 183;
        else x10.Image = 184;
+       x10.Visible = !Configure.Eng;
        for (int i = 0; i < 3; ++i)
        {
            arrayExp[i].Image = cvOutput[i];

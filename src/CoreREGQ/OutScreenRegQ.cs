@@ -478,6 +478,7 @@ namespace MIVIREX.CoreREGQ
             transToScreenOutputE(st2, ref output);
             if (st2 != "")
                 x10.Image = 183; else x10.Image = 184;
+            x10.Visible = !Configure.Eng;
             for (int i = 0; i < 3; i++)
             {
                 arrayExp[i].Image = output[i];

@@ -501,6 +501,7 @@ namespace MIVIREX.CoreSD
 
             if (st2 != "") x10.Image = 183;
             else x10.Image = 184;
+            x10.Visible = !Config.Configure.Eng;
 
             for (int i = 0; i < 3; i++)
             {

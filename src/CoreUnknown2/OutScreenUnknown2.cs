@@ -717,6 +717,7 @@ namespace MIVIREX.CoreUnknown2
             transToScreenOutputE(st2, ref st2_1);
             if (st2 != "") this.x10.Image = 183;
             else this.x10.Image = 184;
+            this.x10.Visible = !Configure.Eng;
             for (int i = 0; i < 3; i++)
             {
                 this.arrayExp[i].Image = st2_1[i];

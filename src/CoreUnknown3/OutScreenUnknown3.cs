@@ -673,6 +673,7 @@ namespace MIVIREX.CoreUnknown3
                 x10.Image = 183;
             else
                 x10.Image = 184;
+            x10.Visible = !Configure.Eng;
             for (int cnt = 0; cnt < 3; cnt++)
                 arrayExp[cnt].Image = output[cnt];
         }

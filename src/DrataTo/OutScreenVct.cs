@@ -529,6 +529,7 @@ namespace MIVIREX.DrataTo
                 x10.Image = 183;
             else
                 x10.Image = 184;
+            x10.Visible = !Configure.Eng;
             for (int i = 0; i < 3; ++i)
             {
                 arrayExp[i].Image = output2[i];

@@ -51,6 +51,17 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void SciShowsTheExponentWithItsX10Mark()
+        {
+            Enter("b71", "");
+            Calculator.Press("b06 b06 b06 b06 b06 b71 b72"); // Sci 3
+            Calculator.Type("3=0=1=0=1=123456=");
+            Assert.Equal("x equal", Label());
+            Assert.True(OutScreen.x10.Visible);
+            Assert.Equal("3.33E-01", Calculator.Result());
+        }
+
+        [Fact]
         public void ThreeUnknownsSolve()
         {
             Enter("b72", "1=1=1=6=1=~1=1=2=2=1=~1=1=");
