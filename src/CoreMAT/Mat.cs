@@ -371,10 +371,13 @@ namespace MIVIREX.CoreMAT
 				if(Eval.EvalEqual(DymMemoryMat.inputStringMat, DymMemoryMat.totalInput).n == 1)
 				{
 					outScreenMat.Draw();
+					DymMemoryMat.newWorkSpace();
 				}
 				else
 				{
 					Edit = Status.Edit;
+					// The line joins the history before the viewer draws the marks of MatAns11.
+					DymMemoryMat.newWorkSpace();
 					
 					MatrixViewMenu mtr1  = new MatrixViewMenu(Screen.ClickHandler, 3);
 					Form1.OnButtonClick -= Screen.ClickHandler;
@@ -432,7 +435,6 @@ namespace MIVIREX.CoreMAT
 			// This point is reached only after a successful evaluation. The input is emptied and
 			// editing ends, so the next arrow key recalls the entry and the next digit starts a
 			// new one.
-			DymMemoryMat.newWorkSpace();
 			
 			DymMemoryMat.totalInput = 0;
 			DymMemoryMat.posInput = 0;
@@ -449,6 +451,7 @@ namespace MIVIREX.CoreMAT
 			{
 				case 0:
 					On54();
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					outScreenMat.Draw(Fraction.num0);
 					break;
 			}

@@ -299,6 +299,8 @@ namespace MIVIREX.CoreMAT
                     // scalar for this one cell.
                     Matrix matrix = Eval.EvalEqual(DymMemoryMat.inputStringMat, DymMemoryMat.totalInput);
                     StaMemoryMat.SaveMatrix(this.MatrixID, matrix.array[0][0], this.iMatrix, this.jMatrix);
+                    // The input joins the history before DrawijMatrix draws the next cell's marks.
+                    DymMemoryMat.newWorkSpace();
                     // Edit is cleared before moving on, so DrawijMatrix shows the next cell's
                     // stored value instead of the input line.
                     Memory.Status.Edit = false;
@@ -345,8 +347,7 @@ namespace MIVIREX.CoreMAT
                     return;
                 }
                 // Reached only after a successful store, because every catch returns. The
-                // workspace is cleared so the next cell starts with empty input.
-                DymMemoryMat.newWorkSpace();
+                // input is cleared so the next cell starts with empty input.
                 DymMemoryMat.totalInput = 0;
                 DymMemoryMat.posInput = 0;
                 Memory.Status.Edit = false;

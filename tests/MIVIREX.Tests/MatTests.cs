@@ -130,6 +130,23 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ArrowMarksFollowTheCellAndTheLine()
+        {
+            StartMat();
+            Calculator.Press(Menu + "b71 b70 ");             // edit A at A11
+            Calculator.Type("1=2=3=4=");                     // back at A11
+            Assert.False(Screen.UpP.Visible);
+            Assert.True(Screen.DownP.Visible);
+            Calculator.Press("b54");
+            Calculator.Press(A + Equal);                     // MatAns11
+            Assert.False(Screen.UpP.Visible);
+            Assert.True(Screen.DownP.Visible);
+            Calculator.Press("b54");                         // the line's history marks
+            Assert.True(Screen.UpP.Visible);
+            Assert.False(Screen.DownP.Visible);
+        }
+
+        [Fact]
         public void Arithmetic()
         {
             StartMat();
