@@ -908,6 +908,8 @@ namespace MIVIREX.CoreREG
             {
                 case 0: // Cancel
                     On54();
+                    ScreenReg.UpP.Visible = false;
+                    ScreenReg.DownP.Visible = false;
                     outScreenReg.Draw(Fraction.num0);
                     return;
                 case 1: // Save

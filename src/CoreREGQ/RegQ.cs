@@ -889,6 +889,8 @@ namespace MIVIREX.CoreREGQ
 			{
 				case 0:	// huy
 					On54();
+					ScreenRegQ.UpP.Visible = false;
+					ScreenRegQ.DownP.Visible = false;
 					outScreenRegQ.Draw(Fraction.num0);
 					break;
 

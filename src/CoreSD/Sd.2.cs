@@ -826,6 +826,8 @@ namespace MIVIREX.CoreSD
             {
                 case 0:
                     On54();
+                    ScreenSd.UpP.Visible = false;
+                    ScreenSd.DownP.Visible = false;
                     outScreenSd.Draw(Fraction.num0);
                     break;
                 // Result 1 saves the pending value, just like the save key.

@@ -66,6 +66,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void AcOutOfTheDataViewTakesItsArrowMarksInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type, Line3);
+                Calculator.Press("b54 b03 b03");             // AC, down twice: y1=
+                Assert.True(Screen.UpP.Visible && Screen.DownP.Visible);
+                Calculator.Press("b54");                     // AC leaves the view
+                Assert.False(Screen.UpP.Visible || Screen.DownP.Visible);
+            }
+        }
+
+        [Fact]
         public void SumsPages()
         {
             StartReg("b70", Line3);

@@ -54,6 +54,16 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void AcOutOfTheDataViewTakesItsArrowMarks()
+        {
+            StartSd("1", "2", "3");
+            Calculator.Press("b54 b03 b03");                 // AC, down twice: Freq1=
+            Assert.True(Screen.UpP.Visible && Screen.DownP.Visible);
+            Calculator.Press("b54");                         // AC leaves the view
+            Assert.False(Screen.UpP.Visible || Screen.DownP.Visible);
+        }
+
+        [Fact]
         public void SumsMenu()
         {
             StartSd("1", "2", "3");
