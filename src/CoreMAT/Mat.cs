@@ -720,6 +720,7 @@ namespace MIVIREX.CoreMAT
 			{
 				case 0:
 					On54();
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					outScreenMat.Draw(Fraction.num0);
 					break;
 				

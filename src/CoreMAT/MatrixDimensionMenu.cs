@@ -464,6 +464,7 @@ namespace MIVIREX.CoreMAT
             switch (menu.result)
             {
                 case 0: On54();
+                    ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
                     this.outScreenMat.Draw(Fraction.num0);
                     break;//ESC
                 case 1:
@@ -479,6 +480,7 @@ namespace MIVIREX.CoreMAT
             {
                 case 0: 
                     On54();
+                    ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
                     this.outScreenMat.Draw(Fraction.num0);
                     break;
             }

@@ -405,6 +405,7 @@ namespace MIVIREX.CoreMAT
 			{
 				case 0:
 					On54();
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					outScreenMat.Draw(Fraction.num0);
 					break;
 				case 1:
@@ -421,6 +422,7 @@ namespace MIVIREX.CoreMAT
 			{
 				case 0:	//ac
 					On54();
+					ScreenMat.inputArrayMat_OnChange(new object(), new EventArgs());
 					outScreenMat.Draw(Fraction.num0);
 					break;
 			}

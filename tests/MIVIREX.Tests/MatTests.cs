@@ -137,7 +137,8 @@ namespace MIVIREX.Tests
             Calculator.Type("1=2=3=4=");                     // back at A11
             Assert.False(Screen.UpP.Visible);
             Assert.True(Screen.DownP.Visible);
-            Calculator.Press("b54");
+            Calculator.Press("b54");                         // AC out of the editor: the line's marks
+            Assert.False(Screen.DownP.Visible);
             Calculator.Press(A + Equal);                     // MatAns11
             Assert.False(Screen.UpP.Visible);
             Assert.True(Screen.DownP.Visible);
