@@ -594,7 +594,8 @@ namespace MIVIREX.CoreComp
 
         /// <summary>
         /// This opens the angle unit menu the way On13 opens the constants menu, and dRG_OnReturn
-        /// then inserts the chosen mark. AC in the menu is passed on as AC of this screen.
+        /// then inserts the chosen mark. AC in the menu is passed on as AC of the prompt that
+        /// opened it; SOLVE's prompt opens it too.
         /// </summary>
         public static void OnDRG()
         {

@@ -359,41 +359,6 @@ namespace MIVIREX.CoreComp
             outScreenComp.refresh();
         }
 
-        //On Shift Ans
-        public static void OnDRG()
-        {
-            // The angle unit menu takes over the keypad the way the constant picker does. Its mark
-            // is inserted into the input, and AC in the menu is passed on as AC of this screen.
-            DRG drg1 = new DRG(Screen.ClickHandler);
-            Form1.OnButtonClick -= Screen.ClickHandler;
-            Screen.ClickHandler = new EventHandler(drg1.ButtonClick);
-            Form1.OnButtonClick += Screen.ClickHandler;
-            drg1.OnReturn += new EventHandler(dRG_OnReturn);
-        }
-        public static void dRG_OnReturn(object sender, EventArgs e)
-        {
-            Status.Edit = true;
-            DRG drg1 = (DRG)sender;
-            switch (drg1.result)
-            {
-                case 0:
-                    Screen.ClickHandler("b54", e);
-                    break;
-                case 11:
-                    DymMemoryComp.addInputString("[fDeg]");
-                    outScreenComp.refresh();
-                    break;
-                case 12:
-                    DymMemoryComp.addInputString("[fRad]");
-                    outScreenComp.refresh();
-                    break;
-                case 13:
-                    DymMemoryComp.addInputString("[fGra]");
-                    outScreenComp.refresh();
-                    break;
-            }
-        }
-
         //---------------------------------------------
         //On Shift XTHYN
         public static void On40()
@@ -1444,7 +1409,7 @@ namespace MIVIREX.CoreComp
                     if (Status.shift)
                     {
                         Status.shift = false;
-                        OnDRG();
+                        Calc.OnDRG();
                         result = "";
                     }
                     else if (Status.alpha)

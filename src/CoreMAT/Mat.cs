@@ -1668,12 +1668,12 @@ namespace MIVIREX.CoreMAT
 						Status.shift = false;
 						if(Status.Edit)
 						{
-						result = "[degree]";
+							result = "[degree]";
 						}
 						else
 						{
-						outScreenMat.DrawDegreeThapPhan();
-						result = "";
+							outScreenMat.DrawDegreeThapPhan();
+							result = "";
 						}
 					}
 					else if(Status.alpha)
