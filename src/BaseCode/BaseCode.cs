@@ -191,9 +191,9 @@ namespace MIVIREX.BaseCode
                 x = x * Math.PI / 180;
             else if (Config.Configure.Mode == CalculatorMode.Gra)
                 x = x * Math.PI / 200;
-            // The offset subtracts pi/2 after dividing by pi, and the snap test is the same
+            // The offset subtracts one half after dividing by pi, and the snap test is the same
             // whole-number check used by sinFix.
-            double i = x / Math.PI - Math.PI / 2;
+            double i = x / Math.PI - 0.5;
             double j = Math.Floor(Math.Abs(i));
             double k = 1e-13;
             if (Math.Abs(i) - j < k)
