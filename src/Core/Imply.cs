@@ -123,9 +123,9 @@ namespace MIVIREX.Core
         {
             nOutput = 0;
             int i = 0;
-            // The loop stops three short of the end. The tail copies whatever part of the last
-            // three tokens a grouping did not consume.
-            for (; i < nInput - 3; i++)
+            // The loop stops two short of the end. The tail copies whatever part of the last
+            // two tokens a grouping did not consume.
+            for (; i < nInput - 2; i++)
             {
                 if (Imply.classifyToken(input[i]) == "operand" && input[i + 1] == "[Exp]" && Imply.classifyToken(input[i + 2]) == "operand")
                 {
