@@ -183,11 +183,11 @@ namespace MIVIREX.CoreBase
         {
             // When either operand is a whole number or zero, the quotient is truncated integer
             // division.
-            if (right.Value == 0) throw new MathError();
+            if (right.mTuSo == 0) throw new MathError();
 
             if (!left.CanDrawBaseNumber || !right.CanDrawBaseNumber)
             {
-                return (BaseNumber)(int)(left.Value / right.Value);
+                return (BaseNumber)(int)((long)left.mTuSo * right.mMauSo / ((long)left.mMauSo * right.mTuSo));
             }
             else
             {
