@@ -3,8 +3,8 @@ namespace MIVIREX.CoreBase.InternalProcess
     class EvalFunction1
     {
         /// <summary>
-        /// Scans right to left but only moves past tokens other than the two shown; those two
-        /// branches do not change i.
+        /// Scans right to left and moves past every token; the two shown are matched but not
+        /// evaluated here.
         /// </summary>
         public static void Eval(ref string[] token, ref int nToken)
         {
@@ -13,9 +13,11 @@ namespace MIVIREX.CoreBase.InternalProcess
             {
                 if (token[i] == "[Pol(]")
                 {
+                    i--;
                 }
                 else if (token[i] == "[Rec(]")
                 {
+                    i--;
                 }
                 else i--;
             }
