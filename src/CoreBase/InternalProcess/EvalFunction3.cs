@@ -15,9 +15,11 @@ namespace MIVIREX.CoreBase.InternalProcess
             {
                 if (token[i] == "[^]")
                 {
+                    i++;
                 }
                 else if (token[i] == "[root]")
                 {
+                    i++;
                     continue;
                 }
                 else i++;
