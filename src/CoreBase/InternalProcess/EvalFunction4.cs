@@ -3,7 +3,7 @@ namespace MIVIREX.CoreBase.InternalProcess
     class EvalFunction4
     {
         /// <summary>
-        /// Tokens other than "[/]" are stepped over one at a time.
+        /// Every token, "[/]" included, is stepped over one at a time.
         /// </summary>
         public static void Eval(ref string[] token, ref int nToken)
         {
@@ -12,7 +12,7 @@ namespace MIVIREX.CoreBase.InternalProcess
             {
                 if (token[i] == "[/]")
                 {
-
+                    i++;
                 }
                 else i++;
             }
