@@ -178,6 +178,8 @@ namespace MIVIREX.CoreCMPLX
         {
             if (!left.CanDrawFraction || !right.CanDrawFraction)
             {
+                if (right.Value == 0)
+                    throw new MathError();
                 return (Fraction)((double)left.Value / (double)right.Value);
             }
             else
@@ -354,13 +356,13 @@ namespace MIVIREX.CoreCMPLX
         }
         /// <summary>
         /// Formats a value as degrees`minutes`seconds.hundredths. An empty string is returned when
-        /// the value is 1e9 or above, or its whole part reaches 1e6.
+        /// the magnitude is 1e9 or above, or its whole part reaches 1e6.
         /// </summary>
         public string ConvertToDegree()
         {
             bool isNegative = false;
             double value = Value;
-            if (value >= 1000000000)
+            if (Math.Abs(value) >= 1000000000)
                 return "";
             if (Value < 0)
             {
@@ -401,8 +403,8 @@ namespace MIVIREX.CoreCMPLX
             // When the seconds would push the text past 10 characters, only degrees`minutes is
             // returned.
             if ((stdegree.Length + 1 + stdegree2.Length) > 10)
-                return stdegree;
-            stdegree += "`" + stdegree2 + "." + phangiay.ToString();
+                return isNegative ? "-" + stdegree : stdegree;
+            stdegree += "`" + stdegree2 + "." + phangiay.ToString("00");
             while (stdegree[stdegree.Length - 1] == '0')
             {
                 stdegree = stdegree.Remove(stdegree.Length - 1);
@@ -518,9 +520,9 @@ namespace MIVIREX.CoreCMPLX
                         string stResult = result;
                         string[] substr = stResult.Split(new char[] { 'E' });
                         substr[0] = Trim0Dot(substr[0]);
-                        string str = substr[0] + "E";
+                        string str = substr[0];
                         if (substr.Length == 2)
-                            str += substr[1];
+                            str += "E" + substr[1];
 
                         return str;
                     }
@@ -530,9 +532,9 @@ namespace MIVIREX.CoreCMPLX
                         string stResult = result;
                         string[] substr = stResult.Split(new char[] { 'E' });
                         substr[0] = Trim0Dot(substr[0]);
-                        string str = substr[0] + "E";
+                        string str = substr[0];
                         if (substr.Length == 2)
-                            str += substr[1];
+                            str += "E" + substr[1];
 
                         return str;
                     }
@@ -623,7 +625,7 @@ namespace MIVIREX.CoreCMPLX
                 mTuSo = -mTuSo;
                 mMauSo = -mMauSo;
             }
-            if (mTuSo > 100000000 || mMauSo > 100000000)
+            if (Math.Abs(mTuSo) > 100000000 || mMauSo > 100000000)
             {
                 mTuSo /= mMauSo;
                 mMauSo = 1;
