@@ -158,10 +158,10 @@ namespace MIVIREX.CoreCMPLX
         {
             nOutput = 0;
             int i = 0;
-            // The loop stops three short of the end; the tail copy below emits whatever tokens it
+            // The loop stops two short of the end; the tail copy below emits whatever tokens it
             // did not reach. If a triple ends at the last tokens, i jumps past them and the tail
             // checks copy nothing extra.
-            for (; i < nInput - 3; i++)
+            for (; i < nInput - 2; i++)
             {
                 if (classifyToken(input[i]) == "operand" && input[i + 1] == "[Exp]"
                     && classifyToken(input[i + 2]) == "operand")
