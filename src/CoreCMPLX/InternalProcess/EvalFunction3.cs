@@ -10,6 +10,8 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
          /// </summary>
          private static void EvalPow(ref string[] token, ref int nToken, ref int i)
         {
+            if (i < 1)
+                throw new Exceptions.SyntaxError();
             /// Bỏ dấu '°' nếu có
             if (token[i - 1].Contains("`"))
             {
@@ -47,6 +49,8 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
         /// </summary>
         private static void EvalRootN(ref string[] token, ref int nToken, ref int i)
         {
+            if (i < 1)
+                throw new Exceptions.SyntaxError();
             /// Bỏ dấu '°' nếu có
             if (token[i - 1].Contains("`"))
             {
