@@ -824,17 +824,17 @@ namespace MIVIREX.CoreComp
 
 
         /// <summary>
-        /// This handles every key without its own handler. If the key produced a second token, only
-        /// that token is added, even when a first token was also produced.
+        /// This handles every key without its own handler. If the key produced a second token, it
+        /// is added after the first token.
         /// </summary>
         public static void OnXX(int btnID)
         {
             string result = "";
             string st = "";
             changeButtonToString(btnID, ref result, ref st);
-            // When st is set, result is not added. Keys that pair "(Ans)" with an operator
-            // therefore insert only the operator, and that happens only outside edit mode.
-            if (result != "" && st == "")
+            // When st is set, it is added after result. Keys that pair "(Ans)" with an operator
+            // therefore insert both, and that happens only outside edit mode.
+            if (result != "")
             {
                 DymMemoryComp.addInputString(result);
             }
