@@ -504,7 +504,7 @@ namespace MIVIREX.CoreComp
                 return result;
             }
 
-            result = result + "`" + giay + "." + phan100giay;
+            result = result + "`" + giay + "." + phan100giay.ToString("00");
 
             while (result[result.Length - 1] == '0')
             {
