@@ -116,8 +116,8 @@ namespace MIVIREX.CoreComp.InternalProcess
         {
 
             bool isFound;
-            // Shrinks delta tenfold until the function evaluates at x - delta/2; it can loop
-            // forever if the function fails at every step size.
+            // Shrinks delta tenfold until the function evaluates at x - delta/2; the error is
+            // rethrown once the step no longer moves the point away from x.
             do
             {
                 isFound = false;
@@ -131,6 +131,7 @@ namespace MIVIREX.CoreComp.InternalProcess
                 }
                 catch (MathError)
                 {//occur when delta is too lag
+                    if ((x - dump).Value == x.Value) throw;
                     isFound = true;
                     delta /= (Fraction)10.00;
                 }
@@ -172,6 +173,7 @@ namespace MIVIREX.CoreComp.InternalProcess
                 }
                 catch (MathError)
                 {//adjust delta if too lag
+                    if ((x - dump).Value == x.Value) throw;
                     isFound = true;
                     delta /= (Fraction)10.00;
                 }
