@@ -11,6 +11,8 @@ namespace MIVIREX.CoreComp.InternalProcess
 {
     class EvalOperand
     {
+        private static readonly Random sharedRandom = new Random();
+
         /// <summary>
         /// Replaces a memory, constant or Rand token with its &amp;-prefixed value in place, and
         /// returns false for every other token.
@@ -80,9 +82,9 @@ namespace MIVIREX.CoreComp.InternalProcess
             }
             else if (st == "(Rand)")
             {
-                // Rand yields thousandths from 0 to 0.999, e.g. 437 / 1000 = 0.437. A new Random
-                // is seeded on every call.
-                Random rd = new Random();
+                // Rand yields thousandths from 0 to 0.999, e.g. 437 / 1000 = 0.437. One shared
+                // Random is used for every call.
+                Random rd = sharedRandom;
                 Fraction number = rd.Next(0, 1000);
                 number /= 1000;
                 st = "&" + number.ToString();
