@@ -106,9 +106,9 @@ namespace MIVIREX.CoreComp.InternalProcess
 				this.CopyBieuThuc(this.stArray, this.nStArray, ref array, ref num);
 				value = Eval.EvalString(array, num);
 			}
-			// Failure is reported when the slope vanished, f blew up, or 100000 steps ran out;
-			// otherwise x is the root, also left in the STO memory.
-			if (MathFraction.Abs(one) < zeroapprox || MathFraction.Abs(value) > left || num2 > num3)
+			// Failure is reported when the slope vanished before |f| reached 1e-12, f blew up, or
+			// 100000 steps ran out; otherwise x is the root, also left in the STO memory.
+			if ((MathFraction.Abs(one) < zeroapprox && MathFraction.Abs(value) > zeroapprox) || MathFraction.Abs(value) > left || num2 > num3)
 			{
 				throw new SolveError();
 			}
