@@ -158,6 +158,8 @@ namespace MIVIREX.CoreComp {
                     throw new MathError();
             }
             // Raising numerator and denominator separately keeps (2/3)^2 as the exact 4/9.
+            if (a < Fraction.num0 && !x.IsInteger)
+                return -Pow(-a, x);
             return new Fraction(Math.Pow(a.TuSo, x.Value), Math.Pow(a.MauSo, x.Value));
         }
         public static Fraction Log(Fraction x) {
@@ -358,6 +360,8 @@ namespace MIVIREX.CoreComp {
                 throw new MathError();
             // The identity ln(a + sqrt(a²+1)) is used because there is no Math.Asinh in .NET
             // Framework 4.5.
+            if (a < Fraction.num0)
+                return -Asinh(-a);
             Fraction kq = a + Sqrt(a * a + (Fraction)1);
             kq = Ln(kq);
             return kq;
