@@ -727,6 +727,7 @@ namespace MIVIREX.CoreDegree2
             if (Status.shift)
             {
                 Status.shift = false;
+                Edit = Status.Edit;
                 Degree2ChooseCLR degree2ChooseCLR = new Degree2ChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
                 Screen.ClickHandler = new EventHandler(degree2ChooseCLR.ButtonClick);
