@@ -281,7 +281,7 @@ namespace MIVIREX.CoreDegree2 {
             double giaTri = this.Value;
             // An empty string means the value cannot be shown in degree-minute-second form, and
             // CanDrawDegree reads it that way.
-            if (giaTri >= 1000000000) return "";
+            if (Math.Abs(giaTri) >= 1000000000) return "";
             if (this.Value < 0) {
                 isNegative = true;
                 giaTri = -giaTri;
@@ -316,8 +316,8 @@ namespace MIVIREX.CoreDegree2 {
 
             // If adding the seconds would go past 10 characters, only degrees and minutes are
             // returned.
-            if (result.Length + 1 + phutString.Length > 10) return (result);
-            result = result + "`" + phutString + "." + giay.ToString();
+            if (result.Length + 1 + phutString.Length > 10) return (isNegative ? "-" + result : result);
+            result = result + "`" + phutString + "." + giay.ToString("00");
 
             while (result[result.Length - 1] == '0')
                 result = result.Remove(result.Length - 1);
@@ -391,15 +391,15 @@ namespace MIVIREX.CoreDegree2 {
                     st = st.Remove(12);
                     string[] arr = st.Split('E');
                     arr[0] = Trim0Dot(arr[0]);
-                    string res1 = arr[0] + "E";
-                    if (arr.Length == 2) res1 += arr[1];
+                    string res1 = arr[0];
+                    if (arr.Length == 2) res1 += "E" + arr[1];
                     return res1;
                 } else {
                     st = st.Remove(11);
                     string[] arr = st.Split('E');
                     arr[0] = Trim0Dot(arr[0]);
-                    string res1 = arr[0] + "E";
-                    if (arr.Length == 2) res1 += arr[1];
+                    string res1 = arr[0];
+                    if (arr.Length == 2) res1 += "E" + arr[1];
                     return res1;
                 }
             }
@@ -471,7 +471,7 @@ namespace MIVIREX.CoreDegree2 {
                 if (mMauSo < 0) { mTuSo = -mTuSo; mMauSo = -mMauSo; }
                 // Parts above 1e8 are folded into a decimal to stay within int range and the
                 // display width.
-                if (mTuSo > 100000000 || mMauSo > 100000000) {
+                if (Math.Abs(mTuSo) > 100000000 || mMauSo > 100000000) {
                     mTuSo = mTuSo / mMauSo;
                     mMauSo = 1;
                 }
