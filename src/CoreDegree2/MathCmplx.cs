@@ -232,8 +232,8 @@ namespace MIVIREX.CoreDegree2
         }
 
         /// <summary>
-        /// Joins two real inputs into a single value, with the first as the real part and the
-        /// second as the imaginary part.
+        /// Joins two real inputs into a single value, with the first as the magnitude and the
+        /// second as the angle, converted to real and imaginary parts.
         /// </summary>
         public static CmplxNumber CmplxEgdeAndAngle(CmplxNumber e, CmplxNumber a)
         {
