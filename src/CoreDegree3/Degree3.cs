@@ -685,16 +685,16 @@ namespace MIVIREX.CoreDegree3
             Init();
         }
         /// <summary>
-        /// Rule for the two outputs: if st is non-empty, only st is appended and result is dropped.
-        /// Otherwise result is appended if it is non-empty. A key whose branch sets result to
-        /// "(Ans)" and st to an operator therefore appends only the operator.
+        /// Rule for the two outputs: result is appended first if it is non-empty, then st if it is
+        /// non-empty. A key whose branch sets result to "(Ans)" and st to an operator therefore
+        /// appends Ans followed by the operator.
         /// </summary>
         public static void OnXX(int btnID)
         {
             string result = "";
             string st = "";
             changeButtonToString(btnID, ref result, ref st);
-            if (result != "" && st == "")
+            if (result != "")
             {
                 DymMemoryDegree3.addInputString(result);
             }
@@ -722,6 +722,7 @@ namespace MIVIREX.CoreDegree3
             if (Memory.Status.shift)
             {
                 Memory.Status.shift = false;
+                Edit = Memory.Status.Edit;
                 Degree3ChooseCLR degree3_clr = new Degree3ChooseCLR(DisplayScreen.Screen.ClickHandler);
                 Form1.OnButtonClick -= DisplayScreen.Screen.ClickHandler;
                 DisplayScreen.Screen.ClickHandler = new EventHandler(degree3_clr.ButtonClick);
