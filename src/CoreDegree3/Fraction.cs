@@ -391,7 +391,7 @@ namespace MIVIREX.CoreDegree3
             double tempValue = Value;
             // Values of 1e9 and above, and whole parts of 1e6 and above, cannot be shown as
             // degrees, and the empty result makes CanDrawDegree false.
-            if (tempValue >= 1000000000)
+            if (Math.Abs(tempValue) >= 1000000000)
                 return "";
             if (Value < 0)
             {
@@ -430,8 +430,8 @@ namespace MIVIREX.CoreDegree3
             // When degrees, minutes and seconds would exceed 10 characters, the seconds are
             // dropped and only "deg`min" is returned.
             if (stt.Length + 1 + sttt.Length > 10)
-                return stt;
-            stt = stt + "`" + sttt + "." + st;
+                return isNegative ? "-" + stt : stt;
+            stt = stt + "`" + sttt + "." + st.ToString("00");
             // Trailing zeros of the hundredths are trimmed, and then the text is cut to 11
             // characters before the sign is added.
             for (; stt[stt.Length - 1] == '0'; stt = stt.Remove(stt.Length - 1)) ;
@@ -605,7 +605,7 @@ namespace MIVIREX.CoreDegree3
         public string ConvertToEng(int DisplayInteger)
         {
             string st = ConvertToIntegerString(DisplayInteger);
-            double value = Convert.ToDouble(st);
+            double value = Convert.ToDouble(st.TrimEnd('E'));
             if (value == 0)
                 return st;
             double tmpValue = Math.Abs(value);
@@ -733,7 +733,7 @@ namespace MIVIREX.CoreDegree3
             }
             // Fractions whose parts exceed 1e8 become decimals, which keeps the Int32 conversions
             // below in range.
-            if (mTuSo > 100000000 || mMauSo > 100000000)
+            if (Math.Abs(mTuSo) > 100000000 || mMauSo > 100000000)
             {
                 mTuSo = mTuSo / mMauSo;
                 mMauSo = 1;
