@@ -55,6 +55,11 @@ namespace MIVIREX.CoreDegree3.InternalProcess
                 Fraction x1 = new Fraction(token[i - 1]);
 
                 string str = "$";
+                if (token[i].Contains("`"))
+                {
+                    canDrawDegree = !canDrawDegree;
+                    token[i] = token[i].Replace("`", "");
+                }
                 Fraction x2 = new Fraction(token[i]);
                 x1 *= x2;
 
