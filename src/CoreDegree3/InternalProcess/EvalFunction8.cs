@@ -61,7 +61,7 @@ namespace MIVIREX.CoreDegree3.InternalProcess
             Fraction b = new Fraction(token[i + 1]);
 
             string newToken = "$";
-            newToken += MathFraction.ToHop(a, b);
+            newToken += MathFraction.ChinhHop(a, b);
 
             int beginRemove = (i - 1);
             int endRemove = (i + 2);
