@@ -68,6 +68,7 @@ namespace MIVIREX.CoreDegree3
 
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1, 3));
             return Pow(x, new Fraction(1, 3));
         }
 
