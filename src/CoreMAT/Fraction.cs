@@ -205,7 +205,10 @@ namespace MIVIREX.CoreMAT
             // result is a plain decimal.
             if ((!left.CanDrawFraction) || (!right.CanDrawFraction))
             {
-                return (Fraction)(left.Value / right.Value);
+                Fraction dec = (Fraction)(left.Value / right.Value);
+                if (((left.inDegree == 1) ^ (right.inDegree == 1)))
+                    if (dec.CanDrawDegree) dec.inDegree = 1;
+                return dec;
             }
             else
             {
@@ -380,7 +383,7 @@ namespace MIVIREX.CoreMAT
             bool isNegative = false;
             double min;
             double value = this.Value;
-            if (value >= 1000000000.0) return "";
+            if (Math.Abs(value) >= 1000000000.0) return "";
             if (this.Value < 0)
             {
                 isNegative = true;
@@ -417,7 +420,7 @@ namespace MIVIREX.CoreMAT
             // When seconds would not fit in 10 chars, only degrees and minutes are shown.
             if (a.Length + 1 + b.Length > 10) return a;
 
-            a += "`" + second + "." + third;
+            a += "`" + second + "." + third.ToString("00");
             while (a[a.Length - 1] == '0') a = a.Remove(a.Length - 1);
 
             if (a.Length > 11)
@@ -527,7 +530,7 @@ namespace MIVIREX.CoreMAT
                     temp = value1;
                     ans = temp.Split('E');
                     ans[0] = Trim0Dot(ans[0]);
-                    temp = ans[0] + "E";
+                    temp = ans[0];
                     if (ans.Length == 2) temp += ans[1];
                     return temp;
                 }
@@ -537,7 +540,7 @@ namespace MIVIREX.CoreMAT
                     temp = value1;
                     ans = temp.Split('E');
                     ans[0] = Trim0Dot(ans[0]);
-                    temp = ans[0] + "E";
+                    temp = ans[0];
                     if (ans.Length == 2) temp += ans[1];
                     return temp;
                 }
@@ -637,7 +640,7 @@ namespace MIVIREX.CoreMAT
             }
             // Terms above 10^8 do not fit the display, and Convert.ToInt32 below would overflow
             // past int range.
-            if (mTuSo > 100000000.0 || mMauSo > 100000000.0)
+            if (Math.Abs(mTuSo) > 100000000.0 || mMauSo > 100000000.0)
             {
                 mTuSo /= mMauSo;
                 mMauSo = 1;
