@@ -44,9 +44,9 @@ namespace MIVIREX.CoreMAT.InternalProcess
 
 
         /// <summary>
-        /// Pol(x,y) is replaced by r = sqrt(x²+y²), and the angle is stored in F. x = 0 is handled
-        /// separately to avoid dividing by zero in y/x, and the result is 90 degrees whatever the
-        /// sign of y. For example, Pol(3,4) gives r = 5 and F = atan(4/3).
+        /// Pol(x,y) is replaced by r = sqrt(x²+y²), and the angle is stored in F. The origin gives
+        /// 90 degrees and a point on the negative x axis gives 180 degrees; otherwise the angle is
+        /// 2·atan(y/(r+x)). For example, Pol(3,4) gives r = 5 and F = atan(4/3).
         /// </summary>
         private static void EvalPol(ref string[] token, ref int nToken, ref int i)
         {
@@ -65,13 +65,18 @@ namespace MIVIREX.CoreMAT.InternalProcess
 
 
             string continued = "&" + r.ToString();
-            if (x == Matrix.num0)
+            if (x == Matrix.num0 && y == Matrix.num0)
             {
                 StaMemoryMat.memorySTO(MathMatrix.FromDegree((Matrix)90.0), STOStyle.F);
             }
+            else if (r + x == Matrix.num0)
+            {
+                StaMemoryMat.memorySTO(MathMatrix.FromDegree((Matrix)180.0), STOStyle.F);
+            }
             else
             {
-                Matrix angle = MathMatrix.Atan(y / x);
+                Matrix half = MathMatrix.Atan(y / (r + x));
+                Matrix angle = half + half;
                 StaMemoryMat.memorySTO(angle, STOStyle.F);
             }
 
