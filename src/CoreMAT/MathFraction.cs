@@ -122,6 +122,7 @@ namespace MIVIREX.CoreMAT
         {
             // 1/3 is stored as a decimal with denominator 1 because its parts are not both
             // integers after division.
+            if (x < Fraction.num0) return -MathFraction.Pow(-x, new Fraction(1.0, 3.0));
             return MathFraction.Pow(x, new Fraction(1.0, 3.0));
         }
         public static Fraction Square(Fraction x)
