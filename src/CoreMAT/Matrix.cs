@@ -271,7 +271,7 @@ namespace MIVIREX.CoreMAT
             if (m != n) throw new DimError();
             Fraction num = (Fraction)1.0;
             num /= this.DinhThuc();
-            Matrix mat = this.MaTranPhuHop();
+            Matrix mat = (m == 1) ? new Matrix((Fraction)1.0) : this.MaTranPhuHop();
             mat = num * mat;
             return mat;
         }
