@@ -378,7 +378,7 @@ namespace MIVIREX.CoreREG
             double n = Value;
             // Values of 1e9 or more, or whole degrees of 1e6 or more, cannot be shown; the empty
             // result means "no degree form".
-            if (n >= 1000000000) return "";
+            if (Math.Abs(n) >= 1000000000) return "";
             if (Value < 0)
             {
                 isAvailable = true;
@@ -407,15 +407,21 @@ namespace MIVIREX.CoreREG
                 m++;
                 n = n - 60;
             }
+            if (m == 60)
+            {
+                d++;
+                m = 0;
+            }
             int s2 = Convert.ToInt32(Math.Floor(n));
-            // s3 holds the hundredths of a second as an integer, so 5.07 seconds produces "5.7".
+            // s3 holds the hundredths of a second as an integer, written with two digits, so 5.07
+            // seconds produces "5.07".
             int s3 = Convert.ToInt32((n - s2) * 100);
             string stDegree = d + "`" + m;
             string stSeconds = s2.ToString();
             // When adding the seconds would exceed 10 characters, only degrees and minutes are
             // returned, and without the minus sign.
             if (stDegree.Length + 1 + stSeconds.Length > 10) return stDegree;
-            stDegree += "`" + stSeconds + "." + s3;
+            stDegree += "`" + stSeconds + "." + s3.ToString("00");
             // Trailing zeros are trimmed from the whole string, so a zero in the minutes can also
             // be removed once the seconds are dropped.
             while (stDegree[stDegree.Length - 1] == '0')
@@ -530,7 +536,7 @@ namespace MIVIREX.CoreREG
                         string tempstring1 = temp1;
                         string[] tempstring1array = tempstring1.Split('E'); //Mathematical notation
                         tempstring1array[0] = Trim0Dot(tempstring1array[0]);
-                        string mathntation = tempstring1array[0] + "E";
+                        string mathntation = tempstring1array[0];
                         if (tempstring1array.Length == 2)
                             mathntation += tempstring1array[1];
 
@@ -543,7 +549,7 @@ namespace MIVIREX.CoreREG
                         string tempstring1 = temp1;
                         string[] tempstring1array = tempstring1.Split('E'); //Mathematical notation
                         tempstring1array[0] = Trim0Dot(tempstring1array[0]);
-                        string mathntation = tempstring1array[0] + "E";
+                        string mathntation = tempstring1array[0];
                         if (tempstring1array.Length == 2)
                             mathntation += tempstring1array[1];
 
@@ -658,7 +664,7 @@ namespace MIVIREX.CoreREG
                     mMauSo = -mMauSo;
                 }
                 // Parts above 1e8 are collapsed to a decimal.
-                if (mTuSo > 100000000 || mMauSo > 100000000)
+                if (Math.Abs(mTuSo) > 100000000 || mMauSo > 100000000)
                 {
                     mTuSo = mTuSo / mMauSo;
                     mMauSo = 1;
