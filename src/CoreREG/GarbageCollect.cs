@@ -80,7 +80,6 @@ namespace MIVIREX.CoreREG
             if (total > 11)
             {
                 remove();
-                total--;
             }
 
             if (cc != null)
