@@ -113,7 +113,7 @@ namespace MIVIREX.CoreREG.InternalProcess
 			}
 			
 			// Any of the stop conditions other than convergence is reported as SolveError.
-			if (MathFraction.Abs(dao) < LOW_NUMBER || MathFraction.Abs(valX) > MAX_NAP_OM || count > MAX_NAP_IT_HON)
+			if ((MathFraction.Abs(dao) < LOW_NUMBER && MathFraction.Abs(valX) > LOW_NUMBER) || MathFraction.Abs(valX) > MAX_NAP_OM || count > MAX_NAP_IT_HON)
 			{
 				throw new SolveError();
 			}
