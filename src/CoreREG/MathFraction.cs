@@ -60,6 +60,7 @@ namespace MIVIREX.CoreREG
 
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -MathFraction.Pow(-x, new Fraction(1, 3.0));
             return MathFraction.Pow(x, new Fraction(1, 3.0));
         }
 
