@@ -152,6 +152,7 @@ namespace MIVIREX.CoreREG
             }
             // On a back-step the first page is redrawn, and clicks already come here again because
             // the page restored this menu's handler.
+            DisplayScreen.Screen.timerCursor.Enabled = false;
             int[] title = { 180, 127, 127, 70, 84, 60, 127, 70, 84, 60, 179, 127 };
             DisplayScreen.Screen.DrawString(title, title.Length);
             DisplayScreen.Screen.padRightP.Visible = true;
