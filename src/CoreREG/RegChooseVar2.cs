@@ -151,6 +151,7 @@ namespace MIVIREX.CoreREG
             // active.
             if (t.result == 1)
             {
+                Screen.timerCursor.Enabled = false;
                 int[] b1 = new int[] { 75, 127, 127, 76, 127, 127, 127, 64, 127, 127, 127, 127 };
                 Screen.DrawString(b1, 12);
                 Screen.padRightP.Visible = true;
