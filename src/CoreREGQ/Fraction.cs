@@ -375,9 +375,9 @@ namespace MIVIREX.CoreREGQ
 
             bool isNegative = false;
             double ans = Value;
-            // Values of 1e9 or more, or with 1000000 or more whole degrees, have no degree form;
+            // Values of magnitude 1e9 or more, or with 1000000 or more whole degrees, have no degree form;
             // the empty string is the "cannot draw" signal used by CanDrawDegree.
-            if (ans >= 1e9)
+            if (Math.Abs(ans) >= 1e9)
                 return "";
             if (Value < 0)
             {
@@ -425,7 +425,7 @@ namespace MIVIREX.CoreREGQ
             if ((degreeString.Length + 1 + secondString.Length) > 10)
                 return degreeString;
 
-            degreeString += "`" + secondString + "." + mili.ToString();
+            degreeString += "`" + secondString + "." + mili.ToString("00");
 
             // Trailing zeros from the hundredths are removed; for example 12`30`5.0 becomes
             // 12`30`5.
@@ -548,7 +548,7 @@ namespace MIVIREX.CoreREGQ
                         st = st2;
                         words = st.Split('E');
                         words[0] = Trim0Dot(words[0]);
-                        result = words[0] + "E";
+                        result = words[0] + (words.Length == 2 ? "E" : "");
                         if (words.Length == 2)
                             result += words[1];
                         return result;
@@ -560,7 +560,7 @@ namespace MIVIREX.CoreREGQ
                     st = st2;
                     words = st.Split('E');
                     words[0] = Trim0Dot(words[0]);
-                    result = words[0] + "E";
+                    result = words[0] + (words.Length == 2 ? "E" : "");
                     if (words.Length == 2)
                         result += words[1];
                     return result;
