@@ -100,7 +100,7 @@ namespace MIVIREX.CoreREGQ.InternalProcess
                 CopyBieuThuc(stArray, nStArray, ref stArray2, ref nStArray2);
                 y = Eval.EvalString(stArray2, nStArray2);
             }
-            if (MathFraction.Abs(d) < precision || MathFraction.Abs(y) > maxY || count > maxcount)
+            if ((MathFraction.Abs(y) > precision && MathFraction.Abs(d) < precision) || MathFraction.Abs(y) > maxY || count > maxcount)
             {
                 throw new MIVIREX.Exceptions.SolveError();
             }
