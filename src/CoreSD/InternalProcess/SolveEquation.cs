@@ -85,9 +85,9 @@ namespace MIVIREX.CoreSD.InternalProcess
 				CopyBieuThuc(stArray, nStArray, ref st, ref nSt);
 				y = Eval.EvalString(st, nSt);
 			}
-             // A flat derivative, divergence past 1e99 or more than 100000 steps is reported as
-             // SolveError.
-             if (MathFraction.Abs(td) < maxsai || MathFraction.Abs(y) > maxvalue || n > maxloop)
+             // A flat derivative away from a root, divergence past 1e99 or more than 100000 steps
+             // is reported as SolveError.
+             if ((MathFraction.Abs(td) < maxsai && MathFraction.Abs(y) > maxsai) || MathFraction.Abs(y) > maxvalue || n > maxloop)
                 throw new SolveError();
             else return x;
 		}
