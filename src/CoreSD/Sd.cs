@@ -439,7 +439,8 @@ namespace MIVIREX.CoreSD
         /// <returns>True hoặc False</returns>
         private bool isInteger(Double a)
         {
-            // NaN and infinity fail the check, because a comparison with NaN is false.
+            // NaN and infinity fail the check.
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double z = Math.Floor(Math.Abs(a));
             if (Math.Abs(a) > z) return false;
             return true;
@@ -611,6 +612,11 @@ namespace MIVIREX.CoreSD
             {
                 tempPart2++;
                 val -= 60;
+                if (tempPart2 == 60)
+                {
+                    tempPart1++;
+                    tempPart2 = 0;
+                }
             }            
             int tempPart3 = Convert.ToInt32(Math.Floor(val));
             int tempPart4 = Convert.ToInt32((val - ((double)tempPart3)) * 100);
@@ -623,7 +629,7 @@ namespace MIVIREX.CoreSD
             if (s1.Length + 1 + s2.Length > 10)
                 return nagative ? "-" + s1 : s1;
 
-            s1 += "`" + s2 + "." + tempPart4.ToString();
+            s1 += "`" + s2 + "." + tempPart4.ToString("00");
             // Removes the trailing zeros of the hundredths of a second, e.g. "1`2`3.0" gives
             // "1`2`3.".
             for (; s1[s1.Length - 1] == '0'; s1 = s1.Remove(s1.Length - 1)) ;
@@ -872,7 +878,7 @@ namespace MIVIREX.CoreSD
             }
             // Parts above 1e8 are given up as a decimal value, as is a whole|remainder|den form
             // longer than 8 digits.
-            if (this.mTuSo > 100000000 || this.mMauSo > 100000000)
+            if (Math.Abs(this.mTuSo) > 100000000 || this.mMauSo > 100000000)
             {
                 this.mTuSo /= this.mMauSo;
                 this.mMauSo = 1;
