@@ -584,7 +584,7 @@ namespace MIVIREX.CoreSD
 		/// </summary>
 		public void OnDown()
 		{
-			if (Status.Edit && DymMemorySd.posInput!=0) return;
+			if (Status.Edit && DymMemorySd.totalInput!=0) return;
 			if(Status.Edit) Status.Edit=false;
 			int max=stat.valueX.Count*2;
 			iStat=(iStat+1)%max;
