@@ -164,6 +164,7 @@ namespace MIVIREX.CoreUnknown2
         public static Fraction CubeRoot(Fraction x)
         {
             // Cube root is evaluated as x raised to the power 1/3.
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1, 3.0));
             return Pow(x, new Fraction(1, 3.0));
         }
 
