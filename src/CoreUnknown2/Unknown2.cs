@@ -798,6 +798,7 @@ namespace MIVIREX.CoreUnknown2
             {
                 Status.shift = false;
                 //CLR
+                Edit = Status.Edit;
 
 
                 {
@@ -828,8 +829,7 @@ namespace MIVIREX.CoreUnknown2
             ScreenUnknown2.eqnP.Visible = true;
 
             Configure.wakeup();
-            // This reads the Edit field saved by some earlier menu. The shift path of OnMode does
-            // not save it.
+            // This restores the Edit field saved by OnMode before the chooser opened.
             Status.Edit = Edit;
             Unknown2ChooseCLR msg = (Unknown2ChooseCLR)sender;
             switch (msg.result)
