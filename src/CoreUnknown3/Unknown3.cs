@@ -865,11 +865,12 @@ namespace MIVIREX.CoreUnknown3
 			// these menus calls Configure.wakeup.
 			Configure.sleep();
 			
-			// Shift with Mode opens the clear menu instead of the mode menu. Only the mode menu
-			// branch saves Status.Edit.
+			// Shift with Mode opens the clear menu instead of the mode menu. Both branches
+			// save Status.Edit.
 			if(Status.shift)
 			{
 				Status.shift = false;
+				Edit = Status.Edit;
 				Unknown3ChooseCLR unknown3ChooseCLR;
 				unknown3ChooseCLR = new Unknown3ChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
