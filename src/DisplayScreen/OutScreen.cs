@@ -351,7 +351,7 @@ namespace MIVIREX.DisplayScreen
             if (Base.checkDisplayPS(ts1, ts2, ref st1, ref st2) == false)
             {
                 StaMemory.DisplayPS = false;
-                Draw();
+                Draw(value, false);
                 return;
             }
             int[] screen = new int[11];
