@@ -116,6 +116,7 @@ namespace MIVIREX.DrataTo
 
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1, 3));
             return Pow(x, new Fraction(1, 3));
         }
 
