@@ -465,6 +465,7 @@ namespace MIVIREX.DrataTo
             if (Status.shift)
             {
                 Status.shift = false;
+                Edit = Status.Edit;
                 VctChooseCLR temp = new VctChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
                 Screen.ClickHandler = new EventHandler(temp.ButtonClick);
