@@ -77,11 +77,10 @@ namespace MIVIREX.DrataTo
                 array = new Fraction[temp.Length];
                 for (int i = 0; i < temp.Length; i++)
                 {
-                    // This flag is set on the element before it is overwritten by the next
-                    // statement, so it does not survive.
+                    // This flag is set on the element after it is parsed, so it survives.
+                    array[i] = Fraction.ConvertToFraction(temp[i].Replace("`", ""));
                     if (temp[i].Contains("`"))
                         array[i].inDegree = 1;
-                    array[i] = Fraction.ConvertToFraction(temp[i].Replace("`", ""));
                 }
                 n = temp.Length;
             }
@@ -202,8 +201,8 @@ namespace MIVIREX.DrataTo
         }
         public static bool operator ==(Vector left, Vector right)
         {
-            // Only left's length is walked, so a shorter right vector throws and a longer one
-            // compares equal on its prefix.
+            // Vectors of different sizes are never equal.
+            if (left.n != right.n) return false;
             for (int i = 0; i < left.n; i++)
             {
                 if (left.array[i] != right.array[i]) return false;
@@ -212,6 +211,7 @@ namespace MIVIREX.DrataTo
         }
         public static bool operator !=(Vector left, Vector right)
         {
+            if (left.n != right.n) return true;
             for (int i = 0; i < left.n; i++)
             {
                 if (left.array[i] != right.array[i]) return true;
