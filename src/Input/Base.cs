@@ -339,7 +339,7 @@ namespace MIVIREX.Input
         //Phm 3 : Down
         public static void OnDown()
         {
-            if (Status.Edit && DymMemory.posInput != 0) return;
+            if (Status.Edit && DymMemory.totalInput != 0) return;
             if (Status.Edit) Status.Edit = false;
             if (DymMemory.inputArray.curPointer == null) return;
             if (DymMemory.inputArray.curPointer.pNext == null) return;
