@@ -256,7 +256,7 @@ namespace MIVIREX.Input
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
 
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch (SyntaxError)
@@ -267,7 +267,7 @@ namespace MIVIREX.Input
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
 
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch (OverflowException)
@@ -278,7 +278,7 @@ namespace MIVIREX.Input
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
 
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch
@@ -289,7 +289,7 @@ namespace MIVIREX.Input
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
 
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     DymMemoryCmplx.totalInput = 0;
@@ -405,6 +405,17 @@ namespace MIVIREX.Input
                     outScreenCmplx.Draw(CmplxNumber.num0);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Runs when an error prompt raised for a line typed during step mode closes. Step mode
+        /// ends and the typed line is kept as it is.
+        /// </summary>
+        private static void msg_OnReturn_84Line(object sender, EventArgs e)
+        {
+            StatusDisp = false;
+            OnReadyDisp = false;
+            msg_OnReturn_84(sender, e);
         }
 
         /// <summary>
