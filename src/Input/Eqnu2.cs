@@ -244,9 +244,10 @@ namespace MIVIREX.Input
 					Status.shift = false;
 					Status.On = false;
 					Screen.inputScreen.reNew();
+					return;
 				}
-				// This runs even after shift has just turned the calculator off, because there is
-				// no return after the power-off branch.
+				// This runs only when the calculator stays on, because the power-off branch
+				// returns.
 				if (!Status.Edit)
 				{
 					// arrow is set to -1 and then advanced by MoveDown, which restarts the field
