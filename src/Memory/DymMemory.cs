@@ -65,7 +65,7 @@ namespace MIVIREX.Memory {
                 Comp.OnLeft();
                 removeInputString();
             } else {
-                if (totalInput == 0) return;
+                if (totalInput == 0 || (Status.Insert && posInput == 0)) return;
 
                 totalInput--;
                 int rIndex = posInput;
@@ -78,7 +78,7 @@ namespace MIVIREX.Memory {
 
                 // Update posInput
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert) posInput--;
+                else if (Status.Insert) posInput--;
                 inputString[totalInput] = "";
                 // Remove last token in display input area
                 Screen.inputScreen.remove(Status.Insert);
