@@ -179,8 +179,8 @@ screen[n++] = 59;
 
 			}
 			else if (st == "[CONV18]") {
-				screen[n++] = 59;
-screen[n++] = 57;
+				screen[n++] = 57;
+screen[n++] = 59;
 screen[n++] = 130;
 screen[n++] = 62;
 screen[n++] = 49;
@@ -205,7 +205,7 @@ screen[n++] = 130;
 screen[n++] = 57;
 screen[n++] = 59;
 screen[n++] = 103;
-screen[n++] = 65;
+screen[n++] = 54;
 
 			}
 			else if (st == "[CONV21]") {
@@ -618,7 +618,7 @@ screen[n++] = 59;
 		/// yields 65, 55, 60, 127 with n = 4, and "7" yields 96 with n = 1. The caller's array must
 		/// hold at least as many entries as the longest branch, which is 12 for "Can't solve". st
 		/// must not be null: CompareOrdinal treats null as less than any string, so a null token
-		/// falls through to st.Substring and throws NullReferenceException.
+		/// falls through to st.StartsWith and throws NullReferenceException.
 		/// </summary>
 		public static void convertToScreen(String st, ref int[] screen, ref int n) {
 			n = 0;
@@ -1290,7 +1290,7 @@ screen[n++] = 102;
 screen[n++] = 126;
 
 			}
-			else if (st.Substring(0, 3) == "VCT") {
+			else if (st.StartsWith("VCT", StringComparison.Ordinal)) {
 				screen[n++] = 42;
 screen[n++] = 49;
 screen[n++] = 66;
@@ -1317,7 +1317,7 @@ screen[n++] = 66;
 				}
 
 			}
-			else if (st.Substring(0, 3) == "MAT") {
+			else if (st.StartsWith("MAT", StringComparison.Ordinal)) {
 				screen[n++] = 33;
 screen[n++] = 47;
 screen[n++] = 66;
@@ -1401,12 +1401,12 @@ screen[n++] = 58;
 screen[n++] = 58;
 
 			}
-			else if (st.Substring(0, 6) == "[CONST") {
+			else if (st.StartsWith("[CONST", StringComparison.Ordinal)) {
 				// convertCONST resets n to 0 itself. An unknown "[CONST..." tag therefore returns
 				// n = 0 and an empty glyph list, not the fallback glyph.
 				convertCONST(st, ref screen, ref n);
 			}
-			else if (st.Substring(0, 5) == "[CONV") {
+			else if (st.StartsWith("[CONV", StringComparison.Ordinal)) {
 				// An unknown "[CONV..." tag likewise returns n = 0 from convertCONV, with nothing
 				// drawn.
 				convertCONV(st, ref screen, ref n);
