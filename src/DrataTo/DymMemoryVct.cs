@@ -87,7 +87,7 @@ namespace MIVIREX.DrataTo
 
                 // Pulls the cursor back so it never passes the new token count.
                 if (posInput > totalInput) posInput--;
-                if (MIVIREX.Memory.Status.Insert) posInput--;
+                else if (MIVIREX.Memory.Status.Insert) posInput--;
                 inputStringVct[totalInput] = "";
                 ScreenVct.inputScreenVct.remove(MIVIREX.Memory.Status.Insert);
             }
