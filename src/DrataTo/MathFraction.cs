@@ -132,6 +132,7 @@ namespace MIVIREX.DrataTo
 
 		public static Fraction RootN(Fraction x,Fraction n)
         {
+            if (x < Fraction.num0 && n.IsInteger && n.Value % 2 != 0) return -RootN(-x, n);
 			return (Fraction)(Pow(x,new Fraction(1.0, n.Value))).Value;
         }
 		
