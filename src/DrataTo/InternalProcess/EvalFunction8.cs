@@ -41,8 +41,7 @@ namespace MIVIREX.DrataTo.InternalProcess
                 token[i + 1] = token[i + 1].Replace("`", "");
             }
             Vector second = new Vector(token[i + 1]);
-            // Uses ToHop, the same call as the "[C]" path.
-            string result = "$" + MathVector.ToHop(first , second);
+            string result = "$" + MathVector.ChinhHop(first , second);
             int start = i - 1;
             int end = i + 2;
             Tokens.RemoveAndReplace(ref token, ref nToken, start, end, result);
