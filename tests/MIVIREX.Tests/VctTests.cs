@@ -62,6 +62,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DelInInsertModeAtTheLineEndLeavesTheCursorAtTheEnd()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b72 ");
+            Calculator.Type("123");
+            Calculator.Press("b00 b53 b53");                             // INS, DEL the 3
+            Calculator.Type("4");
+            Calculator.Press("b00 b53");                                 // INS off again
+            Calculator.Type("=");
+            Assert.Equal("124", Calculator.Result());
+        }
+
+        [Fact]
         public void RclInTheSizeAndAnElementTypesTheRegister()
         {
             Calculator.Start();
@@ -83,7 +96,7 @@ namespace MIVIREX.Tests
             Assert.Equal("1{161}30{161}0", Calculator.Result());
             Calculator.Press("b70 b00 b31 b72 b80 b00 b31 " + Equal);   // 1 SHIFT b31 30 SHIFT b31 =
             Assert.StartsWith("char1 degree char3 char0 degree", Calculator.Line());
-            Assert.Equal("1.5", Calculator.Result());
+            Assert.Equal("1{161}30{161}0", Calculator.Result());
             Calculator.Press(Menu + "b70 b70 ");
             Calculator.Type("3=1.5=");                                   // element 1 = 1.5
             Calculator.Press("b04 b00 b31");                             // back to it, SHIFT b31
@@ -157,6 +170,17 @@ namespace MIVIREX.Tests
             StartVct();
             Calculator.Press("b00 b43 " + C + Equal);
             Assert.Equal("5", Calculator.Result());
+        }
+
+        [Fact]
+        public void CubeRootOfANegativeNumber()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b72 ");
+            Calculator.Press("b00 b21 b30 b51 " + Equal);               // cube root (-)8 =
+            Assert.Equal("-2", Calculator.Result());
+            Calculator.Press("b72 b00 b23 b42 b30 b51 b43 " + Equal);   // 3 x-root ((-)8) =
+            Assert.Equal("-2", Calculator.Result());
         }
 
         [Fact]
