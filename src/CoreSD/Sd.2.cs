@@ -851,8 +851,8 @@ namespace MIVIREX.CoreSD
         {
             if (StatusDisp)
                 return;
-            // Down is inert unless the cursor is at position 0 of the input.
-            if (Memory.Status.Edit && DymMemorySd.posInput != 0)
+            // A non-empty input keeps Down inert, so typed text is not lost.
+            if (Memory.Status.Edit && DymMemorySd.totalInput != 0)
                 return;
 
             if (Memory.Status.Edit)
