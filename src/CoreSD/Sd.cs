@@ -753,7 +753,7 @@ namespace MIVIREX.CoreSD
                         st = s1;
                         p = st.Split('E');
                         p[0] = Trim0Dot(p[0]);
-                        temp = p[0] + "E";
+                        temp = p[0];
                         if (p.Length == 2)
                             temp += p[1];
                         return temp;
@@ -762,7 +762,7 @@ namespace MIVIREX.CoreSD
                     st = s1;
                     p = st.Split('E');
                     p[0] = Trim0Dot(p[0]);
-                    temp = p[0] + "E";
+                    temp = p[0];
                     if (p.Length == 2)
                         temp += p[1];
                     return temp;
