@@ -66,6 +66,7 @@ namespace MIVIREX.CoreSD
         public static Fraction CubeRoot(Fraction x)
         {
             // A cube root is Pow with exponent 1/3.
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1.0, 3));
             return Pow(x, new Fraction(1.0, 3));
         }
         public static Fraction Square(Fraction x)
