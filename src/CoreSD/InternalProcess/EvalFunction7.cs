@@ -41,8 +41,8 @@ namespace MIVIREX.CoreSD.InternalProcess
 
             // 앞에 "`"가 있으면 계산아 끝나고 붙여줌.
             bool dunno = false;
-            // The degree mark on the left value is kept, and re-added afterwards only if the
-            // product can still show one.
+            // A degree mark on exactly one of the two values is kept, and re-added afterwards only
+            // if the product can still show one.
             if (token[i - 1].Contains("`"))
             {
                 dunno = true;
@@ -53,6 +53,11 @@ namespace MIVIREX.CoreSD.InternalProcess
             Fraction num1 = new Fraction(token[i - 1]);
 
             string result = "$";
+            if (token[i].Contains("`"))
+            {
+                dunno = !dunno;
+                token[i] = token[i].Replace("`", "");
+            }
             Fraction num2 = new Fraction(token[i]);
 
             // 곱연산.
