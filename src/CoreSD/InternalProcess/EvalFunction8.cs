@@ -36,7 +36,7 @@ namespace MIVIREX.CoreSD.InternalProcess
         }
 
         /// <summary>
-        /// Handles "[P]" the same way as EvalToHop and also computes it with MathFraction.ToHop.
+        /// Handles "[P]" the same way as EvalToHop but computes it with MathFraction.ChinhHop.
         /// </summary>
         private static void EvalChinhHop(ref string[] token, ref int nToken, ref int i)
         {
@@ -52,7 +52,7 @@ namespace MIVIREX.CoreSD.InternalProcess
                     token[i + 1] = token[i + 1].Replace("`", "");
                 Fraction B = new Fraction(token[i + 1]);
 
-                string ret = "$" + MathFraction.ToHop(A, B).ToString();
+                string ret = "$" + MathFraction.ChinhHop(A, B).ToString();
 
             int start = i -1;
             int end = i + 2;//null
