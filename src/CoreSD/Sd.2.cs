@@ -977,6 +977,7 @@ namespace MIVIREX.CoreSD
             if (Memory.Status.shift)
             {
                 Memory.Status.shift = false;
+                Edit = Memory.Status.Edit;
 
                 SdChooseCLR sdChooseCLR = new SdChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
@@ -1036,8 +1037,7 @@ namespace MIVIREX.CoreSD
         {
             ScreenSd.sdP.Visible = true;
             Config.Configure.wakeup();
-            // Restores the Edit value saved at the last menu opening. The SHIFT path does not save
-            // it first, so this value comes from an earlier call.
+            // Restores the Edit value saved by OnMode before the menu opened.
             Memory.Status.Edit = Edit;
             SdChooseCLR sdChooseCLR = (SdChooseCLR)sender;
             switch (sdChooseCLR.result)
