@@ -87,7 +87,7 @@ namespace MIVIREX.CoreSD
                 inputStringSd[i] = inputStringSd[i + 1];
 
             if (posInput > totalInput) posInput--;
-            if (Status.Insert) posInput--;
+            else if (Status.Insert) posInput--;
             // Clears the freed slot so old tokens do not show up past the new end.
             inputStringSd[totalInput] = "";
 
