@@ -240,7 +240,7 @@ namespace MIVIREX.CoreSD
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch(Exceptions.SyntaxError)
@@ -249,7 +249,7 @@ namespace MIVIREX.CoreSD
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch(OverflowException)
@@ -259,7 +259,7 @@ namespace MIVIREX.CoreSD
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch
@@ -268,7 +268,7 @@ namespace MIVIREX.CoreSD
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     // After a successful evaluation in display mode, the typed input is discarded
@@ -381,6 +381,17 @@ namespace MIVIREX.CoreSD
             }
         }
         
+        /// <summary>
+        /// Runs when an error prompt raised for a line typed during step mode closes. Step mode
+        /// ends and the typed line is kept as it is.
+        /// </summary>
+        private static void msg_OnReturn_84Line(object sender, EventArgs e)
+        {
+            StatusDisp = false;
+            OnReadyDisp = false;
+            msg_OnReturn_84(sender, e);
+        }
+
         /// <summary>
         /// Shows the current data count on the output line.
         /// </summary>
