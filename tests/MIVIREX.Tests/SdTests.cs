@@ -51,6 +51,25 @@ namespace MIVIREX.Tests
             Assert.Equal("5", Calculator.Result());
             Calculator.Press("b54 b00 b70 b71 b84");         // AC leaves; sum x =
             Assert.Equal("9", Calculator.Result());
+            Calculator.Press("b54 b03");                     // x1=
+            Calculator.Type("4");
+            Calculator.Press("b04 b03 b84");                 // left to the line start, down: the typed 4 stays
+            Assert.Equal("4", Calculator.Result());
+            Calculator.Press("b54 b00 b70 b71 b84");         // sum x = 4+5+3
+            Assert.Equal("12", Calculator.Result());
+        }
+
+        [Fact]
+        public void EditingTheLineKeepsWhatWasTyped()
+        {
+            StartSd("1");
+            Calculator.Type("7+1");
+            Calculator.Press("b04 b04 b04 b03 b84");         // left to the line start, down: no data view
+            Assert.Equal("8", Calculator.Result());
+            Calculator.Type("123");
+            Calculator.Press("b00 b53 b53");                 // INS, DEL at the end
+            Calculator.Press("b60 b00 b53 b84");             // 4, INS, =
+            Assert.Equal("124", Calculator.Result());
         }
 
         [Fact]
@@ -110,6 +129,22 @@ namespace MIVIREX.Tests
             Assert.Equal("1.23E+05", Calculator.Result());
             Calculator.Type("1/3=");
             Assert.Equal("3.33E-01", Calculator.Result());
+            Calculator.Press("b06 b06 b06 b06 b06 b72 b71"); // Norm 2
+            Calculator.Press("b06 b06 b06 b06 b06 b06 b70 b70"); // Eng on
+            Calculator.Type("1/2=");
+            Assert.Equal("500", Calculator.Result());
+            Assert.EndsWith("mili", Calculator.Line());
+        }
+
+        [Fact]
+        public void CubeRootAndPermutationKeys()
+        {
+            StartSd();
+            Calculator.Press("b00 b21");                     // cube root
+            Calculator.Type("~8=");
+            Assert.Equal("-2", Calculator.Result());
+            Calculator.Press("b61 b00 b63 b71 b84");         // 5 nPr 2 =
+            Assert.Equal("20", Calculator.Result());
         }
 
         [Fact]
@@ -169,6 +204,15 @@ namespace MIVIREX.Tests
             Calculator.Type("1.5");
             Calculator.Press("b00 b31 b84");                 // while editing it types the degree mark
             Assert.Equal(Dms, Calculator.Result());
+            Calculator.Type("(2)~1");
+            Calculator.Press("b31 b72 b80 b31 b84");         // (2)(-)1°30° =
+            Assert.Equal("-3{161}0{161}0", Calculator.Result());
+            Calculator.Type("1.999999999=");
+            Calculator.Press("b00 b31");                     // 59'59.99996" rounds up into the next degree
+            Assert.Equal("2{161}0{161}0", Calculator.Result());
+            Calculator.Type("1.0008472222222=");
+            Calculator.Press("b00 b31");                     // 1 deg 0' 3.05"
+            Assert.Equal("1{161}0{161}3.05", Calculator.Result());
         }
 
         [Fact]
@@ -188,6 +232,25 @@ namespace MIVIREX.Tests
             Calculator.Type("90");
             Calculator.Press("b00 b83 b70 b84");
             Assert.Equal("1.570796327", Calculator.Result());
+        }
+
+        [Fact]
+        public void NegativeWholeResultsBelowTheIntRangeAreShown()
+        {
+            StartSd();
+            Calculator.Type("0-3000000000=");
+            Assert.Equal("-3000000000", Calculator.Result());
+        }
+
+        [Fact]
+        public void AnOverflowingProductEndsInAnErrorInsteadOfHanging()
+        {
+            StartSd();
+            Calculator.Press("b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b84"); // 1E99x1E99x1E99x1E99=
+            Assert.EndsWith("E R R O R", Calculator.Line());
+            Calculator.Press("b54");
+            Calculator.Type("2=");
+            Assert.Equal("2", Calculator.Result());
         }
 
         [Fact]
@@ -212,6 +275,12 @@ namespace MIVIREX.Tests
             Calculator.Press("b20");
             Calculator.Type("3000000000==");
             Assert.Equal(MathError, Calculator.Line());
+            // A line typed while 1+1 : 2+2 is shown comes back after its error.
+            Calculator.Press("b54 b70 b73 b70 b01 b11 b71 b73 b71 b84");
+            Calculator.Type("7/0=");
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b04");
+            Assert.StartsWith("char7 div char0", Calculator.Line());
         }
     }
 }
