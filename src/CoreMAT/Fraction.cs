@@ -418,7 +418,7 @@ namespace MIVIREX.CoreMAT
 
             string b = second.ToString();
             // When seconds would not fit in 10 chars, only degrees and minutes are shown.
-            if (a.Length + 1 + b.Length > 10) return a;
+            if (a.Length + 1 + b.Length > 10) return isNegative ? "-" + a : a;
 
             a += "`" + second + "." + third.ToString("00");
             while (a[a.Length - 1] == '0') a = a.Remove(a.Length - 1);
