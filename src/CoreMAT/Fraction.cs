@@ -412,6 +412,11 @@ namespace MIVIREX.CoreMAT
                 result1++;
                 min -= 60;
             }
+            if (result1 == 60)
+            {
+                degree++;
+                result1 = 0;
+            }
             int second = Convert.ToInt32(Math.Floor(min));
             int third = Convert.ToInt32((min - second) * 100.0);
             string a = degree.ToString() + "`" + result1.ToString();
