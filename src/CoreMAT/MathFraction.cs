@@ -138,6 +138,7 @@ namespace MIVIREX.CoreMAT
         /// </summary>
         public static Fraction RootN(Fraction x, Fraction n)
         {
+            if (x < Fraction.num0 && Math.Abs(n.Value) % 2 == 1) return -RootN(-x, n);
             return (Fraction)((double)MathFraction.Pow(x, new Fraction(1.0, n.Value)).Value);
         }
         /// <summary>
