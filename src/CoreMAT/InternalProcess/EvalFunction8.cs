@@ -38,7 +38,7 @@ namespace MIVIREX.CoreMAT.InternalProcess
             if (token[i + 1].Contains("`")) { token[i + 1] = token[i + 1].Replace("`", ""); }
             Matrix d = new Matrix(token[i + 1]);
 
-            string t = "$" + MathMatrix.ToHop(c, d);
+            string t = "$" + MathMatrix.ChinhHop(c, d);
 
             int begin = i - 1;
             int end = i + 2;
