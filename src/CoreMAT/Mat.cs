@@ -879,6 +879,7 @@ namespace MIVIREX.CoreMAT
 			{
 				Status.shift = false;
 				
+				Edit = Status.Edit;
 				MatChooseCLR cclr1 = new MatChooseCLR(Screen.ClickHandler);
 				Form1.OnButtonClick -= Screen.ClickHandler;
 				Screen.ClickHandler = new EventHandler(cclr1.ButtonClick);
