@@ -92,7 +92,7 @@ namespace MIVIREX.CoreMAT
             for (int i = p; i < totalInput; i++) inputStringMat[i] = inputStringMat[i + 1];
 
             if (posInput > totalInput) posInput--;
-            if (Status.Insert) posInput--;
+            else if (Status.Insert) posInput--;
 
             // Clears the freed slot so a stale token is not left past the end.
             inputStringMat[totalInput] = "";
