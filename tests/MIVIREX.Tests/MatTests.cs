@@ -90,6 +90,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftDmsKeyKeepsTheMinusAndCarriesSixtyMinutes()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71 ");
+            Calculator.Type("~123456.5=");
+            Calculator.Press("b00 b31");
+            Assert.Equal("-123456{161}30", Calculator.Result());
+            Calculator.Type("1.999999=");
+            Calculator.Press("b00 b31");
+            Assert.Equal("2{161}0{161}0", Calculator.Result());
+        }
+
+        [Fact]
         public void DrgMenuMarksAValueASizeOrAnElement()
         {
             Calculator.Start();
@@ -178,6 +191,66 @@ namespace MIVIREX.Tests
         {
             StartMat();
             Assert.Equal("-2 1 1.5 -0.5", Matrix(A + "b12 ", 4));
+            Calculator.Type("4");
+            Calculator.Press("b12 " + Equal);                // 4 x^-1 =
+            Assert.Equal("0.25", Calculator.Result());
+        }
+
+        [Fact]
+        public void CubeRootOfANegativeValue()
+        {
+            StartMat();
+            Calculator.Press("b00 b21");                     // SHIFT cube root
+            Calculator.Type("~8=");
+            Assert.Equal("-2", Calculator.Result());
+            Calculator.Press("b72 b00 b23");                 // 3 SHIFT x-root
+            Calculator.Type("(~8)=");
+            Assert.Equal("-2", Calculator.Result());
+        }
+
+        [Fact]
+        public void PolStoresTheAngleOfEveryQuadrant()
+        {
+            StartMat();
+            Calculator.Press("b00 b73");
+            Calculator.Type("~1,0)=");                       // Pol(-1,0) =
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press("b40 b35");                     // RCL F
+            Assert.Equal("180", Calculator.Result());
+            Calculator.Press("b00 b73");
+            Calculator.Type("0,~2)=");                       // Pol(0,-2) =
+            Calculator.Press("b40 b35");
+            Assert.Equal("-90", Calculator.Result());
+        }
+
+        [Fact]
+        public void NegativeValuesPastTheIntRange()
+        {
+            StartMat();
+            Calculator.Type("~3000000000=");
+            Assert.Equal("-3000000000", Calculator.Result());
+            Calculator.Press("b31");                         // DMS key: no degree form, value stays
+            Assert.Equal("-3000000000", Calculator.Result());
+        }
+
+        [Fact]
+        public void ProductPastTheDoubleRangeShowsAnError()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71 ");
+            Calculator.Press("b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 " + Equal); // 1E99x1E99x1E99x1E99=
+            Assert.True(ErrorShown());
+        }
+
+        [Fact]
+        public void EngShowsANormTwoValueUnderOne()
+        {
+            StartMat();
+            Calculator.Press("b06 b06 b06 b06 b06 b72 b71");  // Norm 2
+            Calculator.Type("1/2=");
+            Calculator.Press("b06 b06 b06 b06 b06 b06 b70 b70");  // Eng on
+            Assert.Equal("500", Calculator.Result());
+            Assert.EndsWith("mili", Calculator.Line());
         }
 
         [Fact]
@@ -208,6 +281,28 @@ namespace MIVIREX.Tests
             Assert.Equal("0", Calculator.Result());
             Calculator.Press("b83 " + Equal);
             Assert.Equal("0", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearMenuKeepsTheTypedLineEditable()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71 ");
+            Calculator.Type("1+2=");
+            Calculator.Press("b06 b54");                     // MODE, AC
+            Calculator.Type("5");
+            Calculator.Press("b00 b06 b70");                 // SHIFT MODE, Mcl
+            Calculator.Press("b04 b53 " + Equal);            // left, DEL the Mcl, =
+            Assert.Equal("5", Calculator.Result());
+        }
+
+        [Fact]
+        public void DelInInsertModeAtTheLineEnd()
+        {
+            Calculator.Start();
+            Calculator.Press("b06 b06 b06 b71 ");
+            Calculator.Press("b70 b71 b72 b00 b53 b53 b60 b00 b53 " + Equal); // 123, INS, DEL, 4, INS =
+            Assert.Equal("124", Calculator.Result());
         }
     }
 }
