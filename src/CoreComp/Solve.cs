@@ -571,7 +571,7 @@ namespace MIVIREX.CoreComp
             string tennut = "";
             string tennut2 = "";
             changeButtonToString(btnID, ref tennut, ref tennut2);
-            if (tennut != "" && tennut2 == "")
+            if (tennut != "")
             {
                 DymMemoryComp.addInputString(tennut);
             }
