@@ -501,7 +501,7 @@ namespace MIVIREX.CoreComp
             {
                 if (result.IndexOf('.') == -1)
                     result += ".";
-                return result;
+                return isAmBien ? "-" + result : result;
             }
 
             result = result + "`" + giay + "." + phan100giay.ToString("00");
