@@ -675,9 +675,9 @@ namespace MIVIREX.CoreComp
                     temp1 = temp.Split('E');
                     temp1[0] = Trim0Dot(temp1[0]);
 
-                    temp2 = temp1[0] + "E";
+                    temp2 = temp1[0];
                     if (temp1.Length == 2)
-                        temp2 += temp1[1];
+                        temp2 += "E" + temp1[1];
 
                     return temp2;
                 }
@@ -689,9 +689,9 @@ namespace MIVIREX.CoreComp
                     temp1 = temp.Split('E');
                     temp1[0] = Trim0Dot(temp1[0]);
 
-                    temp2 = temp1[0] + "E";
+                    temp2 = temp1[0];
                     if (temp1.Length == 2)
-                        temp2 += temp1[1];
+                        temp2 += "E" + temp1[1];
 
                     return temp2;
                 }
