@@ -483,12 +483,17 @@ namespace MIVIREX.CoreComp
             // Phân tích valuest thành phút và giây            
             int phut = Convert.ToInt32(Math.Floor(value));
             // Seconds are rounded to two decimals; a result of exactly 60 carries one into the
-            // minutes.
+            // minutes, and 60 minutes carry one into the degrees.
             value = Math.Round((value - phut) * 60, 2);
             if (value == 60)
             {
                 phut++;
                 value -= 60;
+                if (phut == 60)
+                {
+                    gd++;
+                    phut = 0;
+                }
             }
             int giay = Convert.ToInt32(Math.Floor(value));
             int phan100giay = Convert.ToInt32((value - giay) * 100);
