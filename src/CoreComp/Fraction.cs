@@ -302,6 +302,8 @@ namespace MIVIREX.CoreComp
         /// </summary>
         private bool isInteger(double a)
         {
+            // NaN and infinity fail the check.
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double temp1 = Math.Floor(Math.Abs(a));
 
             // Không phải là số nguyên nếu có chữ số thập phân
