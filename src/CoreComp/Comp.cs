@@ -1084,6 +1084,7 @@ namespace MIVIREX.CoreComp
             if (Memory.Status.shift)
             {
                 Memory.Status.shift = false;
+                Edit = Memory.Status.Edit;
                 CompChooseCLR om = new CompChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
                 Screen.ClickHandler = new EventHandler(om.ButtonClick);
