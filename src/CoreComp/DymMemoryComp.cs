@@ -80,7 +80,7 @@ namespace MIVIREX.CoreComp
             for (int i = removePosition; i < totalInput; i++)
                 inputStringComp[i] = inputStringComp[i + 1];
             if (posInput > totalInput) posInput--;
-            if (Memory.Status.Insert) posInput--;
+            else if (Memory.Status.Insert) posInput--;
 
             // Clears the freed tail slot so the buffer holds no stale token beyond totalInput.
             inputStringComp[totalInput] = ""; ;
