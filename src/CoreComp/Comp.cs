@@ -771,14 +771,14 @@ namespace MIVIREX.CoreComp
         #endregion
         #region OnD
         /// <summary>
-        /// Steps forward through history. From an edit line with the cursor at position 0 it jumps
-        /// to the oldest entry. It stops at the newest entry.
+        /// Steps forward through history. From an empty edit line it jumps to the oldest entry. It
+        /// stops at the newest entry.
         /// </summary>
         public static void OnDown()
         {
             if (StatusDisp)
                 return;
-            if (Status.Edit && DymMemoryComp.posInput != 0)
+            if (Status.Edit && DymMemoryComp.totalInput != 0)
                 return;
             if (DymMemoryComp.inputArrayComp.curPointer == null)
                 return;

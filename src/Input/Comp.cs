@@ -281,12 +281,12 @@ namespace MIVIREX.Input
             OutScreen.Draw(value);
         }
         /// <summary>
-        /// Browses to the next entry. While editing, this is allowed only with the cursor at
-        /// position 0 (posInput), which differs from OnUp's empty-input test.
+        /// Browses to the next entry. While editing, this is allowed only with an empty input, as
+        /// in OnUp.
         /// </summary>
         public static void OnDown()
         {
-            if (Status.Edit && DymMemory.posInput != 0) return;
+            if (Status.Edit && DymMemory.totalInput != 0) return;
             if (Status.Edit) Status.Edit = false;
             if (DymMemory.inputArray.curPointer == null) return;
             // It stops at the newest entry. Unlike OnUp, the pad and cursor positions are not
