@@ -412,7 +412,7 @@ namespace MIVIREX.CoreComp
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch (SyntaxError)
@@ -421,7 +421,7 @@ namespace MIVIREX.CoreComp
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch (OverflowException)
@@ -430,7 +430,7 @@ namespace MIVIREX.CoreComp
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch
@@ -439,7 +439,7 @@ namespace MIVIREX.CoreComp
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     // These lines run only on success, because every catch returns after opening
@@ -538,6 +538,16 @@ namespace MIVIREX.CoreComp
                     outScreenComp.Draw(Fraction.num0);
                     break;
             }
+        }
+        /// <summary>
+        /// Runs when an error box raised for a line typed during step display closes. Step display
+        /// ends and the typed line is kept as it is.
+        /// </summary>
+        private static void msg_OnReturn_84Line(object sender, EventArgs e)
+        {
+            StatusDisp = false;
+            OnReadyDisp = false;
+            msg_OnReturn_84(sender, e);
         }
         /// <summary>
         /// The = key. Branch order matters. Shift means percent, step display continues a
