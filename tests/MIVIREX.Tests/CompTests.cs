@@ -100,6 +100,11 @@ namespace MIVIREX.Tests
             Assert.Equal("----------", Calculator.Result());
             Calculator.Press("b40 b31");
             Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b06 b54");                     // MODE, AC
+            Calculator.Type("5*3");
+            Calculator.Press("b00 b06 b70 b53");             // CLR Mcl, DEL: the typed line stays
+            Calculator.Type("=");
+            Assert.Equal("15", Calculator.Result());
         }
 
         [Fact]
@@ -120,6 +125,9 @@ namespace MIVIREX.Tests
             Assert.Equal("193", Calculator.Result());
             Calculator.Press("b05 b50 b84");                 // right opens at the start; 7 overwrites
             Assert.Equal("793", Calculator.Result());
+            Calculator.Type("3*4");
+            Calculator.Press("b04 b04 b04 b03 b84");         // left to the start, down keeps the line
+            Assert.Equal("12", Calculator.Result());
         }
 
         [Fact]
@@ -134,6 +142,14 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DelInInsertModeAtTheLineEndDeletesTheLastToken()
+        {
+            Calculator.Start();
+            Calculator.Press("b70 b71 b72 b00 b53 b53 b60 b00 b53 b84"); // 123, INS, DEL, 4, INS =
+            Assert.Equal("124", Calculator.Result());
+        }
+
+        [Fact]
         public void CalcAsksForXAndEvaluates()
         {
             Calculator.Start();
@@ -141,6 +157,8 @@ namespace MIVIREX.Tests
             Assert.StartsWith("X hoi", Calculator.Line());
             Calculator.Press("b72 b84");                     // 3 =
             Assert.Equal("10", Calculator.Result());
+            Calculator.Press("b22 b84");                     // x^2 = applies to the answer
+            Assert.Equal("100", Calculator.Result());
         }
 
         [Fact]
@@ -151,6 +169,14 @@ namespace MIVIREX.Tests
             Calculator.Press("b70 b84 b00 b10");                 // guess 1, SOLVE
             Assert.StartsWith("X equal", Calculator.Line());
             Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b54");
+            Calculator.Type("3=");
+            Calculator.Press("b01 b43 b22 b01 b10 b60 b00 b10"); // X^2 = 4 SOLVE
+            Calculator.Press("b22 b84 b00 b10");                 // X? x^2 (Ans^2) =, SOLVE
+            Assert.Equal("2", Calculator.Result());
+            Calculator.Press("b54 b01 b43 b22 b01 b10 b80 b00 b10"); // X^2 = 0 SOLVE
+            Calculator.Press("b80 b84 b00 b10");                 // guess 0 is already the root
+            Assert.StartsWith("X equal", Calculator.Line());
         }
 
         [Fact]
@@ -181,6 +207,23 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ShiftDmsKeyShowsAResultInDegreesMinutesAndSeconds()
+        {
+            Calculator.Start();
+            Calculator.Type("1.000013889=");                 // 1 degree 0 minutes 0.05 seconds
+            Calculator.Press("b00 b31");
+            Assert.Equal("1{161}0{161}0.05", Calculator.Result());
+            Calculator.Type("~100000.5=");                   // too long for the seconds
+            Calculator.Press("b00 b31");
+            Assert.Equal("-100000{161}30", Calculator.Result());
+            Calculator.Type("1.999999=");                    // 59 minutes 59.9964 seconds
+            Calculator.Press("b00 b31");
+            Assert.Equal("2{161}0{161}0", Calculator.Result());
+            Calculator.Press("b42 b71 b43 b30 b70 b31 b72 b80 b31 b84"); // (2)(-)1 deg 30 deg =
+            Assert.Equal("-3{161}0{161}0", Calculator.Result());
+        }
+
+        [Fact]
         public void DerivativeAndIntegralWithArgErrorForABadN()
         {
             Calculator.Start();
@@ -190,6 +233,33 @@ namespace MIVIREX.Tests
             Assert.Equal("9", Calculator.Result());
             Calculator.Press("b11 b01 b43 b22 b44 b80 b44 b72 b44 b80 b43 b84"); // n = 0
             Assert.Equal(ArgError, Calculator.Line());
+        }
+
+        [Fact]
+        public void DerivativeWhereTheFunctionFailsBelowXIsAMathError()
+        {
+            Calculator.Start();
+            Calculator.Press("b00 b11 b21 b01 b43 b44 b30 b70 b43 b84"); // d/dx(sqrt X, -1) =
+            Assert.Equal(MathError, Calculator.Line());
+        }
+
+        [Fact]
+        public void OddRootsAndAsinhOfNegatives()
+        {
+            Calculator.Start();
+            Calculator.Press("b72 b00 b23 b42 b30 b51 b43 b84");         // 3 xroot (-8) =
+            Assert.Equal("-2", Calculator.Result());
+            Calculator.Press("b32 b00 b33 b30 b70");                     // asinh -1
+            Calculator.Type("00000000=");                                //   00000000 =
+            Assert.Equal("-19.11382792", Calculator.Result());
+        }
+
+        [Fact]
+        public void AFractionPowerBelowTheRangeIsZero()
+        {
+            Calculator.Start();
+            Calculator.Press("b42 b70 b20 b72 b43 b23 b50 b80 b80 b84"); // (1|3)^700 =
+            Assert.Equal("0", Calculator.Result());
         }
 
         [Fact]
@@ -261,6 +331,9 @@ namespace MIVIREX.Tests
             Calculator.Press("b06 b06 b06 b06 b06 b72 b71"); // Norm 2
             Calculator.Type("1/2000000000=");
             Assert.Equal("5E-10", Calculator.Result());
+            Calculator.Type("0.5=");
+            Calculator.Press("b41");                         // ENG
+            Assert.Equal("500E-03", Calculator.Result());
         }
 
         [Fact]
@@ -376,6 +449,11 @@ namespace MIVIREX.Tests
             Assert.Equal(SyntaxError, Calculator.Line());
             Calculator.Press("b54");
             Assert.Equal("0", Calculator.Result());
+            Calculator.Press("b70 b73 b70 b01 b11 b71 b73 b71 b84"); // 1+1 : 2+2 =
+            Calculator.Type("1/0=");                         // a new line typed during the run
+            Assert.Equal(MathError, Calculator.Line());
+            Calculator.Press("b04");                         // left: back to that line
+            Assert.StartsWith("char1 div char0 blank", Calculator.Line());
         }
     }
 }
