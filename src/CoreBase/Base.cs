@@ -469,7 +469,7 @@ namespace MIVIREX.CoreBase
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 					catch (SyntaxError)
@@ -478,7 +478,7 @@ namespace MIVIREX.CoreBase
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Disp); ;
+						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Line); ;
 						return;
 					}
 					catch (OverflowException)
@@ -487,7 +487,7 @@ namespace MIVIREX.CoreBase
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 					catch
@@ -496,7 +496,7 @@ namespace MIVIREX.CoreBase
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new System.EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 
@@ -568,6 +568,17 @@ namespace MIVIREX.CoreBase
 				DymMemoryBase.posInput = 0;
 				Status.Edit = false;
 			}
+		}
+
+		/// <summary>
+		/// Return from an error prompt for a line typed during the statement sequence. The sequence
+		/// ends and the typed line is kept as it is.
+		/// </summary>
+		public static void msg_OnReturn_84Line(object sender, EventArgs e)
+		{
+			StatusDisp = false;
+			OnReadyDisp = false;
+			msg_OnReturn_84(sender, e);
 		}
 
 		/// <summary>

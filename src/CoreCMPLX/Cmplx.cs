@@ -359,7 +359,7 @@ namespace MIVIREX.CoreCMPLX
                 if (StatusDisp)
                 {
                     // Each error path shows a message box and returns before the counters are
-                    // reset. This leaves the input intact so msg_OnReturn_84Disp can restore it
+                    // reset. This leaves the input intact so msg_OnReturn_84Line can reopen it
                     // for editing. The last argument passed to MsgBox is false for MathError and
                     // SyntaxError and true for overflow and other exceptions.
                     try
@@ -373,7 +373,7 @@ namespace MIVIREX.CoreCMPLX
                         Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                         MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
                         Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-                        msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch (MIVIREX.Exceptions.SyntaxError)
@@ -382,7 +382,7 @@ namespace MIVIREX.CoreCMPLX
                         Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                         MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(eMsg.ButtonClick);
                         Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-                        eMsg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        eMsg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch (OverflowException)
@@ -391,7 +391,7 @@ namespace MIVIREX.CoreCMPLX
                         Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                         MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(oMsg.ButtonClick);
                         Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-                        oMsg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        oMsg.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     catch
@@ -400,7 +400,7 @@ namespace MIVIREX.CoreCMPLX
                         Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                         MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msgBox.ButtonClick);
                         Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-                        msgBox.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+                        msgBox.OnReturn += new EventHandler(msg_OnReturn_84Line);
                         return;
                     }
                     DymMemoryCmplx.totalInput = 0;
@@ -512,6 +512,17 @@ namespace MIVIREX.CoreCMPLX
                     outScreenCmplx.Draw(CmplxNumber.num0);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Runs when an error box for a line typed during the multi-statement display closes. The
+        /// display ends and the typed line is kept as it is.
+        /// </summary>
+        public static void msg_OnReturn_84Line(object sender, EventArgs e)
+        {
+            StatusDisp = false;
+            OnReadyDisp = false;
+            msg_OnReturn_84(sender, e);
         }
 
         /// <summary>
