@@ -877,9 +877,7 @@ namespace MIVIREX.CoreBase
 		public static void OnDown()
 		{
 			if (StatusDisp) return;
-			// Unlike OnUp, this is blocked only when the cursor is away from the start. A typed
-			// line with the cursor at position 0 can still be left.
-			if (Status.Edit && DymMemoryBase.posInput != 0) return;
+			if (Status.Edit && DymMemoryBase.totalInput != 0) return;
 			if (Status.Edit) Status.Edit = false;
 			if (DymMemoryBase.inputArrayBase.curPointer == null) return;
 			if (DymMemoryBase.inputArrayBase.curPointer.pNext == null) return;

@@ -716,12 +716,12 @@ namespace MIVIREX.CoreCMPLX
         }
 
         /// <summary>
-        /// Mirror of OnUp, but it blocks only while editing with the cursor not at position 0. From
-        /// edit mode it jumps to the oldest entry (the head) and stops at the newest entry.
+        /// Mirror of OnUp: it is blocked while non-empty input is being edited. From edit mode it
+        /// jumps to the oldest entry (the head) and stops at the newest entry.
         /// </summary>
         public static void OnDown()
         {
-            if (!StatusDisp && !(MIVIREX.Memory.Status.Edit && (DymMemoryCmplx.posInput != 0)))
+            if (!StatusDisp && !(MIVIREX.Memory.Status.Edit && (DymMemoryCmplx.totalInput != 0)))
             {
                 if (DymMemoryCmplx.inputArrayCmplx.curPointer != null)
                 {

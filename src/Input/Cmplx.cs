@@ -609,14 +609,14 @@ namespace MIVIREX.Input
         }
 
         /// <summary>
-        /// Moves forward through the history. It is blocked during editing unless the cursor is at
-        /// position 0, not when the line is empty as in OnUp.
+        /// Moves forward through the history. As in OnUp, it is blocked while a line is being typed
+        /// and is not empty.
         /// </summary>
         public static void OnDown()
         {
             if (StatusDisp)
                 return;
-            if (Status.Edit && DymMemoryCmplx.posInput != 0)
+            if (Status.Edit && DymMemoryCmplx.totalInput != 0)
                 return;
             if (Status.Edit)
                 Status.Edit = false;
