@@ -389,12 +389,17 @@ namespace MIVIREX.CoreCMPLX
             value = Convert.ToDouble(value.ToString("E12"));
             int phut = Convert.ToInt32(Math.Floor(value));
             value = Math.Round((value - phut) * 60, 2);
-            // Seconds that round to 60.00 roll over into the minutes. Minutes are not rolled into
+            // Seconds that round to 60.00 roll over into the minutes, and 60 minutes into the
             // degrees.
             if (value == 60)
             {
                 phut++;
                 value -= 60;
+                if (phut == 60)
+                {
+                    solanuaphannguyen++;
+                    phut = 0;
+                }
             }
             int giay = Convert.ToInt32(Math.Floor(value));
             int phangiay = Convert.ToInt32((value - giay) * 100);
