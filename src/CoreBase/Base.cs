@@ -1016,6 +1016,7 @@ namespace MIVIREX.CoreBase
 			if (Status.shift)
 			{
 				Status.shift = false;
+				Edit = Status.Edit;
 				BaseChooseCLR compM = new BaseChooseCLR(MIVIREX.DisplayScreen.Screen.ClickHandler);
 				Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 				MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(compM.ButtonClick);
@@ -1024,8 +1025,7 @@ namespace MIVIREX.CoreBase
 			}
 			else
 			{
-				// The edit state is saved only for the mode menu. compChooseCLR_OnReturn restores
-				// the value saved at the last menu opening.
+				// The edit state is saved for either menu, and the menu's return restores it.
 				Edit = Status.Edit;
 				Menu.Mode1 mode1 = new MIVIREX.Menu.Mode1(MIVIREX.DisplayScreen.Screen.ClickHandler);
 				Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;

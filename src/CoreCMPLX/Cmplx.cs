@@ -872,8 +872,7 @@ namespace MIVIREX.CoreCMPLX
         /// <summary>
         /// All pending modifier flags except shift are cleared, and the mode's indicators are
         /// hidden before a menu covers the screen. Shift picks the clear menu; otherwise the mode
-        /// menu opens. The shift branch does not save Edit, so its return restores the value saved
-        /// by an earlier menu.
+        /// menu opens. Both branches save Edit, and the menu's return restores it.
         /// </summary>
         public static void OnMode()
         {
@@ -889,6 +888,7 @@ namespace MIVIREX.CoreCMPLX
             if (MIVIREX.Memory.Status.shift)
             {
                 MIVIREX.Memory.Status.shift = false;
+                Edit = MIVIREX.Memory.Status.Edit;
                 CmplxChooseCLR clr = new CmplxChooseCLR(MIVIREX.DisplayScreen.Screen.ClickHandler);
                 Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
                 MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(clr.ButtonClick);
