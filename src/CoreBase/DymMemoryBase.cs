@@ -98,7 +98,7 @@ namespace MIVIREX.CoreBase
                 for (int i = pos; i < totalInput; i++)
                     inputStringBase[i] = inputStringBase[i + 1];
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert) posInput--;
+                else if (Status.Insert) posInput--;
 
                 inputStringBase[totalInput] = "";
 

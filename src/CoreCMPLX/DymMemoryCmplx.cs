@@ -87,7 +87,7 @@ namespace MIVIREX.CoreCMPLX
 				for (int i = p; i < totalInput; i++)
 					inputStringCmplx[i] = inputStringCmplx[i + 1];
 				if (posInput > totalInput) posInput--;
-				if (Memory.Status.Insert) posInput--;
+				else if (Memory.Status.Insert) posInput--;
 				inputStringCmplx[totalInput] = "";
 				ScreenCmplx.inputScreenCmplx.remove(Memory.Status.Insert);
 			}
