@@ -7,6 +7,8 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
     /// </summary>
     public class EvalOperand
     {
+        private static readonly System.Random sharedRandom = new System.Random();
+
         # region EvalOperand
 
         /// <summary>
@@ -85,7 +87,7 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
             else if (st == "(Rand)")
             {
                 // Rand yields thousandths from 0 to 0.999, as in COMP.
-                System.Random rd = new System.Random();
+                System.Random rd = sharedRandom;
                 CmplxNumber number = rd.Next(0, 1000);
                 number /= 1000;
                 st = "&" + number.ToString();
