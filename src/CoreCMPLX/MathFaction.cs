@@ -162,6 +162,8 @@ namespace MIVIREX.CoreCMPLX
                     throw new MathError();
             }
             // Raises numerator and denominator separately, so (2/3)^2 becomes 4/9.
+            if (a < Fraction.num0 && !x.IsInteger)
+                return -Pow(-a, x);
             return new Fraction(Math.Pow(a.TuSo, x.Value), Math.Pow(a.MauSo, x.Value));
         }
 
