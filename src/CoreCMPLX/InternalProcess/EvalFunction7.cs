@@ -41,8 +41,9 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
             else
             {
                 bool isOutDegree = false;
-                // A backtick on the left value marks degree output; it is stripped before parsing
-                // and put back on the product only if the result can still be drawn as degrees.
+                // A backtick on exactly one of the two values marks degree output; it is stripped
+                // before parsing and put back on the product only if the result can still be drawn
+                // as degrees.
                 if (token[(i - 1)].Contains("`"))
                 {
                     isOutDegree = true;
@@ -52,6 +53,11 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
 
                 CmplxNumber x = new CmplxNumber(token[i - 1]);
                 string replaceToken = "$";
+                if (token[i].Contains("`"))
+                {
+                    isOutDegree = !isOutDegree;
+                    token[i] = token[i].Replace("`", "");
+                }
                 CmplxNumber y = new CmplxNumber(token[i]);
                 x *= y;
                 replaceToken += x.ToString();
