@@ -114,5 +114,36 @@ namespace MIVIREX.Tests
             Calculator.Type("2=");
             Assert.True(ErrorShown());
         }
+
+        [Fact]
+        public void DownKeepsATypedLineWithTheCursorAtItsStart()
+        {
+            StartBase();
+            Calculator.Type("1=2=");
+            Calculator.Press("b54");
+            Calculator.Type("12");
+            Calculator.Press("b04 b04 b03 " + Equal);             // left left, down, =
+            Assert.Equal("12", Calculator.Result());
+        }
+
+        [Fact]
+        public void DelAtTheEndInInsertMode()
+        {
+            StartBase();
+            Calculator.Press("b70 b71 b72 b00 b53 b53 b60");      // 123, INS, DEL, 4
+            Calculator.Press("b00 b53 " + Equal);                 // INS =
+            Assert.Equal("124", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearMenuKeepsTheTypedLineInEditing()
+        {
+            StartBase();
+            Calculator.Type("1=");
+            Calculator.Press("b00 b83 b54");                      // DRG menu left with AC
+            Calculator.Type("2+3");
+            Calculator.Press("b00 b06 b70 b53 " + Equal);         // SHIFT CLR Mcl, DEL, =
+            Assert.Equal("5", Calculator.Result());
+        }
     }
 }

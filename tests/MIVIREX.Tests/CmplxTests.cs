@@ -162,5 +162,106 @@ namespace MIVIREX.Tests
             Calculator.Press("b54 b70 b73 " + I + Shift + "b73 b73 b70 " + Equal);
             Assert.True(ErrorShown());
         }
+
+        [Fact]
+        public void PowerWithoutALeftOperandIsASyntaxErrorAlsoInAColonRun()
+        {
+            StartCmplx();
+            Calculator.Press("b23 b71 " + Equal);                 // ^ 2 =
+            Assert.StartsWith("S y n t a x", Calculator.Line());
+            Calculator.Press("b54 b70 b01 b11 b23 b71 " + Equal); // AC 1 : ^ 2 =
+            Assert.Equal("1", Calculator.Result());
+            Calculator.Press(Equal);
+            Assert.StartsWith("S y n t a x", Calculator.Line());
+            Calculator.Press("b54");
+            Calculator.Type("6*7=");
+            Assert.Equal("42", Calculator.Result());
+        }
+
+        [Fact]
+        public void NegativeResultsBeyondTheIntRangeAndInDegrees()
+        {
+            StartCmplx();
+            Calculator.Type("0-3000000000=");
+            Assert.Equal("-3000000000", Calculator.Result());
+            Calculator.Type("1+10.05/3600=");
+            Calculator.Press("b31");                              // 1°0'10.05"
+            Assert.Equal("1{161}0{161}10.05", Calculator.Result());
+            Calculator.Type("1.999999=");
+            Calculator.Press("b31");                              // 2°0'0", not 1°60'0"
+            Assert.Equal("2{161}0{161}0", Calculator.Result());
+        }
+
+        [Fact]
+        public void ImpliedProductWithANegatedDegreeValue()
+        {
+            StartCmplx();
+            Calculator.Type("(2)~1");
+            Calculator.Press("b31");
+            Calculator.Type("30");
+            Calculator.Press("b31 " + Equal);                     // (2)(-)1°30° =
+            Assert.Equal("-3{161}0{161}0", Calculator.Result());
+        }
+
+        [Fact]
+        public void CubeRootOfANegativeNumber()
+        {
+            StartCmplx();
+            Calculator.Press(Shift + "b21 b30 b51 " + Equal);     // cube root (-)8 =
+            Assert.Equal("-2", Calculator.Result());
+        }
+
+        [Fact]
+        public void EngShowsAValueBelowOneInNorm2()
+        {
+            StartCmplx();
+            Calculator.Press("b06 b06 b06 b06 b06 b72 b71");      // Norm 2
+            Calculator.Press("b06 b06 b06 b06 b06 b06 b70 b70");  // Eng
+            Calculator.Type("0.5=");
+            Assert.Equal("500", Calculator.Result());
+            Assert.EndsWith("mili", Calculator.Line());
+        }
+
+        [Fact]
+        public void ALineTypedDuringAColonRunIsKeptAfterItsError()
+        {
+            StartCmplx();
+            Calculator.Press("b70 b01 b11 b71 " + Equal);         // 1 : 2 =
+            Calculator.Type("5/0=");
+            Assert.True(ErrorShown());
+            Calculator.Press("b04");
+            Assert.StartsWith("char5 div char0 blank", Calculator.Line());
+        }
+
+        [Fact]
+        public void DownKeepsATypedLineWithTheCursorAtItsStart()
+        {
+            StartCmplx();
+            Calculator.Type("1=2=");
+            Calculator.Press("b54");
+            Calculator.Type("12");
+            Calculator.Press("b04 b04 b03 " + Equal);             // left left, down, =
+            Assert.Equal("12", Calculator.Result());
+        }
+
+        [Fact]
+        public void DelAtTheEndInInsertMode()
+        {
+            StartCmplx();
+            Calculator.Press("b70 b71 b72 " + Shift + "b53 b53 b60"); // 123, INS, DEL, 4
+            Calculator.Press(Shift + "b53 " + Equal);             // INS =
+            Assert.Equal("124", Calculator.Result());
+        }
+
+        [Fact]
+        public void ClearMenuKeepsTheTypedLineInEditing()
+        {
+            StartCmplx();
+            Calculator.Type("1=");
+            Calculator.Press(Shift + "b83 b54");                  // DRG menu left with AC
+            Calculator.Type("2+3");
+            Calculator.Press(Shift + "b06 b70 b53 " + Equal);     // SHIFT CLR Mcl, DEL, =
+            Assert.Equal("5", Calculator.Result());
+        }
     }
 }
