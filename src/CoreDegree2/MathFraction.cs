@@ -129,6 +129,7 @@ namespace MIVIREX.CoreDegree2
         }
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1, 3));
             return Pow(x, new Fraction(1, 3));
         }
         public static Fraction Square(Fraction x)
@@ -142,6 +143,7 @@ namespace MIVIREX.CoreDegree2
         public static Fraction RootN(Fraction x, Fraction n)
         {
             // Pow treats 1/n as a fraction with a double denominator, so n = 0 gives 1/0.
+            if (x < Fraction.num0 && n.IsInteger && Math.Abs(n.Value % 2) == 1) return -RootN(-x, n);
             return (Fraction)Pow(x, new Fraction(1, n.Value)).Value;
         }
         public static Fraction Pow(Fraction a, Fraction x)

@@ -82,6 +82,7 @@ namespace MIVIREX.CoreDegree3
         }
         public static Fraction RootN(Fraction x, Fraction n)
         {
+            if (x < Fraction.num0 && n.IsInteger && Math.Abs(n.Value % 2) == 1) return -RootN(-x, n);
             return (Fraction)Pow(x, new Fraction(1, n.Value)).Value;
         }
         public static Fraction Pow(Fraction a, Fraction x)
