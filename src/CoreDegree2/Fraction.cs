@@ -182,9 +182,10 @@ namespace MIVIREX.CoreDegree2 {
         #region Private Method
         /// <summary>
         /// Works on the magnitude, so negative integers also count as integers; NaN and infinity
-        /// fall through to true.
+        /// are not integers.
         /// </summary>
         private bool isInteger(double a) {
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double tmp = Math.Floor(Math.Abs(a));
             if (Math.Abs(a) > tmp) return false;
             else return true;

@@ -263,8 +263,9 @@ namespace MIVIREX.CoreDegree3
 
         bool isInteger(double x)
         {
-            // Whole-number test by flooring the magnitude; NaN compares false against its floor
-            // and so counts as whole.
+            // Whole-number test by flooring the magnitude; NaN and infinity are not whole.
+            if (double.IsNaN(x) || double.IsInfinity(x))
+                return false;
             double phanNguyen = Math.Floor(Math.Abs(x));
             if (Math.Abs(x) > phanNguyen)
                 return false;
