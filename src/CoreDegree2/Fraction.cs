@@ -307,6 +307,7 @@ namespace MIVIREX.CoreDegree2 {
             // Seconds are rounded to 2 decimals, so 59.996 becomes 60. That is carried into the
             // minutes to avoid showing "60".
             if (giaTri == 60) { phutTangLen++; giaTri -= 60; }
+            if (phutTangLen == 60) { doltTangLen++; phutTangLen = 0; }
             int phut = Convert.ToInt32(Math.Floor(giaTri));
             // The seconds fraction is kept as a two-digit integer after the ".", so 7.25 seconds
             // gives phut 7 and giay 25.

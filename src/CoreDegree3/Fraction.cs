@@ -423,6 +423,11 @@ namespace MIVIREX.CoreDegree3
             {
                 phut++;
                 tempValue -= 60;
+                if (phut == 60)
+                {
+                    phanNguyen++;
+                    phut = 0;
+                }
             }
             int giay = Convert.ToInt32(Math.Floor(tempValue));
             int st = Convert.ToInt32((tempValue - giay) * 100);
