@@ -39,7 +39,7 @@ namespace MIVIREX.CoreDegree2.InternalProcess
             if (token[i + 1].Contains("`"))
                 token[i + 1] = token[i + 1].Replace("`", "");
             Fraction b = new Fraction(token[i + 1]);
-            string MathString = "$" + MathFraction.ToHop(a, b);
+            string MathString = "$" + MathFraction.ChinhHop(a, b);
             int deleteFromPosition = i - 1;
             int deleteToPosition = i + 2;
             Tokens.RemoveAndReplace(ref token, ref nToken, deleteFromPosition,
