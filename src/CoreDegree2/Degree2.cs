@@ -661,15 +661,14 @@ namespace MIVIREX.CoreDegree2
         }
         /// <summary>
         /// Inserts the token for an ordinary key. When a key under Edit false yields both "(Ans)"
-        /// and an operator, only the operator in st is inserted. This is because addInputString is
-        /// expected to handle the Ans prefix itself.
+        /// and an operator, "(Ans)" is inserted first and then the operator in st.
         /// </summary>
         public static void OnXX(int btnID)
         {
             string result = "";
             string st = "";
             changeButtonToString(btnID, ref result, ref st);
-            if (result != "" && st == "")
+            if (result != "")
             {
                 DymMemoryDegree2.addInputString(result);
             }
