@@ -53,6 +53,11 @@ namespace MIVIREX.CoreDegree2.InternalProcess
                 // The product is always written as a '$' token, whatever prefix the left operand
                 // had.
                 string newToken = "$";
+                if (token[i].Contains("`"))
+                {
+                    op1 = !op1;
+                    token[i] = token[i].Replace("`", "");
+                }
                 Fraction b = new Fraction(token[i]);
 
                 a *= b;
