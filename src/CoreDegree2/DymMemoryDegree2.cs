@@ -85,7 +85,7 @@ namespace MIVIREX.CoreDegree2
                 for (int i = sta; i < totalInput; i++) inputStringDegree2[i] = inputStringDegree2[i + 1];
                 // Keeps the cursor within 0..totalInput after shrinking.
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert == true) posInput--;
+                else if (Status.Insert == true) posInput--;
                 inputStringDegree2[totalInput] = "";
                 ScreenDegree2.inputScreenDegree2.remove(Status.Insert);
             }

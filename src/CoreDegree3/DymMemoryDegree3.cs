@@ -90,7 +90,7 @@ namespace MIVIREX.CoreDegree3
 
                 // Keeps the cursor within 0..totalInput after the buffer shrinks.
                 if (posInput > totalInput) posInput--;
-                if (MIVIREX.Memory.Status.Insert) posInput--;
+                else if (MIVIREX.Memory.Status.Insert) posInput--;
                 inputStringDegree3[totalInput] = "";
                 ScreenDegree3.inputScreenDegree3.remove(MIVIREX.Memory.Status.Insert);
             }
