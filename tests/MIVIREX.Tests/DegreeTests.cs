@@ -162,5 +162,76 @@ namespace MIVIREX.Tests
             Calculator.Press("b03 b03");
             Shows("c hoi", "0");
         }
+
+        [Fact]
+        public void CubeRootOfANegativeCoefficient()
+        {
+            foreach (string degree in new[] { "b72", "b71" })
+            {
+                Enter(degree);
+                Calculator.Press("b00 b21");                   // cube root
+                Calculator.Type("~8=");
+                Calculator.Press("b02");
+                Shows("a hoi", "-2");
+            }
+        }
+
+        [Fact]
+        public void PermutationInACoefficient()
+        {
+            foreach (string degree in new[] { "b72", "b71" })
+            {
+                Enter(degree);
+                Calculator.Press("b61 b00 b63 b71 b84");       // 5 nPr 2 =
+                Calculator.Press("b02");
+                Shows("a hoi", "20");
+            }
+        }
+
+        [Fact]
+        public void LargeNegativeCoefficientAndEngInNormTwo()
+        {
+            foreach (string degree in new[] { "b72", "b71" })
+            {
+                Enter(degree);
+                Calculator.Type("~3000000000=");
+                Calculator.Press("b02");
+                Shows("a hoi", "-3000000000");
+                Calculator.Press("b06 b06 b06 b06 b06 b72 b71"); // Norm 2
+                Calculator.Type("0.5=");
+                Calculator.Press("b02 b41");                   // back to a, ENG
+                Assert.StartsWith("a hoi ", Calculator.Line());
+            }
+            Assert.Equal("500E-03", Calculator.Result());
+        }
+
+        [Fact]
+        public void OverflowInACoefficientIsAnError()
+        {
+            foreach (string degree in new[] { "b72", "b71" })
+            {
+                Enter(degree);
+                Calculator.Type("1");
+                Calculator.Press("b82");                       // E
+                Calculator.Type("99");
+                Calculator.Press("b23");                       // ^
+                Calculator.Type("4=");
+                Assert.Contains("E R R O R", Calculator.Line());
+            }
+        }
+
+        [Fact]
+        public void DeleteAtTheEndInInsertMode()
+        {
+            foreach (string degree in new[] { "b72", "b71" })
+            {
+                Enter(degree);
+                Calculator.Type("123");
+                Calculator.Press("b00 b53 b53");               // INS, DEL
+                Calculator.Type("4=");
+                Calculator.Press("b00 b53 b02");               // INS off, back to a
+                Shows("a hoi", "124");
+            }
+        }
     }
 }
