@@ -85,6 +85,7 @@ namespace MIVIREX.CoreREGQ
         /// <returns>căn bậc 3</returns>
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1.0, 3.0));
             return Pow(x, new Fraction(1.0, 3.0));
         }
 
