@@ -407,12 +407,17 @@ namespace MIVIREX.CoreREGQ
 
             int phut = Convert.ToInt32(Math.Floor(ans));
             ans = Math.Round((ans - phut) * 60,2);
-            // A seconds value that rounds up to 60.00 carries into minutes, so 1`59`60 shows as
-            // 1`60`0 rather than overflowing the seconds.
+            // A seconds value that rounds up to 60.00 carries into minutes, and 60 minutes into
+            // degrees, so 1`59`60 shows as 2`0`0 rather than overflowing the seconds.
             if (ans == 60)
             {
                 phut++;
                 ans -= 60;
+            }
+            if (phut == 60)
+            {
+                deg++;
+                phut = 0;
             }
             int giay = Convert.ToInt32(Math.Floor(ans));
             int mili = Convert.ToInt32((ans - giay) * 100);
