@@ -33,14 +33,18 @@ namespace MIVIREX.CoreREGQ.InternalProcess
             if (i - 1 < 0) { i++; return; }
             if (isOperator(token[i - 1])) { i++; return; }
             bool canDrawDegree = false;
-            // The degree mark is stripped before parsing and put back only if the product can
-            // still be shown in degrees.
+            // The degree marks are stripped before parsing; a mark on exactly one of the two values
+            // is put back only if the product can still be shown in degrees.
             if (token[i - 1].Contains("`")) {
                 canDrawDegree = true;
                 token[i - 1] = token[i - 1].Replace("`", "");
             }
             Fraction memory_operand_1 = new Fraction(token[i - 1]);
             string value = "$";
+            if (token[i].Contains("`")) {
+                canDrawDegree = !canDrawDegree;
+                token[i] = token[i].Replace("`", "");
+            }
             Fraction memory_operand_2 = new Fraction(token[i]);
             memory_operand_1 *= memory_operand_2;
             value += memory_operand_1.ToString();
