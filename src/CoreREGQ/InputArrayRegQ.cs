@@ -77,12 +77,10 @@ namespace MIVIREX.CoreREGQ
 
             total++;
 
-            // Past 11 entries the oldest is dropped. Note that remove() already decrements total,
-            // so total falls by two here.
+            // Past 11 entries the oldest is dropped; remove() decrements total.
             if (total > 11)
             {
                 remove();
-                total--;
             }
             
             if (OnChange != null)
