@@ -151,6 +151,7 @@ namespace MIVIREX.CoreREG
                 returnResult(r1.result);
             else
             {
+                Screen.timerCursor.Enabled = false;
                 int[] temp = new int[12];
                 temp[0] = 178; //h
                 temp[1] = 70; //7

@@ -142,6 +142,7 @@ namespace MIVIREX.CoreREG
             // active. Any other result is passed straight on.
             if (rs.result == 1)
             {
+                Screen.timerCursor.Enabled = false;
                 int[] scr = new int[] { 181, 127, 127, 71, 84, 60, 127, 71, 84, 60, 179, 127 };
                 Screen.DrawString(scr, 12);
 

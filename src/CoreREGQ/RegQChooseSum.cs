@@ -150,6 +150,7 @@ namespace MIVIREX.CoreREGQ
                 returnResult(s.result);
             else
             {
+                DisplayScreen.Screen.timerCursor.Enabled = false;
                 int[] sc = new int[] { 178, 70, 121, 127, 178, 70, 127, 127, 60, 127, 127, 127 };
                 DisplayScreen.Screen.DrawString(sc, 11);
                 DisplayScreen.Screen.padRightP.Visible = true;

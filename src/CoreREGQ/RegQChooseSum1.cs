@@ -164,6 +164,7 @@ namespace MIVIREX.CoreREGQ
 			if (regQ.result != 1) returnResult(regQ.result);
 			else 
 			{
+				Screen.timerCursor.Enabled = false;
 				int[] y = new int[]{178, 71, 121, 127, 178, 71, 127, 178, 70, 71, 127, 127, };
 				Screen.DrawString(y, 12);
 			

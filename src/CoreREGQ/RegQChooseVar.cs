@@ -157,6 +157,7 @@ namespace MIVIREX.CoreREGQ
             }
             else
             {
+                DisplayScreen.Screen.timerCursor.Enabled = false;
                 int[] p = new int[]
                           {
                               180, 127, 127, 70, 84, 60, 127, 70, 84, 60

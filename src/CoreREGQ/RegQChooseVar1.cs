@@ -148,6 +148,7 @@ namespace MIVIREX.CoreREGQ
             }
             // On a back-step this page's title, markers and info line are redrawn, because the
             // page had overwritten them.
+            DisplayScreen.Screen.timerCursor.Enabled = false;
             int[] RegQChooseVar1 = { 181, 127, 127, 71, 84, 60, 127, 71, 84, 60, 179, 127 };
             DisplayScreen.Screen.DrawString(RegQChooseVar1, RegQChooseVar1.Length);
             DisplayScreen.Screen.padRightP.Visible = true;

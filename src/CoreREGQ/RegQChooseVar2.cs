@@ -153,6 +153,7 @@ namespace MIVIREX.CoreREGQ
                 returnResult(regQChooseVar3.result);
             else
             {
+                Screen.timerCursor.Enabled = false;
                 int[] s;
                 // Must match the drawing in the constructor, since page 3 has overwritten the
                 // screen.
