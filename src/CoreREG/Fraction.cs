@@ -419,8 +419,8 @@ namespace MIVIREX.CoreREG
             string stDegree = d + "`" + m;
             string stSeconds = s2.ToString();
             // When adding the seconds would exceed 10 characters, only degrees and minutes are
-            // returned, and without the minus sign.
-            if (stDegree.Length + 1 + stSeconds.Length > 10) return stDegree;
+            // returned.
+            if (stDegree.Length + 1 + stSeconds.Length > 10) return isAvailable ? "-" + stDegree : stDegree;
             stDegree += "`" + stSeconds + "." + s3.ToString("00");
             // Trailing zeros are trimmed from the whole string, so a zero in the minutes can also
             // be removed once the seconds are dropped.

@@ -428,7 +428,7 @@ namespace MIVIREX.CoreREGQ
             // If degrees, minutes and seconds would take more than 10 characters, only degrees and
             // minutes are shown.
             if ((degreeString.Length + 1 + secondString.Length) > 10)
-                return degreeString;
+                return isNegative ? "-" + degreeString : degreeString;
 
             degreeString += "`" + secondString + "." + mili.ToString("00");
 
