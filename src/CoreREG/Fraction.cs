@@ -255,6 +255,7 @@ namespace MIVIREX.CoreREG
 
         bool isInteger(double a)
         {
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double r = Math.Floor(Math.Abs(a));
             if (Math.Abs(a) > r)
                 return false;

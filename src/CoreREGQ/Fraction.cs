@@ -256,6 +256,7 @@ namespace MIVIREX.CoreREGQ
         }
         private bool isInteger(double a)
         {
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double b = Math.Floor(Math.Abs(a));
             if (Math.Abs(a) > b)
                 return false;
