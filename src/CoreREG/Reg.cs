@@ -1044,6 +1044,7 @@ namespace MIVIREX.CoreREG
             if (Status.shift)
             {
                 Status.shift = false;
+                Edit = Status.Edit;
                 var regChooseCLR = new RegChooseCLR(Screen.ClickHandler);
                 Form1.OnButtonClick -= Screen.ClickHandler;
                 Screen.ClickHandler = regChooseCLR.ButtonClick;

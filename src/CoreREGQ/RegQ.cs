@@ -1023,6 +1023,7 @@ namespace MIVIREX.CoreREGQ
 			if (Status.shift)
 			{
 				Status.shift = false;
+				Edit = Status.Edit;
 				RegQChooseCLR regQChooseCLR = new RegQChooseCLR(MIVIREX.DisplayScreen.Screen.ClickHandler);
 				Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 				MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(regQChooseCLR.ButtonClick);
