@@ -100,7 +100,7 @@ namespace MIVIREX.CoreREG
 
                 // Keeps the cursor within the shortened line.
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert) posInput--;
+                else if (Status.Insert) posInput--;
 
                 inputStringReg[totalInput] = "";
                 ScreenReg.inputScreenReg.remove(Status.Insert);

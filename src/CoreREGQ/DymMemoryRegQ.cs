@@ -65,7 +65,7 @@ namespace MIVIREX.CoreREGQ {
 				string st = inputStringRegQ[t];
 				for (int i = t; i < totalInput; i++)inputStringRegQ[i] = inputStringRegQ[i + 1];
 				if (posInput > totalInput)posInput--;
-				if (Status.Insert)posInput--;
+				else if (Status.Insert)posInput--;
 				// The freed last slot is cleared so stale text is not kept past totalInput.
 				inputStringRegQ[totalInput] = "";
 				ScreenRegQ.inputScreenRegQ.remove(Status.Insert);
