@@ -932,9 +932,8 @@ namespace MIVIREX.CoreREG
         public static void OnDown()
         {
             if (StatusDisp) return;
-            // This checks posInput, not totalInput as OnUp does. So Down only opens the view while
-            // the cursor is at the start of the input.
-            if (Status.Edit && DymMemoryReg.posInput != 0) return;
+            // As in OnUp, moving down while editing a non-empty input does nothing.
+            if (Status.Edit && DymMemoryReg.totalInput != 0) return;
             if (Status.Edit) Status.Edit = false;
             if (stat.freqXY.Count == 0)
             {

@@ -638,9 +638,8 @@ namespace MIVIREX.CoreREG
 
         public void OnDown()
         {
-            // Down leaves edit mode only when the cursor sits at the start of the input. This
-            // check uses posInput, whereas OnUp checks totalInput.
-            if (Status.Edit && DymMemoryReg.posInput != 0)
+            // As in OnUp, Down leaves edit mode only when the input is empty.
+            if (Status.Edit && DymMemoryReg.totalInput != 0)
                 return;
 
             if (Status.Edit)

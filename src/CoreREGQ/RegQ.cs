@@ -913,9 +913,8 @@ namespace MIVIREX.CoreREGQ
 		public static void OnDown()//	N(  , Data EDT
 		{
 			if (StatusDisp) return;
-			// Down is ignored unless the cursor sits at the start of the input. This differs from
-			// Up, which checks totalInput.
-			if (Status.Edit && DymMemoryRegQ.posInput != 0) return;
+			// As with Up, Down is ignored while the input has content.
+			if (Status.Edit && DymMemoryRegQ.totalInput != 0) return;
 			if (Status.Edit) Status.Edit = false;
 			
 			if (stat.freqXY.Count == 0) //dang nhap hoac dang xem N()=0

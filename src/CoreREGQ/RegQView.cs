@@ -559,9 +559,8 @@ namespace MIVIREX.CoreREGQ
 		}
 		public void OnDown()
 		{
-			// Down is refused only when the cursor is away from the start. An edit with the cursor
-			// at position 0 is discarded by moving.
-			if (Status.Edit && DymMemoryRegQ.posInput!=0) return;
+			// As in OnUp, moving is refused while an edit has content.
+			if (Status.Edit && DymMemoryRegQ.totalInput!=0) return;
 			if(Status.Edit) Status.Edit=false;
 			int n=stat.valueX.Count*3;
 			iStat=(iStat+1)%n;
