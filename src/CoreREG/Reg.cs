@@ -302,7 +302,7 @@ namespace MIVIREX.CoreREG
                 {
                     // Each failure swaps key handling to a message box and returns before the
                     // input is cleared. The user can then go back and edit the same text through
-                    // msg_OnReturn_84Disp.
+                    // msg_OnReturn_84Line.
                     try
                     {
                         Eval.EvalEqual(DymMemoryReg.inputStringReg, DymMemoryReg.totalInput);
@@ -314,7 +314,7 @@ namespace MIVIREX.CoreREG
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch (SyntaxError)
@@ -324,7 +324,7 @@ namespace MIVIREX.CoreREG
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch (OverflowException)
@@ -334,7 +334,7 @@ namespace MIVIREX.CoreREG
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
                     catch
@@ -343,7 +343,7 @@ namespace MIVIREX.CoreREG
                         Form1.OnButtonClick -= Screen.ClickHandler;
                         Screen.ClickHandler = msg.ButtonClick;
                         Form1.OnButtonClick += Screen.ClickHandler;
-                        msg.OnReturn += msg_OnReturn_84Disp;
+                        msg.OnReturn += msg_OnReturn_84Line;
                         return;
                     }
 
@@ -445,6 +445,17 @@ namespace MIVIREX.CoreREG
                     outScreenReg.Draw(Fraction.num0);
                     return;
             }
+        }
+
+        /// <summary>
+        /// Runs when an error prompt raised for a line typed during step mode closes. Step mode
+        /// ends and the typed line is kept as it is.
+        /// </summary>
+        private static void msg_OnReturn_84Line(object sender, EventArgs e)
+        {
+            StatusDisp = false;
+            OnReadyDisp = false;
+            msg_OnReturn_84(sender, e);
         }
 
 

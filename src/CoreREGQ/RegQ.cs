@@ -270,7 +270,7 @@ namespace MIVIREX.CoreREGQ
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 					catch (MIVIREX.Exceptions.SyntaxError)
@@ -279,7 +279,7 @@ namespace MIVIREX.CoreREGQ
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 					catch (OverflowException)
@@ -289,7 +289,7 @@ namespace MIVIREX.CoreREGQ
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 					catch
@@ -298,7 +298,7 @@ namespace MIVIREX.CoreREGQ
 						Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
 						MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(msg.ButtonClick);
 						Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-						msg.OnReturn += new EventHandler(msg_OnReturn_84Disp);
+						msg.OnReturn += new EventHandler(msg_OnReturn_84Line);
 						return;
 					}
 
@@ -408,6 +408,17 @@ namespace MIVIREX.CoreREGQ
 					break;
 			}
 		}	
+
+		/// <summary>
+		/// Runs when an error prompt raised for a line typed during step mode closes. Step mode
+		/// ends and the typed line is kept as it is.
+		/// </summary>
+		private static void msg_OnReturn_84Line(object sender, EventArgs e)
+		{
+			StatusDisp = false;
+			OnReadyDisp = false;
+			msg_OnReturn_84(sender, e);
+		}
 
 		public static void drawN()
 		{
