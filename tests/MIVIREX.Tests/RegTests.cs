@@ -66,6 +66,36 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DownKeepsALineTypedWithTheCursorAtItsStartInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type, Line3);
+                Calculator.Type("123");
+                Calculator.Press("b04 b04 b04 b03 b84");     // left to the start, down, =
+                Assert.Equal("123", Calculator.Result());
+                Calculator.Press("b54 b03");                 // AC, down: x1=
+                Calculator.Type("4");
+                Calculator.Press("b04 b03 b84 b54");         // left, down, =, AC
+                Assert.Equal(9, Value("b00 b70 b71 b84"));   // sum x
+            }
+        }
+
+        [Fact]
+        public void DelAtTheEndInInsertModeInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Type("123");
+                Calculator.Press("b00 b53 b53");             // INS, DEL
+                Calculator.Type("4");
+                Calculator.Press("b00 b53 b84");             // INS =
+                Assert.Equal("124", Calculator.Result());
+            }
+        }
+
+        [Fact]
         public void AcOutOfTheDataViewTakesItsArrowMarksInRegAndQuadratic()
         {
             foreach (string type in new[] { "b70", "b05 b72" })
@@ -213,6 +243,94 @@ namespace MIVIREX.Tests
             Calculator.Press("b06 b06 b71 b05 b72");         // REG quadratic
             Calculator.Type("1/3=");
             Assert.Equal("3.33E-01", Calculator.Result());
+        }
+
+        [Fact]
+        public void CubeRootOfANegativeNumberInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Press("b00 b21 b30");             // SHIFT cube root, (-)
+                Calculator.Type("8=");
+                Assert.Equal("-2", Calculator.Result());
+            }
+        }
+
+        [Fact]
+        public void LargeNegativeValuesAndTheirDegreeForm()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Type("~3000000000=");
+                Assert.Equal("-3000000000", Calculator.Result());
+                Calculator.Type("~(1000000000000/3)=");
+                Calculator.Press("b00 b31");                 // SHIFT b31: no degree form, the value stays
+                Assert.Equal("-3.333333333E+11", Calculator.Result());
+                Calculator.Type("~123456.5=");
+                Calculator.Press("b00 b31");                 // degrees and minutes only, with the minus
+                Assert.Equal("-123456{161}30", Calculator.Result());
+            }
+        }
+
+        [Fact]
+        public void EngInNormTwoShowsValuesUnderOne()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Press("b06 b06 b06 b06 b06 b72 b71");     // Norm 2
+                Calculator.Press("b06 b06 b06 b06 b06 b06 b70 b70"); // Eng on
+                Calculator.Type("1/2=");
+                Assert.Equal("500", Calculator.Result());
+            }
+        }
+
+        [Fact]
+        public void DegreeFormCarriesSixtyMinutesKeepsHundredthsAndTakesANegatedFactor()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Type("1.999999=");
+                Calculator.Press("b00 b31");
+                Assert.Equal("2{161}0{161}0", Calculator.Result());
+                Calculator.Type("1.001408333=");
+                Calculator.Press("b00 b31");
+                Assert.Equal("1{161}0{161}5.07", Calculator.Result());
+                Calculator.Type("(2)~1");                    // (2)(-)1°30° =
+                Calculator.Press("b31");
+                Calculator.Type("30");
+                Calculator.Press("b31 b84");
+                Assert.Equal("-3{161}0{161}0", Calculator.Result());
+            }
+        }
+
+        [Fact]
+        public void AProductPastTheRangeShowsAnErrorInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);                              // 1E99 x 1E99 x 1E99 x 1E99 =
+                Calculator.Press("b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b84");
+                Assert.EndsWith("E R R O R", Calculator.Line());
+            }
+        }
+
+        [Fact]
+        public void ALineTypedDuringAColonRunIsKeptAfterItsErrorInRegAndQuadratic()
+        {
+            foreach (string type in new[] { "b70", "b05 b72" })
+            {
+                StartReg(type);
+                Calculator.Press("b70 b01 b11 b71 b84");     // 1 : 2 =
+                Assert.Equal("1", Calculator.Result());
+                Calculator.Type("1+=");
+                Assert.Equal(SyntaxError, Calculator.Line());
+                Calculator.Press("b04");                     // left: back to the typed line
+                Assert.StartsWith("char1 add blank", Calculator.Line());
+            }
         }
 
         [Fact]
