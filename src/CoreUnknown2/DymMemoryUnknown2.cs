@@ -99,7 +99,7 @@ namespace MIVIREX.CoreUnknown2
 
                 // Keeps the cursor within the shortened line.
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert) posInput--;
+                else if (Status.Insert) posInput--;
 
                 inputStringUnknown2[totalInput] = "";
                 ScreenUnknown2.inputScreenUnknown2.remove(Status.Insert);

@@ -99,7 +99,7 @@ namespace MIVIREX.CoreUnknown3
 
                 // Keeps the cursor within the shortened line.
                 if (posInput > totalInput) posInput--;
-                if (Status.Insert) posInput--;
+                else if (Status.Insert) posInput--;
 
                 inputStringUnknown3[totalInput] = "";
                 ScreenUnknown3.inputScreenUnknown3.remove(Status.Insert);
