@@ -129,6 +129,7 @@ namespace MIVIREX.CoreUnknown3
         }
         public static Fraction CubeRoot(Fraction x)
         {
+            if (x < Fraction.num0) return -Pow(-x, new Fraction(1, 3));
             return Pow(x, new Fraction(1, 3));
         }
         public static Fraction Square(Fraction x)
