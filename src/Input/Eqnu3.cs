@@ -317,10 +317,11 @@ namespace MIVIREX.Input
 				if (Status.shift)
 				{
 					Status.shift = false;
-					// Shift plus this key powers the calculator off. The code then still falls
-					// through to the edit or non-edit reset below.
+					// Shift plus this key powers the calculator off and returns, so the reset
+					// below does not run.
 					Status.On = false;
 					Screen.inputScreen.reNew();
+					return;
 				} 
 
 				// Outside edit mode, arrow is set to -1 so that MoveDown's step lands on the first
