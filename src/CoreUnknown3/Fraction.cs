@@ -338,8 +338,8 @@ namespace MIVIREX.CoreUnknown3
         /// <returns>Trả về xem có phải số nguyên hay không.</returns>
         private bool isInteger(double a)
         {
-            // Both infinity and NaN need care here: for infinity Abs equals Floor, so it counts as
-            // an integer; for NaN the comparison is false, so it also counts as an integer.
+            // NaN and infinity fail the check.
+            if (double.IsNaN(a) || double.IsInfinity(a)) return false;
             double mod = Math.Floor(Math.Abs(a));
             if (Math.Abs(a) > mod) return false;
             else return true;
