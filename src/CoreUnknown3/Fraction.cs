@@ -832,7 +832,7 @@ namespace MIVIREX.CoreUnknown3
                 // Once either part exceeds 100000000 the value is kept as a plain decimal
                 // (numerator = quotient, denominator 1), so CanDrawFraction turns false and later
                 // arithmetic works on doubles.
-                if (mTuSo > 100000000L || mMauSo > 100000000L)
+                if (Math.Abs(mTuSo) > 100000000L || mMauSo > 100000000L)
                 {
                     mTuSo /= mMauSo;
                     mMauSo = 1;
