@@ -681,8 +681,8 @@ namespace MIVIREX.CoreUnknown3
                         tamThoi = tamThoi7;
                         kiemTra = tamThoi.Split('E');
                         kiemTra[0] = Trim0Dot(kiemTra[0]);
-                        tamThoi5 = kiemTra[0] + "E";
-                        if (kiemTra.Length == 2) tamThoi5 += kiemTra[1];
+                        tamThoi5 = kiemTra[0];
+                        if (kiemTra.Length == 2) tamThoi5 += "E" + kiemTra[1];
                         return tamThoi5;
                     }
                     else
@@ -691,8 +691,8 @@ namespace MIVIREX.CoreUnknown3
                         tamThoi = tamThoi7;
                         kiemTra = tamThoi.Split('E');
                         kiemTra[0] = Trim0Dot(kiemTra[0]);
-                        tamThoi5 = kiemTra[0] + "E";
-                        if (kiemTra.Length == 2) tamThoi5 += kiemTra[1];
+                        tamThoi5 = kiemTra[0];
+                        if (kiemTra.Length == 2) tamThoi5 += "E" + kiemTra[1];
                         return tamThoi5;
                     }
                 }
