@@ -538,8 +538,8 @@ namespace MIVIREX.CoreUnknown3
                 dau -= 60;
             }
             int second = Convert.ToInt32(Math.Floor(dau));
-            // This is the hundredths of a second, written after the dot. It is not zero-padded, so
-            // 5 hundredths shows as ".5".
+            // This is the hundredths of a second, written after the dot with two digits, so 5
+            // hundredths shows as ".05".
             int numFromSecond = Convert.ToInt32((dau - second) * 100);
 
             string thapPho = degree.ToString() + "`" + minute.ToString();
@@ -548,7 +548,7 @@ namespace MIVIREX.CoreUnknown3
             // If digit more than 10, need no seconds set
             if (thapPho.Length + 1 + seconds.Length > 10) return thapPho;
 
-            thapPho = thapPho + "`" + seconds + "." + numFromSecond.ToString();
+            thapPho = thapPho + "`" + seconds + "." + numFromSecond.ToString("00");
 
             //Cắt bỏ số 0 dư ở cuối của chữ số thập phân
             for (; thapPho[thapPho.Length - 1] == '0'; thapPho = thapPho.Remove(thapPho.Length - 1)) ;
