@@ -546,7 +546,7 @@ namespace MIVIREX.CoreUnknown3
             string seconds = second.ToString();
 
             // If digit more than 10, need no seconds set
-            if (thapPho.Length + 1 + seconds.Length > 10) return thapPho;
+            if (thapPho.Length + 1 + seconds.Length > 10) return isNegative ? "-" + thapPho : thapPho;
 
             thapPho = thapPho + "`" + seconds + "." + numFromSecond.ToString("00");
 
