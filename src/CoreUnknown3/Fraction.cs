@@ -537,6 +537,11 @@ namespace MIVIREX.CoreUnknown3
                 minute++;
                 dau -= 60;
             }
+            if (minute == 60)
+            {
+                degree++;
+                minute = 0;
+            }
             int second = Convert.ToInt32(Math.Floor(dau));
             // This is the hundredths of a second, written after the dot with two digits, so 5
             // hundredths shows as ".05".
