@@ -496,9 +496,9 @@ namespace MIVIREX.CoreUnknown3
             bool isNegative = false;
             double dau = Value;
 
-            // Values of 1E9 or more, and whole degrees above 999999, give an empty string, meaning
-            // the value cannot be shown in degrees.
-            if (dau >= 1E9) return "";
+            // Magnitudes of 1E9 or more, and whole degrees above 999999, give an empty string,
+            // meaning the value cannot be shown in degrees.
+            if (Math.Abs(dau) >= 1E9) return "";
 
             if (Value < 0)
             {
