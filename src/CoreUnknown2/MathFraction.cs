@@ -180,6 +180,7 @@ namespace MIVIREX.CoreUnknown2
 
         public static Fraction RootN(Fraction x, Fraction n)
         {
+            if (x < Fraction.num0 && n.IsInteger && n.Value % 2 != 0) return -RootN(-x, n);
             return Pow(x, new Fraction(1, n.Value)).Value;
         }
 

@@ -143,6 +143,7 @@ namespace MIVIREX.CoreUnknown3
         public static Fraction RootN(Fraction x, Fraction n)
         {
             // Pow treats 1/n as a fraction with a double denominator, so n = 0 gives 1/0.
+            if (x < Fraction.num0 && n.IsInteger && n.Value % 2 != 0) return -RootN(-x, n);
             return (Fraction)Pow(x, new Fraction(1, n.Value)).Value;
         }
         public static Fraction Pow(Fraction a, Fraction x)
