@@ -408,6 +408,7 @@ namespace MIVIREX.CoreUnknown2
         /// </summary>
         public static Fraction Asinh(Fraction a)
         {
+            if (a < Fraction.num0) return -Asinh(-a);
             Fraction result = a + Sqrt(a * a + 1);
             result = Ln(result);
             return result;

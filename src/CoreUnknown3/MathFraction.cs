@@ -340,8 +340,8 @@ namespace MIVIREX.CoreUnknown3
         }
         public static Fraction Asinh(Fraction a)
         {
-            // asinh(a) = ln(a + √(a²+1)), built from Sqrt and Ln, so Ln's check rejects
-            // non-positive arguments.
+            // asinh(a) = ln(a + √(a²+1)), built from Sqrt and Ln.
+            if (a < Fraction.num0) return -Asinh(-a);
             Fraction result = a + Sqrt(a * a + (Fraction)1) ;
             result = Ln(result);
             return result;
