@@ -43,8 +43,8 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
                 return;
             }
             bool inDegree = false;
-            // The degree marker is removed before parsing and re-added only when the product can
-            // still be shown in degrees.
+            // The degree markers are removed before parsing. A marker on exactly one of the two
+            // values is re-added only when the product can still be shown in degrees.
             if (token[i - 1].Contains("`"))
             {
                 inDegree = true;
@@ -52,6 +52,11 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
             }
             Fraction f1 = new Fraction(token[i - 1]);
             string st = "$";
+            if (token[i].Contains("`"))
+            {
+                inDegree = !inDegree;
+                token[i] = token[i].Replace("`", "");
+            }
             Fraction f2 = new Fraction(token[i]);
             f1 *= f2;
             st += f1.ToString();

@@ -52,7 +52,13 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
 
             string token1 = "$";
 
-            // The "#" token's degree mark, if any, is not stripped before parsing.
+            // The "#" token's degree mark is stripped too; the mark stays only when exactly one of
+            // the two values has it.
+            if (token[i].Contains("`"))
+            {
+                isDegree = !isDegree;
+                token[i] = token[i].Replace("`", "");
+            }
             Fraction x2 = new Fraction(token[i]);
             x1 = x1 * x2;
 
