@@ -53,7 +53,7 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
                 token[i + 1] = token[i + 1].Replace("`", "");
             }
             var c2 = new Fraction(token[i + 1]);
-            string res = "$" + MathFraction.ToHop(c1, c2);
+            string res = "$" + MathFraction.ChinhHop(c1, c2);
             int idx = i - 1;
             int len = i + 2;
             Tokens.RemoveAndReplace(ref token, ref nToken, idx, len, res);

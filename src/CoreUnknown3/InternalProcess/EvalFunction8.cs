@@ -50,8 +50,7 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
                 token[i + 1] = token[i + 1].Replace("`", "");
             }
             Fraction k = new Fraction(token[i + 1]);
-            // Same call and replacement as the combination branch.
-            string n0 = "$" + MathFraction.ToHop(num, k);
+            string n0 = "$" + MathFraction.ChinhHop(num, k);
 
             Tokens.RemoveAndReplace(ref token, ref nToken, i - 1, i + 2, n0);
         }
