@@ -4,6 +4,8 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
 {
     internal class EvalOperand
     {
+        private static readonly Random sharedRandom = new Random();
+
         #region IsMemoryUnknow
 
         /// <summary>
@@ -74,9 +76,9 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             }
             if (st == "(Rand)")
             {
-                // A fresh Random is created on each call, and the value is drawn from 0.000 to
+                // One shared Random is used for every call, and the value is drawn from 0.000 to
                 // 0.999 in steps of 0.001.
-                Random o1 = new Random();
+                Random o1 = sharedRandom;
 
                 Fraction pt;
                 pt = (Fraction)o1.Next(0, 1000);
