@@ -62,6 +62,46 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void NormTwoEngOfACoefficientUnderOne()
+        {
+            Enter("b71", "");
+            Calculator.Press("b06 b06 b06 b06 b06 b72 b71"); // Norm 2
+            Calculator.Type("0.5=");
+            Calculator.Press("b02 b41");                     // up to a1, ENG
+            Assert.Equal("500E-03", Calculator.Result());
+        }
+
+        [Fact]
+        public void CoefficientsShownInDegrees()
+        {
+            Enter("b71", "~123456.5=1.999999=1");
+            Calculator.Press("b31");                         // 1°0°10.05°
+            Calculator.Type("0");
+            Calculator.Press("b31");
+            Calculator.Type("10.05");
+            Calculator.Press("b31");
+            Calculator.Type("=");
+            Calculator.Press("b02");                         // up to c1
+            Assert.Equal("1{161}0{161}10.05", Calculator.Result());
+            Calculator.Press("b02 b31");                     // b1 in degrees
+            Assert.Equal("2{161}0{161}0", Calculator.Result());
+            Calculator.Press("b02 b31");                     // a1 in degrees
+            Assert.Equal("-123456{161}30", Calculator.Result());
+        }
+
+        [Fact]
+        public void LargeNegativeCoefficientAndTheDegreeKey()
+        {
+            Enter("b71", "~3");
+            Calculator.Press("b82");                         // EXP
+            Calculator.Type("9=");
+            Calculator.Press("b02");
+            Assert.Equal("-3000000000", Calculator.Result());
+            Calculator.Press("b31");                         // no degree form: stays decimal
+            Assert.Equal("-3000000000", Calculator.Result());
+        }
+
+        [Fact]
         public void ThreeUnknownsSolve()
         {
             Enter("b72", "1=1=1=6=1=~1=1=2=2=1=~1=1=");
@@ -72,6 +112,53 @@ namespace MIVIREX.Tests
             Calculator.Type("=");
             Assert.Equal("z equal", Label());
             Assert.Equal("3", Calculator.Result());
+        }
+
+        [Fact]
+        public void RootsOfANegativeCoefficient()
+        {
+            Enter("b71", "");
+            Calculator.Press("b00 b21");                     // cube root
+            Calculator.Type("~8=");
+            Calculator.Press("b02");                         // up: back to a1
+            Assert.Equal("-2", Calculator.Result());
+
+            Enter("b72", "");
+            Calculator.Press("b00 b21");
+            Calculator.Type("~8=");
+            Calculator.Press("b02");
+            Assert.Equal("-2", Calculator.Result());
+
+            Enter("b71", "(~8)");
+            Calculator.Press("b00 b23");                     // x-root
+            Calculator.Type("3=");
+            Calculator.Press("b02");
+            Assert.Equal("-2", Calculator.Result());
+        }
+
+        [Fact]
+        public void OverflowingCoefficientShowsAnError()
+        {
+            Enter("b71", "");
+            // 1E99 x 1E99 x 1E99 x 1E99 =
+            Calculator.Press("b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b63 b70 b82 b52 b52 b84");
+            Assert.EndsWith("E R R O R", Calculator.Line());
+        }
+
+        [Fact]
+        public void PermutationCoefficient()
+        {
+            Enter("b71", "5");
+            Calculator.Press("b00 b63");                     // nPr
+            Calculator.Type("2=");
+            Calculator.Press("b02");
+            Assert.Equal("20", Calculator.Result());
+
+            Enter("b72", "5");
+            Calculator.Press("b00 b63");
+            Calculator.Type("2=");
+            Calculator.Press("b02");
+            Assert.Equal("20", Calculator.Result());
         }
 
         [Fact]
@@ -103,6 +190,22 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void DelInInsertModeAtTheEndThenTypingKeepsTheOrder()
+        {
+            Enter("b71", "123");
+            Calculator.Press("b00 b53 b53");                 // INS, DEL
+            Calculator.Type("4=");
+            Calculator.Press("b00 b53 b02");                 // INS off, up to a1
+            Assert.Equal("124", Calculator.Result());
+
+            Enter("b72", "123");
+            Calculator.Press("b00 b53 b53");
+            Calculator.Type("4=");
+            Calculator.Press("b00 b53 b02");
+            Assert.Equal("124", Calculator.Result());
+        }
+
+        [Fact]
         public void AcAndClearMenu()
         {
             Enter("b71", "1=1=3=");
@@ -127,6 +230,22 @@ namespace MIVIREX.Tests
             Calculator.Press("b00 b06 b72 b84 b54");
             Assert.Equal(A1, Calculator.Line());
             Assert.Equal("0", Calculator.Result());
+        }
+
+        [Fact]
+        public void AcInTheClearMenuAfterTheDrgMenuGoesToA1()
+        {
+            Enter("b71", "2");
+            Calculator.Press("b00 b83 b70");                 // DRG menu: Deg mark
+            Calculator.Type("=");
+            Calculator.Press("b00 b06 b54");                 // clear menu, AC
+            Assert.Equal(A1, Calculator.Line());
+
+            Enter("b72", "2");
+            Calculator.Press("b00 b83 b70");
+            Calculator.Type("=");
+            Calculator.Press("b00 b06 b54");
+            Assert.Equal(A1, Calculator.Line());
         }
     }
 }
