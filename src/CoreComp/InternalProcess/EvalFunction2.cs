@@ -11,15 +11,15 @@ namespace MIVIREX.CoreComp.InternalProcess
     {
         /// <summary>
         /// Returns the scale factor for conversion code iConv and sets b to the offset added after
-        /// scaling. Odd codes divide (subtract b, then divide by the factor) and even codes
+        /// scaling. Even codes divide (subtract b, then divide by the factor) and odd codes
         /// multiply (multiply, then add b), so each pair of codes is one conversion and its
-        /// inverse.
+        /// inverse, e.g. 1 is in to cm (times 2.54) and 2 is cm to in.
         /// </summary>
         private static Fraction HeSoMetric(int iConv,ref bool isNghichDao,ref Fraction b)
         {
             b = Fraction.num0;
-            // This parity default covers every paired case; codes 19/20, 37/38 and 39/40 override
-            // it explicitly with the same result as parity.
+            // This parity default covers every paired case but three: codes 19, 37 and 39 divide
+            // and 20, 38 and 40 multiply, as set below.
             isNghichDao = (iConv % 2 == 0);
             switch(iConv)
             {
@@ -97,8 +97,8 @@ namespace MIVIREX.CoreComp.InternalProcess
                     isNghichDao = false;
                     return (Fraction)4.1858;
             }
-            // An unknown code returns a zero factor, so an odd unknown code divides by zero and an
-            // even one yields b, which is zero here.
+            // An unknown code returns a zero factor, so an even unknown code divides by zero and an
+            // odd one yields b, which is zero here.
             return Fraction.num0;
         }
 
