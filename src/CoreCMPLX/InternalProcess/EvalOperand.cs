@@ -87,8 +87,7 @@ namespace MIVIREX.CoreCMPLX.InternalProcess
             else if (st == "(Rand)")
             {
                 // Rand yields thousandths from 0 to 0.999, as in COMP.
-                System.Random rd = sharedRandom;
-                CmplxNumber number = rd.Next(0, 1000);
+                CmplxNumber number = sharedRandom.Next(0, 1000);
                 number /= 1000;
                 st = "&" + number.ToString();
                 return true;

@@ -84,8 +84,7 @@ namespace MIVIREX.CoreComp.InternalProcess
             {
                 // Rand yields thousandths from 0 to 0.999, e.g. 437 / 1000 = 0.437. One shared
                 // Random is used for every call.
-                Random rd = sharedRandom;
-                Fraction number = rd.Next(0, 1000);
+                Fraction number = sharedRandom.Next(0, 1000);
                 number /= 1000;
                 st = "&" + number.ToString();
                 return true;

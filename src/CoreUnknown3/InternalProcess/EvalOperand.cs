@@ -78,10 +78,8 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             {
                 // One shared Random is used for every call, and the value is drawn from 0.000 to
                 // 0.999 in steps of 0.001.
-                Random o1 = sharedRandom;
-
                 Fraction pt;
-                pt = (Fraction)o1.Next(0, 1000);
+                pt = (Fraction)sharedRandom.Next(0, 1000);
                 pt /= (Fraction)1000;
                 st = "&" + pt.ToString();
                 return true;
