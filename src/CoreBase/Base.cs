@@ -1430,23 +1430,23 @@ namespace MIVIREX.CoreBase
 					destroy();
 					ScreenBase.timerCursor.Tick -= new System.EventHandler(ScreenBase.timerCursor_Tick);
 					Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler; 
-					MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(DrataTo.Vct.ButtonClick);
+					MIVIREX.DisplayScreen.Screen.ClickHandler = new System.EventHandler(CoreVCT.Vct.ButtonClick);
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler; 
-					DrataTo.ScreenVct.InitScreen();
-					DrataTo.InternalProcess.StaMemoryVct.Init(); 
-					DrataTo.DymMemoryVct.inputArrayVct = new DrataTo.InputArrayVct();
-					DrataTo.DymMemoryVct.inputArrayVct.OnChange += new System.EventHandler(DrataTo.ScreenVct.inputArrayVct_OnChange); 
-					DrataTo.DymMemoryVct.inputStringVct = new string[79];
+					CoreVCT.ScreenVct.InitScreen();
+					CoreVCT.InternalProcess.StaMemoryVct.Init(); 
+					CoreVCT.DymMemoryVct.inputArrayVct = new CoreVCT.InputArrayVct();
+					CoreVCT.DymMemoryVct.inputArrayVct.OnChange += new System.EventHandler(CoreVCT.ScreenVct.inputArrayVct_OnChange); 
+					CoreVCT.DymMemoryVct.inputStringVct = new string[79];
 
-					DrataTo.DymMemoryVct.totalInput = 0;
-					DrataTo.DymMemoryVct.posInput = 0;
+					CoreVCT.DymMemoryVct.totalInput = 0;
+					CoreVCT.DymMemoryVct.posInput = 0;
 
 					Status.Edit = true;
 
-					DrataTo.ScreenVct.inputScreenVct.reNew();
-					DrataTo.ScreenVct.timerCursor.Tick -= new System.EventHandler(ScreenBase.timerCursor_Tick);
+					CoreVCT.ScreenVct.inputScreenVct.reNew();
+					CoreVCT.ScreenVct.timerCursor.Tick -= new System.EventHandler(ScreenBase.timerCursor_Tick);
 
-					DrataTo.Vct.Init();
+					CoreVCT.Vct.Init();
 					break;
 
 				// Cases 41 to 43 set Configure.Mode to 1, 2 or 3 and stay in this mode. The saved

@@ -1188,19 +1188,19 @@ namespace MIVIREX.CoreCMPLX
                     destroy();
                     ScreenCmplx.timerCursor.Tick -= new EventHandler(ScreenCmplx.timerCursor_Tick);
                     Form1.OnButtonClick -= MIVIREX.DisplayScreen.Screen.ClickHandler;
-                    MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.DrataTo.Vct.ButtonClick);
+                    MIVIREX.DisplayScreen.Screen.ClickHandler = new EventHandler(MIVIREX.CoreVCT.Vct.ButtonClick);
                     Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
-                    MIVIREX.DrataTo.ScreenVct.InitScreen();
-                    MIVIREX.DrataTo.InternalProcess.StaMemoryVct.Init();
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct = new MIVIREX.DrataTo.InputArrayVct();
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(MIVIREX.DrataTo.ScreenVct.inputArrayVct_OnChange);
-                    MIVIREX.DrataTo.DymMemoryVct.inputStringVct = new string[0x4f];
-                    MIVIREX.DrataTo.DymMemoryVct.totalInput = 0;
-                    MIVIREX.DrataTo.DymMemoryVct.posInput = 0;
+                    MIVIREX.CoreVCT.ScreenVct.InitScreen();
+                    MIVIREX.CoreVCT.InternalProcess.StaMemoryVct.Init();
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct = new MIVIREX.CoreVCT.InputArrayVct();
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(MIVIREX.CoreVCT.ScreenVct.inputArrayVct_OnChange);
+                    MIVIREX.CoreVCT.DymMemoryVct.inputStringVct = new string[0x4f];
+                    MIVIREX.CoreVCT.DymMemoryVct.totalInput = 0;
+                    MIVIREX.CoreVCT.DymMemoryVct.posInput = 0;
                     MIVIREX.Memory.Status.Edit = true;
-                    MIVIREX.DrataTo.ScreenVct.inputScreenVct.reNew();
-                    MIVIREX.DrataTo.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenCmplx.timerCursor_Tick);
-                    MIVIREX.DrataTo.Vct.Init();
+                    MIVIREX.CoreVCT.ScreenVct.inputScreenVct.reNew();
+                    MIVIREX.CoreVCT.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenCmplx.timerCursor_Tick);
+                    MIVIREX.CoreVCT.Vct.Init();
                     break;
 
                 // These results change Configure.Mode and redraw without leaving this mode.

@@ -1426,24 +1426,24 @@ namespace MIVIREX.CoreComp
                     ScreenComp.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
 
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(MIVIREX.DrataTo.Vct.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(MIVIREX.CoreVCT.Vct.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    MIVIREX.DrataTo.ScreenVct.InitScreen();
-                    MIVIREX.DrataTo.InternalProcess.StaMemoryVct.Init();
+                    MIVIREX.CoreVCT.ScreenVct.InitScreen();
+                    MIVIREX.CoreVCT.InternalProcess.StaMemoryVct.Init();
 
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct = new MIVIREX.DrataTo.InputArrayVct();
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(MIVIREX.DrataTo.ScreenVct.inputArrayVct_OnChange);
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct = new MIVIREX.CoreVCT.InputArrayVct();
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(MIVIREX.CoreVCT.ScreenVct.inputArrayVct_OnChange);
 
-                    MIVIREX.DrataTo.DymMemoryVct.inputStringVct = new string[79];
-                    MIVIREX.DrataTo.DymMemoryVct.totalInput = 0;
-                    MIVIREX.DrataTo.DymMemoryVct.posInput = 0;
+                    MIVIREX.CoreVCT.DymMemoryVct.inputStringVct = new string[79];
+                    MIVIREX.CoreVCT.DymMemoryVct.totalInput = 0;
+                    MIVIREX.CoreVCT.DymMemoryVct.posInput = 0;
                     Memory.Status.Edit = true;
 
-                    MIVIREX.DrataTo.ScreenVct.inputScreenVct.reNew();
+                    MIVIREX.CoreVCT.ScreenVct.inputScreenVct.reNew();
 
-                    MIVIREX.DrataTo.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
+                    MIVIREX.CoreVCT.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenComp.timerCursor_Tick);
 
-                    MIVIREX.DrataTo.Vct.Init();
+                    MIVIREX.CoreVCT.Vct.Init();
                     break;
                 // Codes 41–43 set the angle mode (1–3) and redraw the current value with the new
                 // setting.

@@ -916,20 +916,20 @@ namespace MIVIREX.CoreDegree2
                     destroy();
                     ScreenDegree2.timerCursor.Tick -= new EventHandler(ScreenDegree2.timerCursor_Tick);
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(DrataTo.Vct.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreVCT.Vct.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    DrataTo.ScreenVct.InitScreen();
-                    DrataTo.InternalProcess.StaMemoryVct.Init();
-                    DrataTo.DymMemoryVct.inputArrayVct = new DrataTo.InputArrayVct();
-                    DrataTo.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(DrataTo.ScreenVct.inputArrayVct_OnChange);
+                    CoreVCT.ScreenVct.InitScreen();
+                    CoreVCT.InternalProcess.StaMemoryVct.Init();
+                    CoreVCT.DymMemoryVct.inputArrayVct = new CoreVCT.InputArrayVct();
+                    CoreVCT.DymMemoryVct.inputArrayVct.OnChange += new EventHandler(CoreVCT.ScreenVct.inputArrayVct_OnChange);
 
-                    DrataTo.DymMemoryVct.inputStringVct = new string[79];
-                    DrataTo.DymMemoryVct.totalInput = 0;
-                    DrataTo.DymMemoryVct.posInput = 0;
+                    CoreVCT.DymMemoryVct.inputStringVct = new string[79];
+                    CoreVCT.DymMemoryVct.totalInput = 0;
+                    CoreVCT.DymMemoryVct.posInput = 0;
                     Status.Edit = true;
-                    DrataTo.ScreenVct.inputScreenVct.reNew();
-                    DrataTo.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenDegree2.timerCursor_Tick);
-                    DrataTo.Vct.Init();
+                    CoreVCT.ScreenVct.inputScreenVct.reNew();
+                    CoreVCT.ScreenVct.timerCursor.Tick -= new EventHandler(ScreenDegree2.timerCursor_Tick);
+                    CoreVCT.Vct.Init();
                     break;
                 case 41:
                     Configure.Mode = 1;

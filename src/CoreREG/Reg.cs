@@ -1399,20 +1399,20 @@ namespace MIVIREX.CoreREG
                     destroy();
                     ScreenReg.timerCursor.Tick -= ScreenReg.timerCursor_Tick;
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = MIVIREX.DrataTo.Vct.ButtonClick;
+                    Screen.ClickHandler = MIVIREX.CoreVCT.Vct.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
 
-                    MIVIREX.DrataTo.ScreenVct.InitScreen();
-                    MIVIREX.DrataTo.InternalProcess.StaMemoryVct.Init();
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct = new MIVIREX.DrataTo.InputArrayVct();
-                    MIVIREX.DrataTo.DymMemoryVct.inputArrayVct.OnChange +=
-                        MIVIREX.DrataTo.ScreenVct.inputArrayVct_OnChange;
-                    MIVIREX.DrataTo.DymMemoryVct.inputStringVct = new string[79];
-                    MIVIREX.DrataTo.DymMemoryVct.totalInput = 0;
-                    MIVIREX.DrataTo.DymMemoryVct.posInput = 0;
+                    MIVIREX.CoreVCT.ScreenVct.InitScreen();
+                    MIVIREX.CoreVCT.InternalProcess.StaMemoryVct.Init();
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct = new MIVIREX.CoreVCT.InputArrayVct();
+                    MIVIREX.CoreVCT.DymMemoryVct.inputArrayVct.OnChange +=
+                        MIVIREX.CoreVCT.ScreenVct.inputArrayVct_OnChange;
+                    MIVIREX.CoreVCT.DymMemoryVct.inputStringVct = new string[79];
+                    MIVIREX.CoreVCT.DymMemoryVct.totalInput = 0;
+                    MIVIREX.CoreVCT.DymMemoryVct.posInput = 0;
                     MIVIREX.Memory.Status.Edit = true;
-                    MIVIREX.DrataTo.ScreenVct.inputScreenVct.reNew();
-                    MIVIREX.DrataTo.ScreenVct.timerCursor.Tick -= ScreenReg.timerCursor_Tick; MIVIREX.DrataTo.Vct.Init();
+                    MIVIREX.CoreVCT.ScreenVct.inputScreenVct.reNew();
+                    MIVIREX.CoreVCT.ScreenVct.timerCursor.Tick -= ScreenReg.timerCursor_Tick; MIVIREX.CoreVCT.Vct.Init();
                     break;
                 case 41: // Deg
                     // Configure.Mode 1, 2 and 3 stand for Deg, Rad and Gra.

@@ -9,8 +9,8 @@ namespace MIVIREX.CoreREGQ
 	using MIVIREX.CoreComp;
 	using MIVIREX.CoreComp.InternalProcess;
 	using MIVIREX.CoreCMPLX;
-	using MIVIREX.DrataTo;
-	using MIVIREX.DrataTo.InternalProcess;
+	using MIVIREX.CoreVCT;
+	using MIVIREX.CoreVCT.InternalProcess;
 	using MIVIREX.CoreMAT;
 	using MIVIREX.CoreMAT.InternalProcess;
 	using MIVIREX.CoreDegree2;
@@ -1430,7 +1430,7 @@ namespace MIVIREX.CoreREGQ
 					Form1.OnButtonClick += MIVIREX.DisplayScreen.Screen.ClickHandler;
 
 					ScreenVct.InitScreen();
-					MIVIREX.DrataTo.InternalProcess.StaMemoryVct.Init();
+					MIVIREX.CoreVCT.InternalProcess.StaMemoryVct.Init();
 
 					//khoi tao luon bien dynamic
 					DymMemoryVct.inputArrayVct = new InputArrayVct();

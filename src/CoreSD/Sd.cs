@@ -1328,20 +1328,20 @@ namespace MIVIREX.CoreSD
 
                     ScreenSd.timerCursor.Tick -= ScreenSd.timerCursor_Tick;
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = new EventHandler(DrataTo.Vct.ButtonClick);
+                    Screen.ClickHandler = new EventHandler(CoreVCT.Vct.ButtonClick);
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    DrataTo.ScreenVct.InitScreen();
-                    DrataTo.InternalProcess.StaMemoryVct.Init();
-                    DrataTo.DymMemoryVct.inputArrayVct = new DrataTo.InputArrayVct();
-                    DrataTo.DymMemoryVct.inputArrayVct.OnChange +=
-                        new EventHandler(DrataTo.ScreenVct.inputArrayVct_OnChange);
-                    DrataTo.DymMemoryVct.inputStringVct = new string[79];
-                    DrataTo.DymMemoryVct.totalInput = 0;
-                    DrataTo.DymMemoryVct.posInput = 0;
+                    CoreVCT.ScreenVct.InitScreen();
+                    CoreVCT.InternalProcess.StaMemoryVct.Init();
+                    CoreVCT.DymMemoryVct.inputArrayVct = new CoreVCT.InputArrayVct();
+                    CoreVCT.DymMemoryVct.inputArrayVct.OnChange +=
+                        new EventHandler(CoreVCT.ScreenVct.inputArrayVct_OnChange);
+                    CoreVCT.DymMemoryVct.inputStringVct = new string[79];
+                    CoreVCT.DymMemoryVct.totalInput = 0;
+                    CoreVCT.DymMemoryVct.posInput = 0;
                     Status.Edit = true;
-                    DrataTo.ScreenVct.inputScreenVct.reNew();
-                    DrataTo.ScreenVct.timerCursor.Tick -= ScreenSd.timerCursor_Tick;
-                    DrataTo.Vct.Init();
+                    CoreVCT.ScreenVct.inputScreenVct.reNew();
+                    CoreVCT.ScreenVct.timerCursor.Tick -= ScreenSd.timerCursor_Tick;
+                    CoreVCT.Vct.Init();
                     break;
                 // Sets the display configuration and stays in this mode, redrawing the input and
                 // the last result.

@@ -1139,19 +1139,19 @@ namespace MIVIREX.CoreUnknown2
                     outScreenUnknown2.riP.Visible = false;
                     ScreenUnknown2.timerCursor.Tick -= ScreenUnknown2.timerCursor_Tick;
                     Form1.OnButtonClick -= Screen.ClickHandler;
-                    Screen.ClickHandler = DrataTo.Vct.ButtonClick;
+                    Screen.ClickHandler = CoreVCT.Vct.ButtonClick;
                     Form1.OnButtonClick += Screen.ClickHandler;
-                    DrataTo.ScreenVct.InitScreen();
-                    DrataTo.InternalProcess.StaMemoryVct.Init();
-                    DrataTo.DymMemoryVct.inputArrayVct = new DrataTo.InputArrayVct();
-                    DrataTo.DymMemoryVct.inputArrayVct.OnChange += DrataTo.ScreenVct.inputArrayVct_OnChange;
-                    DrataTo.DymMemoryVct.inputStringVct = new string[79];
-                    DrataTo.DymMemoryVct.totalInput = 0;
-                    DrataTo.DymMemoryVct.posInput = 0;
+                    CoreVCT.ScreenVct.InitScreen();
+                    CoreVCT.InternalProcess.StaMemoryVct.Init();
+                    CoreVCT.DymMemoryVct.inputArrayVct = new CoreVCT.InputArrayVct();
+                    CoreVCT.DymMemoryVct.inputArrayVct.OnChange += CoreVCT.ScreenVct.inputArrayVct_OnChange;
+                    CoreVCT.DymMemoryVct.inputStringVct = new string[79];
+                    CoreVCT.DymMemoryVct.totalInput = 0;
+                    CoreVCT.DymMemoryVct.posInput = 0;
                     Status.Edit = true;
-                    DrataTo.ScreenVct.inputScreenVct.reNew();
-                    DrataTo.ScreenVct.timerCursor.Tick -= ScreenUnknown2.timerCursor_Tick;
-                    DrataTo.Vct.Init();
+                    CoreVCT.ScreenVct.inputScreenVct.reNew();
+                    CoreVCT.ScreenVct.timerCursor.Tick -= ScreenUnknown2.timerCursor_Tick;
+                    CoreVCT.Vct.Init();
                     break;
                 // Nothing is restored or redrawn for this result.
                 case 22:

@@ -1,6 +1,6 @@
 using System;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// One entry in the input history. It holds a copy of the keyed tokens, the result, and the
@@ -17,7 +17,7 @@ namespace MIVIREX.DrataTo
     }
 }
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Head is the oldest history entry and tail the newest. Both are null when the list is empty.

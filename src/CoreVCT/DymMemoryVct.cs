@@ -1,6 +1,6 @@
 using System;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Token buffer for vector mode with the same cursor rules: posInput always stays within

@@ -1,5 +1,5 @@
 using System;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// History of previous inputs, kept as a doubly linked list with a browse cursor. Listeners are

@@ -2,7 +2,7 @@ using System;
 using MIVIREX.Exceptions;
 
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Scrolling input line. Each key occupies a run of positive codes whose last code is stored

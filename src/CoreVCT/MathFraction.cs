@@ -1,7 +1,7 @@
 using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.Exceptions;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
 	class MathFraction
 	{

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using MIVIREX.Exceptions;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Number display format used by the vector mode code.

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using MIVIREX.LCD;
 using MIVIREX.Config;
 using MIVIREX.DisplayScreen;
-using MIVIREX.DrataTo.InternalProcess;
+using MIVIREX.CoreVCT.InternalProcess;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Draws the vector-mode result on the simulated LCD: 11 digit cells, 10 dot cells between them

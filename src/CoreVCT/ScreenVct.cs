@@ -1,7 +1,7 @@
 using System;
 using MIVIREX.Memory;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Vector mode's input line on the shared LCD cells of DisplayScreen.Screen.

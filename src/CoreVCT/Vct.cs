@@ -4,7 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MIVIREX.IO;
-using MIVIREX.DrataTo.InternalProcess;
+using MIVIREX.CoreVCT.InternalProcess;
 using MIVIREX.DisplayScreen;
 using MIVIREX.BaseCode;
 using MIVIREX.Exceptions;
@@ -12,7 +12,7 @@ using MIVIREX.Menu;
 using MIVIREX.Config;
 using MIVIREX.CoreBase;
 using Screen = MIVIREX.DisplayScreen.Screen;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     public class Vct
     {
@@ -446,7 +446,7 @@ namespace MIVIREX.DrataTo
             outScreenVct.refresh();
         }
 
-        /** function MIVIREX.DrataTo.Vct.OnMode()
+        /** function MIVIREX.CoreVCT.Vct.OnMode()
 		Description: nhấn phím mode (6). 
 		Input: không.
 		Output: hiển thị menu chọn chế độ hoặc menu xóa (với shift).
@@ -487,7 +487,7 @@ namespace MIVIREX.DrataTo
 
         }
 
-        /** function MIVIREX.DrataTo.Vct.OnXX(int btnID)
+        /** function MIVIREX.CoreVCT.Vct.OnXX(int btnID)
 		Description: xử lý khi một trong những phím 0-9, +,-,*,/,. (number) được nhấn. 
 		Input: button được.
 		Output: ghi xâu lệnh tương ứng vào màn hình. 
@@ -589,7 +589,7 @@ namespace MIVIREX.DrataTo
             Status.shift = false;
         }
 
-        /** function MIVIREX.DrataTo.Vct.OnVectorMenu()
+        /** function MIVIREX.CoreVCT.Vct.OnVectorMenu()
 		Description: opens the menu and performs the function associated with each menu.
 		Input: no
 		Output: Show menu .
@@ -816,7 +816,7 @@ namespace MIVIREX.DrataTo
             }
         }
 
-        /** function MIVIREX.DrataTo.Vct.On53()
+        /** function MIVIREX.CoreVCT.Vct.On53()
 		Description: xử lý khi nhấn phím del. 
 		Input:không.
 		Output: xóa bỏ một kí thự trước con trỏ trong trạng thái nhập dữ liệu.
@@ -840,7 +840,7 @@ namespace MIVIREX.DrataTo
                 DymMemoryVct.removeInputString();
         }
 
-        /** function MIVIREX.DrataTo.Vct.On54()
+        /** function MIVIREX.CoreVCT.Vct.On54()
 		Description: xử lý khi nhấn phím CLR. 
 		Input: không.
 		Output: xóa toàn bộ trạng thái nhập dữ liệu.

@@ -1,7 +1,7 @@
 using System;
 using MIVIREX.DisplayScreen;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Modal menu for choosing what to clear; it takes over the shared button handler and gives it

@@ -3,7 +3,7 @@ using System;
 using MIVIREX.CoreDegree2;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Vector of 1 to 3 Fraction components; a 1-component vector also stands for a plain scalar in

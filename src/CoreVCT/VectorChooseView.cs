@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MIVIREX.DisplayScreen;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
 	/// <summary>
 	/// Vector selection menu; it swaps the click handler like VectorMenu2, and each key maps to a

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     using System;
     using DisplayScreen;

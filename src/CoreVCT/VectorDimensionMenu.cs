@@ -2,9 +2,9 @@ using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Menu;
-using MIVIREX.DrataTo.InternalProcess;
+using MIVIREX.CoreVCT.InternalProcess;
 using MIVIREX.Exceptions;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// This menu asks for the size of vector slot VectorID and stores it with

@@ -9,10 +9,10 @@ using MIVIREX.CoreDegree2;
 using MIVIREX.CoreDegree3;
 using MIVIREX.CoreComp;
 using MIVIREX.Config;
-using MIVIREX.DrataTo.InternalProcess;
+using MIVIREX.CoreVCT.InternalProcess;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Screen that steps through the elements of one stored vector and lets each element be typed

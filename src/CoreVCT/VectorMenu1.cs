@@ -1,7 +1,7 @@
 using System;
 
 using MIVIREX.DisplayScreen;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// Vector menu page 1; while open it owns Form1.OnButtonClick and restores the previous handler

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MIVIREX.DisplayScreen;
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
 	/// <summary>
 	/// Modal vector menu: while open it owns the screen's click handler and restores the previous

@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 using MIVIREX.CoreDegree2;
 using MIVIREX.CoreDegree2.InternalProcess;
-using MIVIREX.DrataTo;
+using MIVIREX.CoreVCT;
 using MIVIREX.CoreCMPLX;
 using MIVIREX.CoreCMPLX.InternalProcess;
-using MIVIREX.DrataTo.InternalProcess;
+using MIVIREX.CoreVCT.InternalProcess;
 using MIVIREX.CoreComp;
 using MIVIREX.Config;
 using MIVIREX.Input;
@@ -14,7 +14,7 @@ using MIVIREX.Menu;
 using MIVIREX.DisplayScreen;
 using Screen = MIVIREX.DisplayScreen.Screen;
 
-namespace MIVIREX.DrataTo
+namespace MIVIREX.CoreVCT
 {
     /// <summary>
     /// The screen that shows one element of a stored vector at a time. While it is active, its

@@ -242,11 +242,11 @@ namespace MIVIREX.IO
 
         static void saveVct()
         {
-            saveRegisters("", DrataTo.InternalProcess.StaMemoryVct.A, DrataTo.InternalProcess.StaMemoryVct.B,
-                DrataTo.InternalProcess.StaMemoryVct.C, DrataTo.InternalProcess.StaMemoryVct.D,
-                DrataTo.InternalProcess.StaMemoryVct.E, DrataTo.InternalProcess.StaMemoryVct.F,
-                DrataTo.InternalProcess.StaMemoryVct.X, DrataTo.InternalProcess.StaMemoryVct.Y,
-                DrataTo.InternalProcess.StaMemoryVct.M);
+            saveRegisters("", CoreVCT.InternalProcess.StaMemoryVct.A, CoreVCT.InternalProcess.StaMemoryVct.B,
+                CoreVCT.InternalProcess.StaMemoryVct.C, CoreVCT.InternalProcess.StaMemoryVct.D,
+                CoreVCT.InternalProcess.StaMemoryVct.E, CoreVCT.InternalProcess.StaMemoryVct.F,
+                CoreVCT.InternalProcess.StaMemoryVct.X, CoreVCT.InternalProcess.StaMemoryVct.Y,
+                CoreVCT.InternalProcess.StaMemoryVct.M);
         }
 
 
@@ -494,15 +494,15 @@ namespace MIVIREX.IO
         {
             Comp.SubModeOnReturn(34);
 
-            DrataTo.InternalProcess.StaMemoryVct.A = new DrataTo.Vector(doc.GetElementById("A").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.B = new DrataTo.Vector(doc.GetElementById("B").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.C = new DrataTo.Vector(doc.GetElementById("C").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.D = new DrataTo.Vector(doc.GetElementById("D").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.E = new DrataTo.Vector(doc.GetElementById("E").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.F = new DrataTo.Vector(doc.GetElementById("F").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.X = new DrataTo.Vector(doc.GetElementById("X").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.Y = new DrataTo.Vector(doc.GetElementById("Y").InnerText);
-            DrataTo.InternalProcess.StaMemoryVct.M = new DrataTo.Vector(doc.GetElementById("M").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.A = new CoreVCT.Vector(doc.GetElementById("A").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.B = new CoreVCT.Vector(doc.GetElementById("B").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.C = new CoreVCT.Vector(doc.GetElementById("C").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.D = new CoreVCT.Vector(doc.GetElementById("D").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.E = new CoreVCT.Vector(doc.GetElementById("E").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.F = new CoreVCT.Vector(doc.GetElementById("F").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.X = new CoreVCT.Vector(doc.GetElementById("X").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.Y = new CoreVCT.Vector(doc.GetElementById("Y").InnerText);
+            CoreVCT.InternalProcess.StaMemoryVct.M = new CoreVCT.Vector(doc.GetElementById("M").InnerText);
         }
 
 

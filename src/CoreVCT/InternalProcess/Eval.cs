@@ -1,6 +1,6 @@
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     public class Eval
     {

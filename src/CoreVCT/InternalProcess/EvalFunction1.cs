@@ -2,7 +2,7 @@ using System;
 
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess {
+namespace MIVIREX.CoreVCT.InternalProcess {
     /// <summary>
     /// Rewrites the Pol( and Rec( calls in a token list into single numeric tokens, storing the
     /// second coordinate in memory.

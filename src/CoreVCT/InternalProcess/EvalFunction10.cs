@@ -1,4 +1,4 @@
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalFunction10
     {

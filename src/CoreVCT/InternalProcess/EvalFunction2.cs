@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     /// <summary>
     /// Provides functions for evaluating mathematical expressions.

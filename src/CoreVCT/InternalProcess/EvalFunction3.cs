@@ -1,7 +1,7 @@
 using System;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalFunction3
     {

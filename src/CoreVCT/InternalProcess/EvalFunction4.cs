@@ -2,7 +2,7 @@ using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     /// <summary>
     /// Fraction step of the vector evaluator: it rewrites each "[/]" sequence in the token list

@@ -1,6 +1,6 @@
 using System;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalFunction7
     {

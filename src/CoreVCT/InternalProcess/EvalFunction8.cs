@@ -1,7 +1,7 @@
 using MIVIREX.Exceptions;
 using System;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalFunction8
     {

@@ -3,7 +3,7 @@ using MIVIREX.Memory;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Exceptions;
 using System.Windows.Forms;
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
 	class EvalFunction9
 	{

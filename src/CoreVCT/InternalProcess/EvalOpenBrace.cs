@@ -1,4 +1,4 @@
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalOpenBrace
     {
@@ -54,7 +54,7 @@ namespace MIVIREX.DrataTo.InternalProcess
             int j = i;
             int end = 0;
             CopyOpenBrace(token, nToken, j, ref end, ref input, ref nInput);
-            Vector result = MIVIREX.DrataTo.InternalProcess.Eval.EvalSimpleString(input, nInput);
+            Vector result = MIVIREX.CoreVCT.InternalProcess.Eval.EvalSimpleString(input, nInput);
             string str = "&" + result.ToString();
             Tokens.RemoveAndReplace(ref token, ref nToken, j, end, str);
 

@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class EvalPercent
     {

@@ -2,7 +2,7 @@ using Fraction = MIVIREX.CoreMAT.Fraction;
 using System;
 using MIVIREX.DisplayScreen;
 using MIVIREX.Memory;
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {	
 	/// <summary>
 	/// Static store of vector values: the shared lettered memories A–F, X, Y and M, plus four

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using MIVIREX.Exceptions;
 
-namespace MIVIREX.DrataTo.InternalProcess
+namespace MIVIREX.CoreVCT.InternalProcess
 {
     class Tokens
     {
