@@ -21,8 +21,7 @@ namespace MIVIREX.CoreCMPLX
 			//Gan event cho mang
 			inputArrayCmplx.OnChange += new EventHandler(ScreenCmplx.inputArrayCmplx_OnChange);
 
-			// Holds at most 79 tokens; addInputString rejects only when totalInput is already
-			// above 79.
+			// Holds at most 79 tokens; addInputString rejects a key once all 79 are used.
 			inputStringCmplx = new string[79];//Khong dc qua 79 (78 + 1 ki tu ket thuc)
 			totalInput = 0;
 			posInput = 0;
@@ -37,7 +36,7 @@ namespace MIVIREX.CoreCMPLX
 				ScreenCmplx.inputScreenCmplx.reNew();
 				Memory.Status.Edit = true;
 			}
-			if (totalInput > 79) return;
+			if (totalInput >= 79) return;
 			int i;
 			if (Memory.Status.Insert)
 			{

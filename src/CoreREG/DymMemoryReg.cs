@@ -24,8 +24,7 @@ namespace MIVIREX.CoreREG
             inputArrayReg = new InputArrayReg();
             inputArrayReg.OnChange += new EventHandler(ScreenReg.inputArrayReg_OnChange);
 
-            // The buffer holds 79 entries. The guard below admits writes while totalInput is at
-            // most 79, so nothing here stops a write at index 79.
+            // The buffer holds 79 entries; addInputString rejects a key once all 79 are used.
             inputStringReg = new string[79];
 
             totalInput = 0;
@@ -41,7 +40,7 @@ namespace MIVIREX.CoreREG
                 Status.Edit = true;
             }
 
-            if (totalInput > 79) return;
+            if (totalInput >= 79) return;
 
             int i;
             // Insert mode shifts the tail right by one to open a slot at the cursor; overwrite

@@ -254,6 +254,14 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ALineTakesNoKeyPast79()
+        {
+            StartCmplx();
+            Calculator.Type(new string('1', 79) + "2=");         // the 80th key is dropped
+            Assert.Equal("1.111111111E+78", Calculator.Result());
+        }
+
+        [Fact]
         public void ClearMenuKeepsTheTypedLineInEditing()
         {
             StartCmplx();
