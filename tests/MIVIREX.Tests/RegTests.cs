@@ -82,6 +82,16 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void ALineTakesNoKeyPast79AndNprIsAPermutation()
+        {
+            StartReg("b70");
+            Calculator.Type(new string('1', 79) + "2=");     // the 80th key is dropped
+            Assert.Equal("1.111111111E+78", Calculator.Result());
+            Calculator.Press("b61 b00 b63 b71 b84");         // 5 nPr 2 =
+            Assert.Equal("20", Calculator.Result());
+        }
+
+        [Fact]
         public void DelAtTheEndInInsertModeInRegAndQuadratic()
         {
             foreach (string type in new[] { "b70", "b05 b72" })

@@ -195,7 +195,7 @@ namespace MIVIREX.CoreREG.InternalProcess
                 token[i + 1] = token[i + 1].Replace("`", "");
             }
             var n1 = new Fraction(token[i + 1]);
-            string res = "$" + MathFraction.ToHop(n, n1);
+            string res = "$" + MathFraction.ChinhHop(n, n1);
             int idx = i - 1;
             int len = i + 2;
             Tokens.RemoveAndReplace(ref token, ref nToken, idx, len, res);
