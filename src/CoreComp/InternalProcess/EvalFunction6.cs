@@ -29,6 +29,9 @@ namespace MIVIREX.CoreComp.InternalProcess
             else if (name == "[arccosh]") return MathFraction.Acosh(x);
             else if (name == "[arctanh]") return MathFraction.Atanh(x);
             else if (name == "-") return Fraction.num0 - x;
+            else if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            else if (name == "[abs]") return MathFraction.Abs(x);
+            else if (name == "[conjg]") return x;
             else return Fraction.num0;
         }
         private static bool isFunctionTypeB(String name)

@@ -24,12 +24,11 @@ namespace MIVIREX.CoreDegree2.InternalProcess
             else if (name == "[arccos]") return MathFraction.Acos(x);
             else if (name == "[arctan]") return MathFraction.Atan(x);
             else if (name == "-") return Fraction.num0 - x;
+            else if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther((Fraction)Math.PI) : Fraction.num0;
+            else if (name == "[abs]") return MathFraction.Abs(x);
+            else if (name == "[conjg]") return x;
             else return Fraction.num0;
         }
-        /// <summary>
-        /// "[arg]", "[abs]" and "[conjg]" are accepted here but have no branch in functionTypeB, so
-        /// they evaluate to zero.
-        /// </summary>
         private static bool isFunctionTypeB(string name)
         {
             if (name == "[sqrt]") return true;

@@ -41,9 +41,13 @@ namespace MIVIREX.CoreDegree3.InternalProcess
 
             if (name == "-")
                 return Fraction.num0 - x;
+            if (name == "[arg]")
+                return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            if (name == "[abs]")
+                return MathFraction.Abs(x);
+            if (name == "[conjg]")
+                return x;
 
-            // Reached by "[arg]", "[abs]" and "[conjg]", which isFunctionTypeB accepts but which
-            // have no case here, so they give zero.
             return Fraction.num0;
         }
         private static bool isFunctionTypeB(string name)

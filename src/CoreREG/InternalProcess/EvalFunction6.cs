@@ -9,8 +9,7 @@ namespace MIVIREX.CoreREG.InternalProcess
     class EvalFunction6
     {
         /// <summary>
-        /// Unknown names fall through to zero; "[arg]", "[abs]" and "[conjg]" are accepted by
-        /// isFunctionTypeB but have no case here, so they also give zero.
+        /// Unknown names fall through to zero.
         /// </summary>
         static Fraction functionTypeB(string name, Fraction x)
         {
@@ -27,6 +26,9 @@ namespace MIVIREX.CoreREG.InternalProcess
             else if (name == "[arccos]") return MathFraction.Acos(x);
             else if (name == "[arctan]") return MathFraction.Atan(x);
             else if (name == "-") return Fraction.num0 - x;
+            else if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            else if (name == "[abs]") return MathFraction.Abs(x);
+            else if (name == "[conjg]") return x;
 
             return Fraction.num0;
         }

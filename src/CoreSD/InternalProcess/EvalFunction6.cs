@@ -10,8 +10,7 @@ namespace MIVIREX.CoreSD.InternalProcess
     {
         #region Function Declaration
         /// <summary>
-        /// Applies a prefix function named by its token. A name not listed here yields zero, and
-        /// that includes "[arg]", "[abs]" and "[conjg]", which the recogniser below still accepts.
+        /// Applies a prefix function named by its token. A name not listed here yields zero.
         /// </summary>
         private static Fraction functionTypeB(string name, Fraction x)
         {
@@ -28,6 +27,9 @@ namespace MIVIREX.CoreSD.InternalProcess
             if (name == "[arccos]") return MathFraction.Acos(x);
             if (name == "[arctan]") return MathFraction.Atan(x);
             if (name == "-") return Fraction.num0 - x;
+            if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            if (name == "[abs]") return MathFraction.Abs(x);
+            if (name == "[conjg]") return x;
 
             return Fraction.num0;
         }

@@ -32,9 +32,10 @@ namespace MIVIREX.CoreUnknown2.InternalProcess
             else if (name == "[arctanh]") return MathFraction.Atanh(x);
             
             else if (name == "-") return Fraction.num0 - x;
+            else if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            else if (name == "[abs]") return MathFraction.Abs(x);
+            else if (name == "[conjg]") return x;
 
-            // "[arg]", "[abs]" and "[conjg]" are recognised by isFunctionTypeB but not handled
-            // here, so they yield zero.
             return Fraction.num0;
         }
 

@@ -11,8 +11,7 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
     class EvalFunction6
     {
         /// <summary>
-        /// Unknown names fall through to zero, so "[arg]", "[abs]" and "[conjg]", which
-        /// isFunctionTypeB accepts, evaluate to zero here.
+        /// Unknown names fall through to zero.
         /// </summary>
         static Fraction functionTypeB(String name, Fraction x)
         {
@@ -35,6 +34,9 @@ namespace MIVIREX.CoreUnknown3.InternalProcess
             else if (name == "[arccosh]") return MathFraction.Acosh(x);
             else if (name == "[arctanh]") return MathFraction.Atanh(x);
             else if (name == "-") return Fraction.num0 - x;
+            else if (name == "[arg]") return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+            else if (name == "[abs]") return MathFraction.Abs(x);
+            else if (name == "[conjg]") return x;
             else return Fraction.num0;
             
         }
