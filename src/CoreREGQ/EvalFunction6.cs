@@ -40,8 +40,12 @@ namespace MIVIREX.CoreREGQ
                 // "-" here is unary negation.
                 if (name == "-")
                     return (Fraction.num0 - x);
-                // Names accepted by isFunctionTypeB but not handled here ("[arg]", "[abs]",
-                // "[conjg]") evaluate to zero.
+                if (name == "[arg]")
+                    return x < Fraction.num0 ? MathFraction.RadianToOther(Math.PI) : Fraction.num0;
+                if (name == "[abs]")
+                    return MathFraction.Abs(x);
+                if (name == "[conjg]")
+                    return x;
                 return Fraction.num0;
             }
             private static Boolean isFunctionTypeB(String name)
