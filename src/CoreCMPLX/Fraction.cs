@@ -248,7 +248,7 @@ namespace MIVIREX.CoreCMPLX
         /// Greatest common divisor. Non-integer input gives 1, so reduction leaves the value as it
         /// is.
         /// </summary>
-        int uscln(double a, double b)
+        double uscln(double a, double b)
         {
             if (!isInteger(a) || !isInteger(b))
                 return 1;
@@ -258,7 +258,7 @@ namespace MIVIREX.CoreCMPLX
                 b = a % b;
                 a = temp;
             }
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
 
         /// <summary>
@@ -621,7 +621,7 @@ namespace MIVIREX.CoreCMPLX
                 mMauSo = 1;
                 return;
             }
-            int tmp;
+            double tmp;
             tmp = uscln(mTuSo, mMauSo);
             mTuSo /= tmp;
             mMauSo /= tmp;

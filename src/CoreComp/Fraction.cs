@@ -317,7 +317,7 @@ namespace MIVIREX.CoreComp
         /// Euclid's algorithm; returns 1 for non-integral input so that dividing by it leaves the
         /// parts unchanged.
         /// </summary>
-        private int uscln(double a, double b)
+        private double uscln(double a, double b)
         {
             // Không tìm USCLN nếu một trong hai số không phải là số nguyên
             if (!isInteger(a) || !isInteger(b)) return 1;
@@ -330,7 +330,7 @@ namespace MIVIREX.CoreComp
                 a = temp;
             }
 
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
         
         /// <summary>
@@ -790,7 +790,7 @@ namespace MIVIREX.CoreComp
             }
 
             // Tìm USCLN của TuSo và MauSo
-            int uscln_ = uscln(mTuSo, mMauSo);
+            double uscln_ = uscln(mTuSo, mMauSo);
             mTuSo /= uscln_;
             mMauSo /= uscln_;
             if (mMauSo < 0)

@@ -193,7 +193,7 @@ namespace MIVIREX.CoreDegree2 {
         /// <summary>
         /// Returns 1 for non-integers, so rutGon divides by 1 and leaves such values unchanged.
         /// </summary>
-        private int uscln(double a, double b) {
+        private double uscln(double a, double b) {
             if (!isInteger(a) || !isInteger(b))
                 return 1;
             while (b != 0) {
@@ -201,9 +201,7 @@ namespace MIVIREX.CoreDegree2 {
                 b = a % b;
                 a = c;
             }
-            // Convert.ToInt32 overflows for a divisor above int range. Callers only reach this
-            // with both parts whole numbers.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
         #endregion
         #region Public Method
@@ -467,7 +465,7 @@ namespace MIVIREX.CoreDegree2 {
                 mTuSo = mTuSo / mMauSo;
                 mMauSo = 1;
             } else {
-                int tmp = uscln(mTuSo, mMauSo);
+                double tmp = uscln(mTuSo, mMauSo);
                 mTuSo = mTuSo / tmp;
                 mMauSo = mMauSo / tmp;
                 if (mMauSo < 0) { mTuSo = -mTuSo; mMauSo = -mMauSo; }

@@ -272,7 +272,7 @@ namespace MIVIREX.CoreDegree3
             else
                 return true;
         }
-        int uscln(double a, double b)
+        double uscln(double a, double b)
         {
             // Non-integral input gets divisor 1, which leaves the value unreduced; callers fold
             // such values into decimals first.
@@ -286,7 +286,7 @@ namespace MIVIREX.CoreDegree3
             }
             // The Euclidean loop can leave a negative remainder, so the magnitude is returned;
             // gcd(0, 0) returns 0.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
 
         public static Fraction ConvertToFraction(string st)
@@ -729,7 +729,7 @@ namespace MIVIREX.CoreDegree3
                 mMauSo = 1;
                 return;
             }
-            int uc = uscln(mTuSo, mMauSo);
+            double uc = uscln(mTuSo, mMauSo);
             mTuSo = mTuSo / uc;
             mMauSo = mMauSo / uc;
             if (mMauSo < 0)

@@ -270,7 +270,7 @@ namespace MIVIREX.CoreMAT
         /// Greatest common divisor by Euclid; non-integer inputs give 1 so reduction leaves them as
         /// is.
         /// </summary>
-        private int uscln(double a, double b)
+        private double uscln(double a, double b)
         {
             // thuat toan euclide
             if (!isInteger(a) || !isInteger(b)) return 1;
@@ -280,7 +280,7 @@ namespace MIVIREX.CoreMAT
                 b = a % b;
                 a = temp;
             }
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
         #endregion
 
@@ -636,7 +636,7 @@ namespace MIVIREX.CoreMAT
                 mMauSo = 1;
                 return;
             }
-            int ans = uscln(mTuSo, mMauSo);
+            double ans = uscln(mTuSo, mMauSo);
             mTuSo /= ans;
             mMauSo /= ans;
             if (mMauSo < 0)

@@ -263,7 +263,7 @@ namespace MIVIREX.CoreREG
                 return true;
         }
 
-        int uscln(double a, double b)
+        double uscln(double a, double b)
         {
             // Non-integer input gives 1, so the caller divides by 1 and leaves the parts
             // unchanged.
@@ -275,9 +275,7 @@ namespace MIVIREX.CoreREG
                 b = a % b;
                 a = t;
             }
-            // Convert.ToInt32 throws OverflowException when the divisor is larger than
-            // int.MaxValue.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
 
         public static Fraction ConvertToFraction(string st)
@@ -656,7 +654,7 @@ namespace MIVIREX.CoreREG
             }
             else
             {
-                int r = uscln(mTuSo, mMauSo);
+                double r = uscln(mTuSo, mMauSo);
                 mTuSo = mTuSo / r;
                 mMauSo = mMauSo / r;
                 if (mMauSo < 0)

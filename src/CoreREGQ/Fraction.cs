@@ -267,7 +267,7 @@ namespace MIVIREX.CoreREGQ
         /// Returns 1 when either argument is not whole, so reducing leaves non-integer values
         /// unchanged.
         /// </summary>
-        private int uscln(double a, double b)
+        private double uscln(double a, double b)
         {
             if (!isInteger(a) || !isInteger(b))
                 return 1;
@@ -278,9 +278,7 @@ namespace MIVIREX.CoreREGQ
                     b = a % b;
                     a = tmp;
                 }
-            // The result feeds int division in rutGon, so arguments beyond the int range throw an
-            // overflow from Convert.ToInt32.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
         public static Fraction ConvertToFraction(string st)
         {
@@ -654,7 +652,7 @@ namespace MIVIREX.CoreREGQ
             }
             else
             {
-                int n = uscln(mTuSo, mMauSo);
+                double n = uscln(mTuSo, mMauSo);
                 mTuSo = mTuSo / n;
                 mMauSo = mMauSo / n;
                 if (mMauSo < 0)

@@ -295,7 +295,7 @@ namespace MIVIREX.CoreSD
         /// <param name="a">Số a</param>
         /// <param name="b">Số b</param>
         /// <returns>Nếu a và b là số Integer trả về Ước số a và b ngược lại trả về 1</returns>
-        private int uscln(double a, double b)
+        private double uscln(double a, double b)
         {
             // Euclid's algorithm on whole-valued doubles; any non-integer input makes the divisor
             // 1.
@@ -306,8 +306,7 @@ namespace MIVIREX.CoreSD
                 b = a % b;
                 a = c;
             }
-            // Convert.ToInt32 throws OverflowException if the divisor exceeds the int range.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
         /// <summary>
         /// Biến đổi Nhận vào một chuỗi bắt đầu bằng Fraction sang kiểu dữ liệu Fraction (trong Fraction có 1 function tự biến đổi
@@ -712,7 +711,7 @@ namespace MIVIREX.CoreSD
                 return;
             }
             // Reduces by the common divisor, e.g. 6/8 becomes 3/4.
-            int a = uscln(this.mTuSo, this.mMauSo);
+            double a = uscln(this.mTuSo, this.mMauSo);
             this.mTuSo /= a;
             this.mMauSo /= a;
             if (this.mMauSo < 0)

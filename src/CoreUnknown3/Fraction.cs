@@ -350,7 +350,7 @@ namespace MIVIREX.CoreUnknown3
         /// </summary>
         /// <param name="a">số a.</param>
         /// <param name="b">số b</param>
-        private int uscln(double a, double b)
+        private double uscln(double a, double b)
         {
             // Non-integer inputs get a divisor of 1, which leaves the parts unchanged when rutGon
             // divides by it.
@@ -363,8 +363,7 @@ namespace MIVIREX.CoreUnknown3
                 a = temp;
             }
 
-            // Convert.ToInt32 throws OverflowException when the gcd is larger than Int32.MaxValue.
-            return Convert.ToInt32(Math.Abs(a));
+            return Math.Abs(a);
         }
 
         /// <summary>
@@ -821,7 +820,7 @@ namespace MIVIREX.CoreUnknown3
             }
             else
             {
-                int ucln = uscln(mTuSo, mMauSo);
+                double ucln = uscln(mTuSo, mMauSo);
 
                 mTuSo = mTuSo / (double)ucln;
                 mMauSo = mMauSo / (double)ucln;

@@ -49,6 +49,11 @@ namespace MIVIREX.Tests
             Assert.Equal("1|1|2", Calculator.Result());
             Calculator.Press("b00 b20");                         // d/c
             Assert.Equal("3|2", Calculator.Result());
+            Calculator.Press("b70 b20");                         // 1/100000 - 1/100000 =
+            Calculator.Type("100000-");
+            Calculator.Press("b70 b20");
+            Calculator.Type("100000=");
+            Assert.Equal("0", Calculator.Result());
         }
 
         [Fact]

@@ -162,6 +162,18 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void EqualFractionsWithLargeDenominatorsSubtractToZero()
+        {
+            Enter("b72", "");
+            Calculator.Press("b70 b20");                     // 1/100000 - 1/100000 =
+            Calculator.Type("100000-");
+            Calculator.Press("b70 b20");
+            Calculator.Type("100000=");
+            Calculator.Press("b02");
+            Assert.Equal("0", Calculator.Result());
+        }
+
+        [Fact]
         public void SingularSystemShowsMathErrorThenAcGoesToA1()
         {
             Enter("b71", "1=1=3=2=2=1=");
