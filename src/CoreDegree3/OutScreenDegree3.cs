@@ -161,7 +161,7 @@ namespace MIVIREX.CoreDegree3
         public void Draw(CmplxNumber x)
         {
             ans = x;
-            if (Configure.CmplxDS)
+            if (ans.inDaiSo == 1  || Configure.CmplxDS && ans.inDaiSo == -1)
             {
                 if (ans.Real == Fraction.num0)
                 {
@@ -185,7 +185,7 @@ namespace MIVIREX.CoreDegree3
             }
             // A degree-format value only applies to the real part. Otherwise the display uses a
             // fraction when the value allows one and a decimal when it does not.
-            if (Configure.CmplxDS)
+            if (ans.inDaiSo == 1  || Configure.CmplxDS && ans.inDaiSo == -1)
             {
                 if (ans.inDegree == 1)
                 {

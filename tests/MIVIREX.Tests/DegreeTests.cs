@@ -189,6 +189,19 @@ namespace MIVIREX.Tests
         }
 
         [Fact]
+        public void CubicCoefficientInThePolarSetting()
+        {
+            Enter("b72");
+            Calculator.Press("b06 b06 b06 b06 b06 b06 b70 b05 b71"); // r<theta
+            Calculator.Type("~5=");
+            Calculator.Press("b02");
+            Shows("a hoi", "-5");
+            Assert.False(OutScreen.riP.Visible);
+            Calculator.Press("b70 b31 b72 b80 b31 b84 b02");  // 1°30° =
+            Assert.Equal(161, OutScreen.arrayR[4].Image);      // 1°30°0, not 1|1|2
+        }
+
+        [Fact]
         public void LargeNegativeCoefficientAndEngInNormTwo()
         {
             foreach (string degree in new[] { "b72", "b71" })
