@@ -357,11 +357,11 @@ namespace MIVIREX.Tests
             Assert.StartsWith("char1 add commaf char2", Calculator.Line());
             Calculator.Press("b54 b21 b30 b70 b84");                  // sqrt(-1)
             Assert.Equal(MathError, Calculator.Line());
-            // The second statement of 1 : 3000000000 a b/c 3000000000 overflows while it is shown.
+            // The second statement of 1 : 3000000000 x! overflows while it is shown.
             Calculator.Press("b54 b70 b01 b11");
             Calculator.Type("3000000000");
-            Calculator.Press("b20");
-            Calculator.Type("3000000000==");
+            Calculator.Press("b00 b12");
+            Calculator.Type("==");
             Assert.Equal(MathError, Calculator.Line());
 
             StartReg("b71", "0,2");                                   // Log: ln 0 at DT
@@ -396,8 +396,8 @@ namespace MIVIREX.Tests
             Assert.Equal(SyntaxError, Calculator.Line());
             Calculator.Press("b54 b70 b01 b11");
             Calculator.Type("3000000000");
-            Calculator.Press("b20");
-            Calculator.Type("3000000000==");
+            Calculator.Press("b00 b12");
+            Calculator.Type("==");
             Assert.Equal(MathError, Calculator.Line());
         }
     }

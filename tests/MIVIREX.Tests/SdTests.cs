@@ -269,11 +269,11 @@ namespace MIVIREX.Tests
             Assert.StartsWith("char1 add", Calculator.Line());
             Calculator.Press("b54 b61 b45 b00 b71 b72 b84"); // sigma n-1 of one point
             Assert.Equal(MathError, Calculator.Line());
-            // The second statement of 1 : 3000000000 a b/c 3000000000 overflows while it is shown.
+            // The second statement of 1 : 3000000000 x! overflows while it is shown.
             Calculator.Press("b54 b70 b01 b11");
             Calculator.Type("3000000000");
-            Calculator.Press("b20");
-            Calculator.Type("3000000000==");
+            Calculator.Press("b00 b12");
+            Calculator.Type("==");
             Assert.Equal(MathError, Calculator.Line());
             // A line typed while 1+1 : 2+2 is shown comes back after its error.
             Calculator.Press("b54 b70 b73 b70 b01 b11 b71 b73 b71 b84");
